@@ -1,0 +1,20 @@
+using DorreNix.UserStatistics;
+
+namespace Solnoria.Tool
+{
+	class Program
+	{
+		static void Main(string[] args)
+		{
+			//用户统计初始化
+			UserStatisticsFactory.Start (null);
+
+			//初始化
+			SolnoriaToolService service = new SolnoriaToolService ();
+			service.Initialize ();
+
+			//运行命令
+			service.Command_Execute (args);
+		}
+	}
+}

@@ -1,0 +1,122 @@
+using DorreNix.Core;
+using Modules.Communal.StartAutoRecover;
+
+using DorreNix.Core.Events;
+using DorreNix.Core.Services;
+
+using Modules.Communal.SolnoriaAdapter;
+
+using Modules.Communal.ProjectSetting;
+
+namespace Modules.Communal.ProjectSetting
+{
+    /// <summary>
+    /// Project setting service.
+    /// </summary>
+    public class ProjectSettingService
+    {
+        const string PackageParamsKey = "PackageParamsKey";
+
+        private ProjectSettingService()
+        {
+            this.InitPackageParams();
+        }
+
+        /// <summary>
+        /// 自身の初期化。
+        /// Init the service.
+        /// </summary>
+        public static void Init()
+        {
+            // Must run before the first solution switch, or a stale instance from the previous
+            // solution would be kept.
+            ProjectOperations.CurrentSelectedSolutionChanged += ProjectOperations_CurrentSelectedSolutionChanged;
+        }
+
+        /// <summary>
+        /// Project setting service.
+        /// </summary>
+        public static ProjectSettingService Instance
+        {
+            get 
+            {
+                // Lazily created on first use; there is no locking, so this expects to be called
+                // from one thread.
+                if (startRecoverService == null)
+                {
+                    startRecoverService = new ProjectSettingService();
+                }
+                return startRecoverService; 
+            }
+        }
+
+        static void ProjectOperations_CurrentSelectedSolutionChanged(object sender, SolutionEventArgs e)
+        {                
+            // Dropping the cached instance makes the next Instance call rebuild it, so settings
+            // are reloaded from the newly selected solution's user data.
+            startRecoverService = null;
+        }
+
+        /// <summary>
+        /// パッケージパラメータを初期化する。
+        /// </summary>
+        void InitPackageParams()
+        {
+            var userData = StartRecoverService.Instance.UserData;
+            
+            SolnoriaAdapter.PackageParams para = null;
+            
+            if (userData.Properties != null)
+            {                
+                DorreNix.Projects.IUserData o = null;
+
+                var re = userData.Properties.TryGetValue(PackageParamsKey, out o);
+
+                if (re)
+                {
+                    // A stored value of another type is treated as absent and replaced below.
+                    para = o as SolnoriaAdapter.PackageParams;
+                }
+            }
+            
+            if (para == null)
+            {
+                para = new PackageParams();
+                // Storing the new object in the user data means later edits through PackageParams
+                // land in the saved properties. This throws if Properties is null.
+                userData.Properties.Add(PackageParamsKey, para);
+            }
+            
+            this.PackageParams = para;            
+
+            if (string.IsNullOrWhiteSpace(this.PackageParams.Android_PackageName))
+            {
+                this.PackageParams.Android_PackageName = ProjectSettingHelper.GetDefaultPackageName();
+            }
+
+            if (string.IsNullOrWhiteSpace(this.PackageParams.AndroidVersion))
+            {
+                this.PackageParams.AndroidVersion = ProjectSettingHelper.GetDefaultAndroidVersion();
+            }
+            
+            if (string.IsNullOrWhiteSpace(this.PackageParams.FrameworkVersion))
+            {
+				// The iOS target default is applied only when the framework version was also
+				// empty, so a project with a saved framework version keeps a blank iOS target.
+				this.PackageParams.FrameworkVersion = ProjectSettingHelper.GetDefaultFrameworkVersion();
+				if (string.IsNullOrWhiteSpace(this.PackageParams.iOS_Target))
+				{
+					this.PackageParams.iOS_Target = ProjectSettingHelper.GetDefaultiOSTarget();
+				}   
+            }
+			if (string.IsNullOrWhiteSpace(this.PackageParams.iOS_BundleID))
+			{
+				this.PackageParams.iOS_BundleID = ProjectSettingHelper.GetDefaultiOSBundleID();
+			}
+        }
+        
+        public SolnoriaAdapter.PackageParams PackageParams { get; private set; }
+
+        static ProjectSettingService startRecoverService = null;
+    }
+}

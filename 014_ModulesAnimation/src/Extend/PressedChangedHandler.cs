@@ -1,0 +1,9 @@
+using DorreNix.ToolKit;
+
+namespace Modules.Animation.Extend
+{
+    /// <summary>
+    /// Receives the new pressed state.
+    /// </summary>
+    public delegate void PressedChangedHandler(bool pressed);
+}

@@ -1,0 +1,9 @@
+using DorreNix.Model.ViewModel;
+
+namespace Modules.Animation.Handler
+{
+    /// <summary>
+    /// 粘贴结点通知处理委托.
+    /// </summary>
+    public delegate void PasteNodeHandler();
+}
