@@ -36,7 +36,7 @@ namespace Solnoria.Tool
 		{
 		}
 
-		internal CommandExtensionAttribute([NodeAttribute("CommandKey")] string commandKey, [NodeAttribute("Description")] string description,[NodeAttribute("IsDefault")] bool isDefault)
+		public CommandExtensionAttribute([NodeAttribute("CommandKey")] string commandKey, [NodeAttribute("Description")] string description,[NodeAttribute("IsDefault")] bool isDefault)
 		{
 			this.CommandKey = commandKey;
 			this.Description = description;

@@ -9,7 +9,7 @@ namespace Solnoria.Tool
 	{
 		public IEnumerable<CommandExtensionNode> CommandList{
 			get{
-				return commandCollection.Values;
+				return commandCollection == null ? null : commandCollection.Values;
 			}
 		}
 

@@ -4,7 +4,7 @@ namespace Solnoria.Tool
 {
 	class Program
 	{
-		static void Main(string[] args)
+		static int Main(string[] args)
 		{
 			//用户统计初始化
 			UserStatisticsFactory.Start (null);
@@ -14,7 +14,7 @@ namespace Solnoria.Tool
 			service.Initialize ();
 
 			//运行命令
-			service.Command_Execute (args);
+			return service.Command_Execute (args);
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace Solnoria.Tool
 				Option.SetCurrentIDE (EnumApp.SCENEPLUS);
 
 				//多语言初始化
-				LanguageOption.Init (LanguageType.Default);
+				LanguageOption.Init (LanguageType.Chinese);
 				Gtk.Application.Init ();
 
 				//加载extensions

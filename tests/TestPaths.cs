@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+
+namespace Solnoria.Tests
+{
+    static class TestPaths
+    {
+        /// <summary>The checkout's root: tests/bin/ lies two folders below it.</summary>
+        public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(TestPaths).Assembly.Location), "..", ".."));
+
+        public static string NewTempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "solnoria-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// A solution Demo.ccs with two scenes; the first uses images/used.png, nothing uses
+        /// images/unused.png.
+        /// </summary>
+        public static string MakeDemoSolution()
+        {
+            string dir = NewTempDir();
+            Directory.CreateDirectory(Path.Combine(dir, "resources", "images"));
+            Directory.CreateDirectory(Path.Combine(dir, "resources", "scenes"));
+            File.WriteAllText(Path.Combine(dir, "resources", "images", "used.png"), "png");
+            File.WriteAllText(Path.Combine(dir, "resources", "images", "unused.png"), "png");
+            File.WriteAllText(Path.Combine(dir, "resources", "MainScene.csd"),
+                "<Scene Name=\"MainScene\"><Node Name=\"Sprite_1\" Type=\"Sprite\" Image=\"images/used.png\" /></Scene>");
+            File.WriteAllText(Path.Combine(dir, "resources", "scenes", "Second.csd"), "<Scene Name=\"Second\"><Node Name=\"Layer_1\" Type=\"Layer\" /></Scene>");
+            string ccs = Path.Combine(dir, "Demo.ccs");
+            File.WriteAllText(ccs, "<Solution Name=\"Demo\"><Config CustomSerializer=\"\" />" +
+                "<Project File=\"resources/MainScene.csd\" /><Project File=\"resources/scenes/Second.csd\" /></Solution>");
+            return ccs;
+        }
+    }
+}
