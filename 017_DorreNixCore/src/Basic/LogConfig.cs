@@ -7,7 +7,7 @@ namespace DorreNix.Basic
 	/// Logger writes to the program's log file in the user's config folder while IsLogActivated;
 	/// Output is the same log under the name some callers use.
 	/// </summary>
-	public static class LogConfig
+	public static partial class LogConfig
 	{
 		public static bool IsLogActivated = true;
 

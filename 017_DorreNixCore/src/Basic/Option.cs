@@ -7,7 +7,7 @@ namespace DorreNix.Basic
 	/// <summary>
 	/// Folders and settings shared by every program.
 	/// </summary>
-	public static class Option
+	public static partial class Option
 	{
 		public const string EditorVersion = "2.3.3.0";
 
