@@ -2,7 +2,7 @@ using DorreNix.Core;
 using Modules.Communal.StartAutoRecover;
 
 using DorreNix.Core.Events;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 
 using Modules.Communal.SolnoriaAdapter;
 

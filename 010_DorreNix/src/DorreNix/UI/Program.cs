@@ -24,12 +24,13 @@ namespace DorreNix.UI
                 return;
 
             Starter.Run();
+            Modules.Communal.ProjectSetting.ProjectSettingService.Init();
             Services.TaskService.Clear(null);
             // Shared editing resources are released when the main window closes.
             Services.MainWindow.Closing += (s, e) => MutualCore.Instance.Dispose();
 
             // Runs once a second after startup; returning false removes the timeout.
-            Timeout.Add(1000, () =>
+            GLib.Timeout.Add(1000, () =>
             {
                 StartInfoService.Instance.OpenArgsProjSln();
                 return false;

@@ -1,0 +1,9 @@
+namespace DorreNix.Model.ViewModel
+{
+	/// <summary>
+	/// A node of a scene.
+	/// </summary>
+	public partial class NodeObject : AbstractNodeObject
+	{
+	}
+}

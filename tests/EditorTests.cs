@@ -1,0 +1,188 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using DorreNix.Basic;
+using DorreNix.Core;
+using DorreNix.Core.Gui;
+using DorreNix.Model.Visiter;
+using DorreNix.Projects;
+using DorreNix.UI;
+using DorreNix.UndoManager;
+using Modules.Communal.MultiLanguage;
+using Modules.Communal.ProjectSetting;
+using Modules.Communal.StartAutoRecover;
+using MonoDevelop.Components.Commands;
+using Xunit;
+
+namespace Solnoria.Tests
+{
+    /// <summary>
+    /// The editor (bin/LorreRix.exe): its start as Program.Main does it, in this process, and as
+    /// processes the way the launcher starts it.
+    /// </summary>
+    public class EditorTests
+    {
+        static readonly Lazy<MainWindow> Editor = new Lazy<MainWindow>(() =>
+        {
+            Environment.SetEnvironmentVariable("SOLNORIA_CONFIG_HOME", TestPaths.NewTempDir());
+            Gtk.Application.Init();
+            StartRecoverService.Instance.InitializeEvent();
+            Starter.Run();
+            ProjectSettingService.Init();
+            return Services.MainWindow;
+        });
+
+        [Fact]
+        public void StartShowsTheWindowWithPadsAndMenu()
+        {
+            MainWindow window = Editor.Value;
+            Assert.True(window.Visible);
+            var widgets = All(window).ToList();
+            Assert.Equal(new[] { LanguageInfo.Animation, LanguageInfo.PropertyGridPad }, widgets.OfType<Gtk.Frame>().Select(f => f.Label));
+            var items = widgets.OfType<Gtk.MenuItem>().SelectMany(m => m.Submenu == null ? new Gtk.Widget[0] : ((Gtk.Menu)m.Submenu).Children).OfType<CommandMenuItem>().ToList();
+            Assert.Equal(new[] { LanguageInfo.Menu_File_NewProject, LanguageInfo.Menu_Project_Publish, LanguageInfo.Menu_Project_Package },
+                items.Select(i => ((Gtk.Label)i.Child).Text));
+            // 009's windows are not built yet: their entries are disabled.
+            Assert.All(items, i => Assert.False(Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
+        }
+
+        static System.Collections.Generic.IEnumerable<Gtk.Widget> All(Gtk.Widget widget)
+        {
+            yield return widget;
+            if (widget is Gtk.Container container)
+                foreach (Gtk.Widget child in container.Children.SelectMany(All))
+                    yield return child;
+        }
+
+        [Theory]
+        [InlineData("{0}", "MainScene", "Sprite_1")]
+        [InlineData("{1}/resources/scenes/Second.csd", "Second", "Layer_1")]
+        [InlineData("Demo*{1}", "MainScene", "Sprite_1")]
+        public void ArgumentOpensItsScene(string argument, string scene, string node)
+        {
+            _ = Editor.Value;
+            string ccs = TestPaths.MakeDemoSolution();
+            StartInfoService.Instance.Open(string.Format(argument, ccs, Path.GetDirectoryName(ccs)));
+            Assert.Equal(ccs, (string)Services.ProjectOperations.CurrentSelectedSolution.FileName);
+            Assert.Equal(scene, Services.Workbench.ActiveDocument.Project.Name);
+            Assert.Equal(node, GameProjectVisiter.GetRootNode(Services.ProjectOperations.CurrentSelectedProject).Children.Single().Name);
+            Assert.Equal("Demo - " + scene + " - LorreRix", Services.MainWindow.Title);
+        }
+
+        [Fact]
+        public void SceneIsSavedToItsFile()
+        {
+            Solution solution = Solution.Load(TestPaths.MakeDemoSolution());
+            var root = GameProjectVisiter.GetRootNode(solution.Projects[0]);
+            root.Children[0].Name = "Hero";
+            GameProjectVisiter.Save(solution.Projects[0]);
+
+            var reloaded = GameProjectVisiter.GetRootNode(Solution.Load(solution.FileName).Projects[0]);
+            Assert.Equal("Hero", reloaded.Children.Single().Name);
+            Assert.Same(reloaded, reloaded.Children[0].Parent);
+            Assert.Contains("Image=\"images/used.png\"", File.ReadAllText(solution.Projects[0].FileName));
+        }
+
+        [Fact]
+        public void PackageParamsAreKeptPerSolution()
+        {
+            _ = Editor.Value;
+            Solution demo = Solution.Load(TestPaths.MakeDemoSolution());
+            Services.ProjectOperations.OpenSolution(demo);
+            Assert.Equal("org.solnoria.Demo", ProjectSettingService.Instance.PackageParams.Android_PackageName);
+            ProjectSettingService.Instance.PackageParams.Android_PackageName = "com.example.demo";
+            StartRecoverService.Instance.SaveUserData();
+
+            Services.ProjectOperations.OpenSolution(Solution.Load(TestPaths.MakeDemoSolution()));
+            Assert.Equal("org.solnoria.Demo", ProjectSettingService.Instance.PackageParams.Android_PackageName);
+            Services.ProjectOperations.OpenSolution(Solution.Load(demo.FileName));
+            Assert.Equal("com.example.demo", ProjectSettingService.Instance.PackageParams.Android_PackageName);
+        }
+
+        class Change : ITask
+        {
+            public static string Log = "";
+            readonly string name;
+            public Change(string name) { this.name = name; }
+            public void Undo() { Log += "-" + name; }
+            public void Redo() { Log += "+" + name; }
+        }
+
+        [Fact]
+        public void UndoTakesBackACompositeTaskAsOneStep()
+        {
+            TaskService tasks = Services.TaskService;
+            tasks.Clear(null);
+            using (CompositeTask.Run("two"))
+            {
+                Assert.True(tasks.IsRunningCompositeTask);
+                tasks.Add(new Change("a"));
+                tasks.Add(new Change("b"));
+            }
+            tasks.Enable = false;
+            tasks.Add(new Change("ignored"));
+            tasks.Enable = true;
+            tasks.Undo();
+            tasks.Redo();
+            Assert.Equal("-b-a+a+b", Change.Log);
+            tasks.Clear(null);
+            Assert.False(tasks.CanUndo);
+        }
+
+        [Fact]
+        public void ClosingTheWindowEndsTheMainLoop()
+        {
+            _ = Editor.Value;
+            var window = new MainWindow();
+            window.ShowAll();
+            bool closing = false;
+            window.Closing += (s, e) => closing = true;
+            GLib.Timeout.Add(100, () => { window.ProcessEvent(Gdk.EventHelper.New(Gdk.EventType.Delete)); return false; });
+            uint guard = GLib.Timeout.Add(10000, () => { Gtk.Application.Quit(); return false; });
+            Gtk.Application.Run();
+            GLib.Source.Remove(guard);
+            Assert.True(closing);
+        }
+
+        static Process StartEditor(string config, string argument = "")
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(TestPaths.Root, "bin", "LorreRix.exe") + "\" " + argument) { UseShellExecute = false };
+            info.EnvironmentVariables["SOLNORIA_CONFIG_HOME"] = config;
+            return Process.Start(info);
+        }
+
+        static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 300 && !condition(); i++)
+                System.Threading.Thread.Sleep(100);
+            return condition();
+        }
+
+        [Fact]
+        public void SecondStartHandsItsArgumentOverAndExits()
+        {
+            string config = TestPaths.NewTempDir(), ccs = TestPaths.MakeDemoSolution();
+            string lockFile = Path.Combine(config, "LockTemp", "LorreRixRunningLock"), log = Path.Combine(config, "SolnoriaUI.log");
+            using (Process first = StartEditor(config))
+            {
+                try
+                {
+                    Assert.True(WaitFor(() => File.Exists(lockFile) && SolutionLockHandler.Instance.IsFileLocked(lockFile)));
+                    using (Process second = StartEditor(config, "\"Demo*" + Path.GetDirectoryName(ccs) + "\""))
+                    {
+                        Assert.True(second.WaitForExit(30000));
+                        Assert.Equal(0, second.ExitCode);
+                    }
+                    Assert.True(WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("Opened " + ccs)));
+                    Assert.False(first.HasExited);
+                }
+                finally
+                {
+                    if (!first.HasExited)
+                        first.Kill();
+                }
+            }
+        }
+    }
+}
