@@ -2,7 +2,6 @@ using System;
 
 using Gdk;
 using Gtk;
-using DorreNix.ProjNodeEditor.Core.Extend;
 using DorreNix.Components;
 
 namespace Gtk
@@ -213,9 +212,6 @@ namespace Gtk
 			if (args.Event.Button != 1) {
 				return;
 			}
-			// This refresh runs before the new state is set, so the Pressed image remains until
-			// the next enter, leave or property change.
-			this.RefreshUI ();
 			if (this.isMouseIn) {
 				this.currentState = ButtonState.Hover;
 				// A click fires only when both press and release happened, with the pointer inside
@@ -226,6 +222,7 @@ namespace Gtk
 			} else {
 				this.currentState = ButtonState.Normal;
 			}
+			this.RefreshUI ();
 			
 			this.isMouseInWhenPressed = false;
 		}

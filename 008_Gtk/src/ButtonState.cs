@@ -1,0 +1,12 @@
+namespace DorreNix.Components
+{
+	/// <summary>
+	/// Pointer state of an image button.
+	/// </summary>
+	public enum ButtonState
+	{
+		Normal,
+		Hover,
+		Pressed
+	}
+}
