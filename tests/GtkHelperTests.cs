@@ -1,0 +1,53 @@
+using Gtk;
+using Xunit;
+
+namespace Solnoria.Tests
+{
+    public class GtkHelperTests
+    {
+        static GtkHelperTests()
+        {
+            Application.Init();
+        }
+
+        [Fact]
+        public void NameRulesOfTheNewProjectWindowAndAnimationNames()
+        {
+            Assert.True(RegexModel.IsHasSystemReserveName("CON"));
+            Assert.True(RegexModel.IsHasSystemReserveName("lpt0.ccs"));
+            Assert.False(RegexModel.IsHasSystemReserveName("console"));
+            Assert.True(RegexModel.IsHaveChinese("/home/用户/Projects"));
+            Assert.False(RegexModel.IsHaveChinese("/home/user/Projects"));
+            Assert.False(RegexModel.HasSpecialCharacter("walk_2"));
+            Assert.True(RegexModel.HasSpecialCharacter("walk 2"));
+        }
+
+        [Fact]
+        public void FpsEntryClampsTypedValueAndRestoresNonNumbers()
+        {
+            var entry = new EntryIntEx { MinValue = 1, MaxValue = 120, IsInteger = true };
+            float raised = 0;
+            entry.EntryValueChanged += (s, e) => raised = e.Value;
+            entry.Text = "500";
+            entry.Activate();
+            Assert.Equal(120, raised);
+            Assert.Equal("120", entry.Text);
+            entry.Text = "fast";
+            entry.Activate();
+            Assert.Equal("120", entry.Text);
+        }
+
+        [Fact]
+        public void MessageBoxEnterAnswersWithTheMainButton()
+        {
+            GLib.Timeout.Add(200, () => {
+                foreach (Window window in Window.ListToplevels())
+                    if (window is Dialog && window.Visible)
+                        window.ActivateDefault();
+                return false;
+            });
+            var answer = MessageBox.Show("Quit?", new ButtonText("OK", "Cancel"), MessageBoxImage.Question, null, EnumMainButton.No, null);
+            Assert.Equal(MessageBoxResult.No, answer);
+        }
+    }
+}
