@@ -116,10 +116,10 @@ namespace DorreNix.Model
 
 	class framerateEditor: OneNumberEditor
 	{
-		public framerateEditor(PropertyItem propertyItem): base("framerateEditor",Modules.Communal.MultiLanguage.LanguageInfo.Display_FramesPerSecond, propertyItem)
+		public framerateEditor(PropertyItem propertyItem): base("framerate",Modules.Communal.MultiLanguage.LanguageInfo.Display_FramesPerSecond, propertyItem)
 		{
 		}
-		public framerateEditor(): base("framerateEditor",Modules.Communal.MultiLanguage.LanguageInfo.Display_FramesPerSecond)
+		public framerateEditor(): base("framerate",Modules.Communal.MultiLanguage.LanguageInfo.Display_FramesPerSecond)
 		{
 		}
 

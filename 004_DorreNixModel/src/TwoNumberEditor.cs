@@ -221,10 +221,10 @@ namespace DorreNix.Model
 		{
 			PointF widgetValue = (PointF)_propertyItem.PropertyData.GetValue(_propertyItem.Instance, null); 
 			if(_propertyItem.InstanceCount>1){
-				// ClipPlane is compared here, not ViewSize, so the differing-value marks follow
-				// the clip planes.
-				Func<UserCameraObject,UserCameraObject,bool> funcX = (a,b)=>{return a.ClipPlane.X == b.ClipPlane.X;};
-				Func<UserCameraObject,UserCameraObject,bool> funcY = (a,b)=>{return a.ClipPlane.Y == b.ClipPlane.Y;};
+				// Each axis of the view size is compared on its own and marked when values
+				// differ.
+				Func<UserCameraObject,UserCameraObject,bool> funcX = (a,b)=>{return a.ViewSize.X == b.ViewSize.X;};
+				Func<UserCameraObject,UserCameraObject,bool> funcY = (a,b)=>{return a.ViewSize.Y == b.ViewSize.Y;};
 				if(IsWhipNode(funcX)){
 					widget.SetWhipX(true);
 				}else{
@@ -256,9 +256,9 @@ namespace DorreNix.Model
 
         protected override void SetControl()
 		{
-			// Width is compared for X and Height for Y.
-			Func<Slice3DObject,Slice3DObject,bool> funcX = (a,b)=>{return a.SliceSize.Width == b.SliceSize.Width;};
-			Func<Slice3DObject,Slice3DObject,bool> funcY = (a,b)=>{return a.SliceSize.Height == b.SliceSize.Height;};
+			// Width (X) and height (Y) are compared on their own.
+			Func<Slice3DObject,Slice3DObject,bool> funcX = (a,b)=>{return a.SliceSize.X == b.SliceSize.X;};
+			Func<Slice3DObject,Slice3DObject,bool> funcY = (a,b)=>{return a.SliceSize.Y == b.SliceSize.Y;};
 			compareNumber(funcX,funcY);
 		}
 
@@ -269,10 +269,10 @@ namespace DorreNix.Model
 
 	class AnimationSpeedEditor : TwoNumberEditor
 	{
-		public AnimationSpeedEditor(PropertyItem propertyItem): base("AnimationSpeedEditor",Modules.Communal.MultiLanguage.LanguageInfo.Display_USpeed,Modules.Communal.MultiLanguage.LanguageInfo.Display_VSpeed,propertyItem)
+		public AnimationSpeedEditor(PropertyItem propertyItem): base("AnimationSpeed",Modules.Communal.MultiLanguage.LanguageInfo.Display_USpeed,Modules.Communal.MultiLanguage.LanguageInfo.Display_VSpeed,propertyItem)
 		{
 		}
-		public AnimationSpeedEditor(): base("AnimationSpeedEditor",Modules.Communal.MultiLanguage.LanguageInfo.Display_USpeed,Modules.Communal.MultiLanguage.LanguageInfo.Display_VSpeed)
+		public AnimationSpeedEditor(): base("AnimationSpeed",Modules.Communal.MultiLanguage.LanguageInfo.Display_USpeed,Modules.Communal.MultiLanguage.LanguageInfo.Display_VSpeed)
 		{
 		}
 
@@ -290,10 +290,10 @@ namespace DorreNix.Model
 
 	class TextureAnimationEditor : TwoNumberEditor
 	{
-		public TextureAnimationEditor(PropertyItem propertyItem): base("TextureAnimationEditor",Modules.Communal.MultiLanguage.LanguageInfo.Display_RowNumber,Modules.Communal.MultiLanguage.LanguageInfo.Display_ColumnNumber,propertyItem)
+		public TextureAnimationEditor(PropertyItem propertyItem): base("TextureAnimation",Modules.Communal.MultiLanguage.LanguageInfo.Display_RowNumber,Modules.Communal.MultiLanguage.LanguageInfo.Display_ColumnNumber,propertyItem)
 		{
 		}
-		public TextureAnimationEditor(): base("TextureAnimationEditor",Modules.Communal.MultiLanguage.LanguageInfo.Display_RowNumber,Modules.Communal.MultiLanguage.LanguageInfo.Display_ColumnNumber)
+		public TextureAnimationEditor(): base("TextureAnimation",Modules.Communal.MultiLanguage.LanguageInfo.Display_RowNumber,Modules.Communal.MultiLanguage.LanguageInfo.Display_ColumnNumber)
 		{
 		}
 

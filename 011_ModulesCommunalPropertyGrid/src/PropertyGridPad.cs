@@ -4,8 +4,6 @@ using DorreNix.Core;
 using Modules.Communal.PropertyGrid.View;
 using DorreNix.Model.ViewModel;
 using DorreNix.Model;
-using DorreNix.Model.SceneEditor;
-using DorreNix.Core.Controllers;
 
 namespace Modules.Communal.PropertyGrid
 {

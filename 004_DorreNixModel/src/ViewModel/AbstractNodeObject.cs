@@ -43,11 +43,11 @@ namespace DorreNix.Model.ViewModel
 		}
 
 		/// <summary>
-		/// The node tree of an element and its "Node" descendants.
+		/// The node tree of an element and its "Node" descendants, each of the class its Type names.
 		/// </summary>
 		public static AbstractNodeObject Load (XElement element)
 		{
-			var node = new NodeObject ();
+			var node = NodeClasses.Create ((string)element.Attribute ("Type"));
 			node.Read (element);
 			return node;
 		}

@@ -11,6 +11,7 @@ namespace DorreNix.Model.ViewModel
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
+		[DisplayName ("Display_Name"), ReadOnly (true)]
 		public string Name {
 			get { return name; }
 			set {

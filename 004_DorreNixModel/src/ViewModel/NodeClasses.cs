@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+namespace DorreNix.Model.ViewModel
+{
+	/// <summary>
+	/// The node class for each Type attribute of a scene file's node elements. Elements of other
+	/// types, or without one (the scene's root), are plain NodeObjects.
+	/// </summary>
+	static class NodeClasses
+	{
+		static readonly Dictionary<string, Func<AbstractNodeObject>> byType = new Dictionary<string, Func<AbstractNodeObject>> {
+			{ "Node3D", () => new Node3DObject () },
+			{ "Camera", () => new UserCameraObject () },
+			{ "Slice3D", () => new Slice3DObject () },
+			{ "UIPageView", () => new PageViewObject () },
+			{ "UIListview", () => new ListViewObject () },
+		};
+
+		public static AbstractNodeObject Create (string type)
+		{
+			Func<AbstractNodeObject> create;
+			return type != null && byType.TryGetValue (type, out create) ? create () : new NodeObject ();
+		}
+	}
+}

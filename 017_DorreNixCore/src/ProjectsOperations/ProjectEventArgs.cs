@@ -1,0 +1,11 @@
+using System;
+
+namespace DorreNix.Core.ProjectsOperations
+{
+	/// <summary>
+	/// Tells that the current project (scene) changed.
+	/// </summary>
+	public class ProjectEventArgs : EventArgs
+	{
+	}
+}
