@@ -40,6 +40,7 @@ namespace Solnoria.Tests
             Assert.True(window.Visible);
             var widgets = All(window).ToList();
             Assert.Equal(new[] { LanguageInfo.Animation, LanguageInfo.PropertyGridPad }, widgets.OfType<Gtk.Frame>().Select(f => f.Label));
+            Assert.Contains(window.Pads, p => p is Modules.Communal.PropertyGrid.PropertyGridPad);
             var items = widgets.OfType<Gtk.MenuItem>().SelectMany(m => m.Submenu == null ? new Gtk.Widget[0] : ((Gtk.Menu)m.Submenu).Children).OfType<CommandMenuItem>().ToList();
             Assert.Equal(new[] { LanguageInfo.Menu_File_NewProject, LanguageInfo.Menu_Project_Publish, LanguageInfo.Menu_Project_Package },
                 items.Select(i => ((Gtk.Label)i.Child).Text));
