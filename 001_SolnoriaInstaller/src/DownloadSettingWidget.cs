@@ -5,9 +5,8 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Solnoria.Launcher.Library;
 using DorreNix.Basic;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using Gtk;
-using Modules.Communal.CocoaChina;
 using Modules.Communal.MultiLanguage;
 using MonoDevelop.Components;
 using MonoDevelop.Ide;
@@ -136,7 +135,7 @@ namespace Solnoria.Installer
 				// profile's Downloads folder. A path that is still too long is caught later by the
 				// 40-character check.
 				if (path.Length >= 50 && MonoDevelop.Core.Platform.IsWindows)	// windows平台下路径过长时，改用用户的下载目录作为默认下载路径
-					path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads"); 
+					path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads"); 
 			}
 				
 			return path;
@@ -156,7 +155,7 @@ namespace Solnoria.Installer
 			// The blocking request runs on a worker thread so the GTK loop keeps running. Its 4000
 			// ms timeout ends before the 5000 ms no-network check below.
 			Task.Run(()=>{
-                http.GetSyncResponseOfString("https://launcher.example/tools/download_api", "post", jsonStr, 4000);
+                http.GetSyncResponseOfString(InstallerHelper.ToolsServerUrl, "post", jsonStr, 4000);
 			});
 			// Returning false makes this a one-shot timer. It only shows a warning; a reply that
 			// arrives later still fills the list.

@@ -7,7 +7,6 @@ using DorreNix.Core;
 using DorreNix.Projects;
 using DorreNix.UserStatistics;
 using Solnoria.Launcher.Library;
-using Modules.Communal.NorneNo;
 using Modules.Communal.MultiLanguage;
 using Xwt;
 using System.IO.Compression;
@@ -21,6 +20,15 @@ namespace Solnoria.Installer
         /// GetSudoToolPath; the Mac JDK install runs through it.
         /// </summary>
         public const string sudoFileName = "LorreRixUpdate";
+
+        /// <summary>
+        /// The tools server's address: $SOLNORIA_TOOLS_URL, else the stand-in on this machine
+        /// (stubs/ToolsServer).
+        /// </summary>
+        public static string ToolsServerUrl
+        {
+            get { return Environment.GetEnvironmentVariable("SOLNORIA_TOOLS_URL") ?? "http://127.0.0.1:8642/tools/download_api"; }
+        }
 
         /// <summary>
         /// 构建提交的软件列表json数据
@@ -138,7 +146,7 @@ namespace Solnoria.Installer
             try
             {
                 String pathRoot = System.IO.Path.GetPathRoot(directory);
-                if (String.IsNullOrEmpty(directory))
+                if (String.IsNullOrEmpty(pathRoot))
                 {
                     return -1;
                 }

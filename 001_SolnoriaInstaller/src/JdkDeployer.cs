@@ -17,6 +17,7 @@ namespace Solnoria.Installer
     using Microsoft.Win32;
 
     using Modules.Communal.MultiLanguage;
+    using Modules.Communal.SolnoriaAdapter;
 
     using MonoDevelop.Core;
 
