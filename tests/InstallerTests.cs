@@ -31,6 +31,7 @@ namespace Solnoria.Tests
         {
             Environment.SetEnvironmentVariable("SOLNORIA_CONFIG_HOME", config);
             Environment.SetEnvironmentVariable("SOLNORIA_TOOLS_URL", NoServer);
+            Environment.SetEnvironmentVariable("JAVA_HOME", null);  // else the JDK deployer asks first
             if (!initialized)
             {
                 // As Starter.Initialize, with the add-ins beside the installer (the test runner lies elsewhere).
@@ -45,6 +46,9 @@ namespace Solnoria.Tests
         public void Dispose()
         {
             window?.Destroy();
+            Gtk.ApplicationCurrent.MainWindow = null;
+            if (Directory.Exists(saveDir))
+                Directory.Delete(saveDir, true);
             if (server != null)
             {
                 server.Kill();
