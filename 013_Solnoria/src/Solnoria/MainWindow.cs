@@ -11,8 +11,6 @@ using LorreRix;
 using LorreRix.Launcher;
 using LorreRix.Launcher.Model;
 using Modules.Communal.SolnoriaAdapter;
-using Modules.Communal.NewSolution;
-using MonoDevelop.Core.Execution;
 using System.Timers;
 using Modules.Communal.CocoaChina;
 using Modules.Communal.MutualEditor;
@@ -23,7 +21,6 @@ using DorreNix.Core.PlatformAdapter;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using DorreNix.ControlLib.Model;
-using DorreNix.ControlLib.Event;
 using DorreNix.UserStatistics;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Web;
@@ -483,7 +480,7 @@ namespace Solnoria
 			languageType = LauncherModel.ReadLanguageConfiguration();   
             if (languageType != LanguageType.Chinese)
             {
-                string languageConfig = Path.Combine(LauncherConsts.LauncherInfoPath, "LauncherLanguage.xml");
+                string languageConfig = System.IO.Path.Combine(LauncherConsts.LauncherInfoPath, "LauncherLanguage.xml");
                 if (File.Exists(languageConfig))
                     language = XmlHelper.XMLAction<LauncherLanguage>.ReadData(languageConfig);
             }
@@ -608,9 +605,9 @@ namespace Solnoria
 		{
 			      
 			Task task = Task.Factory.StartNew (() => {
-					newsInfo = GetNewsInfo();
 				//断网检查更新
                 tabModel.InitUpdateManager();
+					newsInfo = GetNewsInfo();
 			});
 			task.ContinueWith((a) => {
 

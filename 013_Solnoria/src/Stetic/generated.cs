@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using Solnoria;
 
 namespace Stetic
 {
@@ -464,8 +465,8 @@ namespace LorreRix.Launcher
 				fixed_image.Add (button_Download);
 				// The 29 by 21 button sits near the bottom-right of the 152 by 115 image area,
 				// ending at x 143 and y 106.
-				fixed_image [button_Download].X = 114;
-				fixed_image [button_Download].Y = 85;
+				((Gtk.Fixed.FixedChild)fixed_image [button_Download]).X = 114;
+				((Gtk.Fixed.FixedChild)fixed_image [button_Download]).Y = 85;
 				button_Download.ShowAll ();
 			} else {
 				fixed_image.Remove (button_Download);
@@ -479,7 +480,7 @@ namespace LorreRix.Launcher
 		{
 			if (isShow) {
 				this.fixed_image.Add (image_IsNew);
-				fixed_image [image_IsNew].X = 6;
+				((Gtk.Fixed.FixedChild)fixed_image [image_IsNew]).X = 6;
 			} else {
 				fixed_image.Remove (image_IsNew);
 			}
@@ -492,7 +493,7 @@ namespace LorreRix.Launcher
 			if (isShow) {
 				fixed_image.Add (progressBar);
 				// The 4 px bar at y 111 ends exactly at the 115 px bottom of the image area.
-				fixed_image [progressBar].Y = 111;
+				((Gtk.Fixed.FixedChild)fixed_image [progressBar]).Y = 111;
 				progressBar.ShowAll ();
 			} else {
 				fixed_image.Remove (progressBar);

@@ -18,7 +18,7 @@ namespace DorreNix.Basic
 		}
 	}
 
-	public class Log
+	public partial class Log
 	{
 		/// <summary>
 		/// Every line that is logged, whether or not it is written to the file.

@@ -9,7 +9,7 @@ namespace DorreNix.Basic
 	/// </summary>
 	public static partial class Option
 	{
-		public const string EditorVersion = "2.3.3.0";
+		public static readonly Version EditorVersion = new Version ("2.3.3.0");
 
 		public static EnumApp CurrentIDE { get; private set; }
 

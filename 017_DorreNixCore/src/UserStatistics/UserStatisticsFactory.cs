@@ -6,7 +6,7 @@ using DorreNix.Basic;
 
 namespace DorreNix.UserStatistics
 {
-	public static class UserStatisticsFactory
+	public static partial class UserStatisticsFactory
 	{
 		public static List<UserStatisitcsCS> ListTracker { get; private set; }
 

@@ -3,7 +3,7 @@ using LorreRix.Launcher.Model;
 using Gdk;
 using Gtk;
 using Modules.Communal.SolnoriaAdapter;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using Pango;
 using MonoDevelop.Core;
 using Modules.Communal.SolnoriaCodeIDE;
@@ -11,6 +11,7 @@ using DorreNix.UserStatistics;
 using System.Threading;
 using System.IO;
 using DorreNix.Projects;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {

@@ -2,6 +2,7 @@ using System;
 using Gtk;
 using Gdk;
 using LorreRix.Launcher.Model;
+using Solnoria;
 namespace LorreRix.Launcher{
     public class MessageWindow : Gtk.Window{
         private Button button ;

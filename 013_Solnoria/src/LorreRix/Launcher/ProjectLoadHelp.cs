@@ -1,7 +1,8 @@
 using System.IO;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Core;
 using LorreRix.Launcher.Model;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {

@@ -4,6 +4,7 @@ using Gtk;
 using DorreNix.Core;
 using LorreRix.Launcher.Model;
 using System.IO;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {
@@ -50,7 +51,7 @@ namespace LorreRix.Launcher
 			
 			// Checks only the folder holding the project file, not subfolders; a missing folder
 			// makes GetFiles throw. The name match is exact and case-sensitive.
-			DirectoryInfo dir = new DirectoryInfo (Path.GetDirectoryName (Content.LocalPath));
+			DirectoryInfo dir = new DirectoryInfo (System.IO.Path.GetDirectoryName (Content.LocalPath));
 			FileInfo[] fi = dir.GetFiles ();
 			foreach (var item in fi) {    
 				if (item.Name == ".project") {

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using DorreNix.Basic;
 using Solnoria.Launcher.Model;
 using LorreRix.Launcher.Model;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {
@@ -291,7 +292,7 @@ namespace LorreRix.Launcher
 				// missing.
 				var updateTime = (DateTime)model.Element ("UpdateTime");
 				string description = string.Empty;
-				if (MainWindow.languageType == ApplicationLanguageType.Chinese)
+				if (MainWindow.languageType == LanguageType.Chinese)
 					description = model.Element ("Description").Element ("Chinese").Value;
 				else {
 					description = model.Element ("Description").Element ("English").Value;

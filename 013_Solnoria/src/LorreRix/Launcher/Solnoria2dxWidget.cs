@@ -4,12 +4,13 @@ using System.Collections.Generic;
 using Gtk;
 using Gdk;
 using Modules.Communal.SolnoriaAdapter;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Basic;
 using DorreNix.Projects;
 using LorreRix.Launcher.Model;
 using Solnoria.Launcher;
 using Modules.Communal.SolnoriaCodeIDE;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {
@@ -147,7 +148,7 @@ namespace LorreRix.Launcher
             this.image_solnoria2dName.Pixbuf = Gdk.Pixbuf.LoadFromResource("Solnoria.Launcher.Image.projectName.png");
             this.eventbox_line1.ModifyBg(StateType.Normal, LauncherConsts.MainLineColor);
             this.eventbox_line2.ModifyBg(StateType.Normal, LauncherConsts.MainLineColor);
-            if (MainWindow.languageType == Model.Language.Chinese)
+            if (MainWindow.languageType == Model.LanguageType.Chinese)
             {
                 this.eventbox_line1.WidthRequest = 370;
             }

@@ -7,6 +7,7 @@ using MonoDevelop.Core;
 using LorreRix.Launcher.Model;
 using MonoMac.AppKit;
 using DorreNix.Basic;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {
@@ -123,7 +124,7 @@ namespace LorreRix.Launcher
 			string proPath = Option.AssemblyPath;
 			// The agreement text is read from the Publish folder under the assembly path; if the
 			// file is missing, File.OpenText throws and the window is never set up.
-			string iconsPath = Path.Combine (proPath, "Publish", TreatyTextFileName);
+			string iconsPath = System.IO.Path.Combine (proPath, "Publish", TreatyTextFileName);
 			StreamReader fileReader = File.OpenText (iconsPath);
 			textview_info.Buffer.Text = fileReader.ReadToEnd ();
 			fileReader.Close ();

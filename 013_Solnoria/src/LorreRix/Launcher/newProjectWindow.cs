@@ -6,6 +6,7 @@ using Gdk;
 using Gtk;
 using MonoDevelop.Core;
 using MonoMac.AppKit;
+using Solnoria;
 
 
 namespace LorreRix.Launcher
@@ -27,7 +28,7 @@ namespace LorreRix.Launcher
         private bool IsNewProject;
 
         private Solnoria2dxWidget solnoria2dxWidget;
-        private SolnoriaInfo tempSolnoriaInfo;
+        private Modules.Communal.SolnoriaAdapter.SolnoriaInfo tempSolnoriaInfo;
         public bool IsUserModification;
 
         private EventBox eventbox_Rect;

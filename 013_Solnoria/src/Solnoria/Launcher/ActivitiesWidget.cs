@@ -97,7 +97,7 @@ namespace Solnoria.Launcher{
 		void InitActivityNews ()
 		{
 			// Always the same file name, so each activity tile overwrites the previous image.
-			string imageName = Path.Combine (LauncherConsts.DownloadDemoPath, "New.png");
+			string imageName = System.IO.Path.Combine (LauncherConsts.DownloadDemoPath, "New.png");
 			DownLoadImage (newsInfo.ImageUrl,imageName);
 		}
 

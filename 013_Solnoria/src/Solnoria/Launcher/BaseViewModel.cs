@@ -4,7 +4,7 @@ using Gtk;
 using MonoMac.AppKit;
 using MonoDevelop.Core;
 using DorreNix.Basic;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Model.Event;
 
 namespace Solnoria.Launcher

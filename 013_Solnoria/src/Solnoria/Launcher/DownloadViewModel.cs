@@ -4,7 +4,7 @@ using Solnoria.Launcher.Model;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
 using DorreNix.Basic;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Model.Event;
 namespace Solnoria.Launcher
 {

@@ -111,7 +111,7 @@ namespace Solnoria.Launcher
             link1.LinkClicked += Link_LinkClicked;
             link2.LinkClicked += Link_LinkClicked;
             infoLink.LinkClicked += infoLink_LinkClicked;
-            Services.EventsService.GetEvent<TabViewJumpEvent>().Subscribe(tabviewJump);
+            DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Subscribe(tabviewJump);
         }
 
         void tabviewJump(TabViewJumpEventArgs args)
@@ -132,7 +132,7 @@ namespace Solnoria.Launcher
         {
             // Jumps to tab 3, child One, which is the target behind the empty-list hint link.
             TabViewJumpEventArgs args = new TabViewJumpEventArgs(3, TabNumberType.One);
-            Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(args);
+            DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(args);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace Solnoria.Launcher
             {
                 //转到已经下载页
                 TabViewJumpEventArgs tabArg = new TabViewJumpEventArgs(4, TabNumberType.Two);
-                Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(tabArg);
+                DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(tabArg);
                 return;
             }
 

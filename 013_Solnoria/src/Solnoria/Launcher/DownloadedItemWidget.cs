@@ -68,7 +68,7 @@ namespace Solnoria.Launcher
 			installButton.SetLableNormalColor(LauncherConsts.MainLeftColor);
 			installButton.SetSize(64, 22);
 			installButton.ButtonReleaseEvent += this.launcherButton_ButtonReleaseEvent;
-			installButton.SetLabelText(global::Solnoria.Launcher.MainWindow.language.Install);
+			installButton.SetLabelText(global::Solnoria.MainWindow.language.Install);
 			installButton.SetLabelAlign(0.5f, 0.5f);
 			this.alignment_button.Add(installButton);
 			

@@ -2,7 +2,7 @@ using System;
 using MonoMac.AppKit;
 using LorreRix.Launcher.Model;
 using Gtk;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Basic;
 
 namespace Solnoria.Launcher

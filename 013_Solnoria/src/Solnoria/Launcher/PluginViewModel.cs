@@ -4,7 +4,7 @@ using System.IO;
 using Gtk;
 using MonoDevelop.Core;
 using MonoMac.AppKit;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Model.Event;
 
 namespace Solnoria.Launcher

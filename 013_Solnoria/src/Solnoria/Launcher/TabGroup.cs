@@ -5,7 +5,7 @@ using LorreRix.Launcher.Model;
 using Gdk;
 using Gtk;
 using DorreNix.Model.Event;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 
 namespace Solnoria.Launcher
 {

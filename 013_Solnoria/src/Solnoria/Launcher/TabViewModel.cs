@@ -9,7 +9,7 @@ using MonoDevelop.Core;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
 using DorreNix.Model.Event;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using LorreRix.Launcher;
 
 namespace Solnoria.Launcher

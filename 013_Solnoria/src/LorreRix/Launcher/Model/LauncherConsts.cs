@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using MonoDevelop.Core;
 using LorreRix.Launcher;
+using Solnoria;
 
 namespace LorreRix.Launcher.Model
 {
@@ -12,7 +13,7 @@ namespace LorreRix.Launcher.Model
     /// </summary>
     public class LauncherConsts
     {
-        private static string domainUrl = "http://api.launcher.example/";
+        private static string domainUrl = "http://127.0.0.1:8790/";
 
         public static string DomainUrl
         {
@@ -213,7 +214,7 @@ namespace LorreRix.Launcher.Model
         /// </summary>
         public static string LorreRixExePath {
             get {
-                if (MonoDevelop.Core.Platform.IsWindows) {
+                if (!MonoDevelop.Core.Platform.IsMac) {
                     return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LorreRix.exe");
                 } else {
                     return "/Applications/Solnoria/LorreRix 2.app/Contents/MacOS/LorreRix";
@@ -272,7 +273,7 @@ namespace LorreRix.Launcher.Model
         /// </summary>
         public static string LauncherInfoPath {
             get {
-                if (MonoDevelop.Core.Platform.IsWindows) {
+                if (!MonoDevelop.Core.Platform.IsMac) {
                     return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LauncherName);
                 } else {
                     return "/Applications/Solnoria/LorreRix 2.app/Contents/MacOS/LauncherResource";
@@ -316,7 +317,7 @@ namespace LorreRix.Launcher.Model
                 if (MonoDevelop.Core.Platform.IsWindows) {
                     return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Solnoria", "SolnoriaStore");
                 } else {
-                    return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Library", "Solnoria", "SolnoriaStore");
+                    return Path.Combine(DorreNix.Basic.Option.UserCustomerConfigFolder, "SolnoriaStore");
                 }
             }
         }
@@ -326,7 +327,7 @@ namespace LorreRix.Launcher.Model
                 if (MonoDevelop.Core.Platform.IsWindows) {
                     return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Solnoria", "AssetStore");
                 } else {
-                    return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Library", "Solnoria", "AssetStore");
+                    return Path.Combine(DorreNix.Basic.Option.UserCustomerConfigFolder, "AssetStore");
                 }
             }
         }

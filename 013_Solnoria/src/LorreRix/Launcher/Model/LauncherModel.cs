@@ -5,6 +5,7 @@ using LorreRix.Launcher.Model;
 using MonoMac.AppKit;
 using System.Xml.Linq;
 using System.Collections.Generic;
+using Solnoria;
 
 namespace LorreRix.Launcher.Model
 {

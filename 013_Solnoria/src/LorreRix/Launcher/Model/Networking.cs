@@ -9,7 +9,7 @@ namespace LorreRix.Launcher.Model
         /// The reachability check depends on this one fixed host. A working network that blocks
         /// this host or ping reads as offline.
         /// </summary>
-        private static string address = "www.baidu.com";
+        private static string address = Environment.GetEnvironmentVariable("SOLNORIA_PING_HOST") ?? "127.0.0.1";
 
         public Networking()
         {

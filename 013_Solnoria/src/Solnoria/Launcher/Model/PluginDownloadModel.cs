@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Gtk;
-using LorreRix.Logic;
 using MonoDevelop.Core;
 using DorreNix.Basic;
 using LorreRix.Launcher.Model;

@@ -4,7 +4,6 @@ using System;
 using Solnoria.Launcher.Core;
 using Solnoria.Launcher.Control;
 using Modules.Communal.MultiLanguage;
-using Gtk = global::Gtk;
 using Modules.Communal.MutualEditor;
 using DorreNix.Core;
 using DorreNix.Basic;
@@ -82,9 +81,8 @@ namespace Solnoria.Launcher.Start
             ParseArguments pArgs = new ParseArguments (args);
 
             DorreNix.Core.Services.Initialize (); 
-            Launcher.Core.Services.Intinalize ();
 
-            MainWindow window = new MainWindow ();
+            MainWindow window = new MainWindow (pArgs.DefaultPageIndex);
 
             if (pArgs.IsAutoStart)
             {
@@ -109,8 +107,8 @@ namespace Solnoria.Launcher.Start
 
             // An existing lock file that is still held means another copy is running; a leftover
             // unlocked file from an earlier exit does not block startup.
-            if (System.IO.File.Exists (ConstantConfig.Paths.LauncherLockPath) && 
-                SolutionLockHandler.Instance.IsFileLocked (ConstantConfig.Paths.LauncherLockPath))
+            if (System.IO.File.Exists (LorreRix.Launcher.Model.LauncherConsts.LauncherLockPath) && 
+                SolutionLockHandler.Instance.IsFileLocked (LorreRix.Launcher.Model.LauncherConsts.LauncherLockPath))
             {
                 // Asks the running copy to come forward, then releases this process's channel
                 // before exiting.
@@ -119,7 +117,7 @@ namespace Solnoria.Launcher.Start
                 return false;
             }
 
-            SolutionLockHandler.Instance.TryLockFile(ConstantConfig.Paths.LauncherLockPath);
+            SolutionLockHandler.Instance.TryLockFile(LorreRix.Launcher.Model.LauncherConsts.LauncherLockPath);
 
             return true;
         }

@@ -1,0 +1,51 @@
+// Stand-in for MonoDevelop.Components.Commands (MonoDevelop IDE platform): the command manager and menu entries this program calls.
+using System.Collections.Generic;
+
+namespace MonoDevelop.Components.Commands
+{
+	public class CommandManager
+	{
+		public static readonly CommandManager Main = new CommandManager ();
+
+		readonly List<Gtk.Window> rootWindows = new List<Gtk.Window> ();
+
+		/// <summary>
+		/// Adds a window whose key presses the commands serve.
+		/// </summary>
+		public void SetMultiRootWindow (Gtk.Window window)
+		{
+			rootWindows.Add (window);
+		}
+	}
+
+	public class CommandEntry
+	{
+		public CommandEntry (object commandId)
+		{
+			CommandId = commandId;
+		}
+
+		public object CommandId { get; private set; }
+	}
+
+	/// <summary>
+	/// A menu: command entries and sub-menus in order.
+	/// </summary>
+	public class CommandEntrySet : CommandEntry
+	{
+		readonly List<CommandEntry> entries = new List<CommandEntry> ();
+
+		public CommandEntrySet () : base (null)
+		{
+		}
+
+		public IList<CommandEntry> Entries {
+			get { return entries; }
+		}
+
+		public void Add (CommandEntry entry)
+		{
+			entries.Add (entry);
+		}
+	}
+}
