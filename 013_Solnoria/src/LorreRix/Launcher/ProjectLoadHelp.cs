@@ -2,7 +2,7 @@ using System.IO;
 using static DorreNix.Core.Services;
 using DorreNix.Core;
 using LorreRix.Launcher.Model;
-using Solnoria;
+using MainWindow = Solnoria.MainWindow;
 
 namespace LorreRix.Launcher
 {

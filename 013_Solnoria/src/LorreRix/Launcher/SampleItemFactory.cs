@@ -30,7 +30,7 @@ namespace LorreRix.Launcher
 			List<Demo> onlineList = new List<Demo> ();
 
 			foreach (var demo in samples.Demos) {
-				if (FilterVersion (demo.Version, Option.EditorVersion)) {
+				if (FilterVersion (demo.Version, new Version (Option.EditorVersion))) {
 					onlineList.Add (demo);
 				}
 			}
@@ -183,7 +183,7 @@ namespace LorreRix.Launcher
                     continue;
                 }
                 
-                if (FilterVersion (model.Version, Option.EditorVersion)) {
+                if (FilterVersion (model.Version, new Version (Option.EditorVersion))) {
                     if (File.Exists (Path.Combine (dir, model.Name, model.Name + ".ccs"))) {
 						model.IsLocal = true;
 						model.ProjectDir = Path.Combine (dir, model.Name);

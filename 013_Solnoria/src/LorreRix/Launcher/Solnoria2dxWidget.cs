@@ -10,7 +10,7 @@ using DorreNix.Projects;
 using LorreRix.Launcher.Model;
 using Solnoria.Launcher;
 using Modules.Communal.SolnoriaCodeIDE;
-using Solnoria;
+using MainWindow = Solnoria.MainWindow;
 
 namespace LorreRix.Launcher
 {

@@ -1,9 +1,9 @@
-// Stand-in for MonoDevelop.Components.Commands (MonoDevelop IDE platform): the command manager and menu entries this program calls.
+// Stand-in for MonoDevelop.Components.Commands (MonoDevelop IDE platform): the main command manager and the menu entries the launcher calls.
 using System.Collections.Generic;
 
 namespace MonoDevelop.Components.Commands
 {
-	public class CommandManager
+	public partial class CommandManager
 	{
 		public static readonly CommandManager Main = new CommandManager ();
 
