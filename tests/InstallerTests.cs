@@ -25,7 +25,7 @@ namespace Solnoria.Tests
         readonly string saveDir = "/tmp/sol-" + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly StringBuilder serverLog = new StringBuilder();
         Process server;
-        MainWindow window;
+        Installer.MainWindow window;
 
         public InstallerTests()
         {
@@ -37,7 +37,7 @@ namespace Solnoria.Tests
                 // As Starter.Initialize, with the add-ins beside the installer (the test runner lies elsewhere).
                 Gtk.Application.Init();
                 Option.SetCurrentIDE(EnumApp.EtInstaller);
-                Service.Runtime.Initialize(Option.AddinConfigFolder, Path.GetDirectoryName(typeof(MainWindow).Assembly.Location));
+                Service.Runtime.Initialize(Option.AddinConfigFolder, Path.GetDirectoryName(typeof(Installer.MainWindow).Assembly.Location));
                 DeployerManager.Instance.Initialize();
                 initialized = true;
             }
@@ -97,7 +97,7 @@ namespace Solnoria.Tests
         DownloadSettingWidget OpenWindow()
         {
             DorreNix.Core.Services.RecentFileService.LastInstallDir = saveDir;
-            window = new MainWindow();
+            window = new Installer.MainWindow();
             window.InitView(StartArguments.ParseStartArgs(new[] { "Install", "-Android" }));
             return Field<DownloadSettingWidget>(window, "settingWidget");
         }
