@@ -17,6 +17,8 @@ using Xunit;
 
 namespace Solnoria.Tests
 {
+    using MainWindow = DorreNix.Core.Gui.MainWindow;
+
     /// <summary>
     /// The editor (bin/LorreRix.exe): its start as Program.Main does it, in this process, and as
     /// processes the way the launcher starts it.

@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace MonoDevelop.Components.Commands
 {
-	public class CommandManager
+	public partial class CommandManager
 	{
 		readonly List<object> globalHandlers = new List<object> ();
 
