@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Solnoria.Tests
 {
-    public class LauncherTests
+    public partial class LauncherTests
     {
         static LauncherTests()
         {

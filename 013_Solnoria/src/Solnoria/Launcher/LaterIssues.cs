@@ -6,13 +6,6 @@ using Gtk;
 namespace Solnoria.Launcher
 {
 	/// <summary>
-	/// The Feedback page; issue "Launcher login and feedback" writes it. Until then it is empty.
-	/// </summary>
-	public class FeedbackWidget : EventBox
-	{
-	}
-
-	/// <summary>
 	/// The web view stand-in of the Tutorials and Tools pages; issue "Launcher Samples, Tutorials,
 	/// Tools and Downloads tabs" writes it. Until then the page stays empty.
 	/// </summary>
@@ -61,25 +54,5 @@ namespace LorreRix.Launcher
 	/// </summary>
 	public class ProjectWidget : EventBox
 	{
-	}
-
-	public class UserLoginEventArgs : EventArgs
-	{
-		public string UserName { get; set; }
-		public string UserPassword { get; set; }
-		public string Access_token { get; set; }
-	}
-
-	/// <summary>
-	/// The login popup; issue "Launcher login and feedback" writes it. Until then it is an empty
-	/// window.
-	/// </summary>
-	public class LoginWindow : Gtk.Window
-	{
-		public LoginWindow () : base (WindowType.Toplevel)
-		{
-		}
-
-		public event EventHandler<UserLoginEventArgs> UserLoginEvent;
 	}
 }
