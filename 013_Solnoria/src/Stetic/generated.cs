@@ -376,8 +376,8 @@ namespace LorreRix.Launcher
 					DorreNix.Basic.LogConfig.Output.Error ("文件夹" + localDir + ex);
 				}
 				Solnoria.Launcher.Services.ZipModel zip = new Solnoria.Launcher.Services.ZipModel ();
-				zip.UnZip (e.DownloadPath, localDir);
 				zip.UnZipEndInfoEvent += new EventHandler<Solnoria.Launcher.Services.UnZipEndInfoEventArgs> (unZip_UnZipEndInfoEvent);
+				zip.UnZip (e.DownloadPath, localDir);
 			}
 		}
 

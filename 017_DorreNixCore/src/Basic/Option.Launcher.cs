@@ -5,11 +5,11 @@ namespace DorreNix.Basic
 	public static partial class Option
 	{
 		/// <summary>
-		/// A folder of samples that ships beside the program, e.g. "Samples".
+		/// A folder of samples that ships beside the program's assemblies, e.g. "Samples".
 		/// </summary>
 		public static string GetSamplePathByName (string name)
 		{
-			return Path.Combine (AssemblyPath, name);
+			return Path.Combine (Path.GetDirectoryName (typeof (Option).Assembly.Location), name);
 		}
 
 		/// <summary>

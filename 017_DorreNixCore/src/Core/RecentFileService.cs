@@ -34,7 +34,7 @@ namespace DorreNix.Core
 		/// </summary>
 		public static class RecentFileService
 		{
-			public static string LastBrowserLocation;
+			public static string LastBrowserLocation = Environment.GetFolderPath (Environment.SpecialFolder.Personal);
 			public static string LastCreatePrjDirectory;
 			public static string LastInstallDir;
 			public static string NewPackageName;

@@ -1,11 +1,14 @@
 // Stand-in for the launcher's content server (news, red dots, demo list, tutorials, tool store, feedback).
 // It serves the files of a data folder under the request's path; a path that is a folder serves its
 // "index" file. Every POST, and every request to a path with no file, is recorded in received.log
-// in the data folder, so that what the launcher sends can be read back.
+// in the data folder, so that what the launcher sends can be read back. A file is served from the
+// byte a "Range: bytes=N-" request names, so that downloads resume; a rate, if given, slows every
+// reply down to that many bytes a second.
 using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace ContentServer
@@ -14,11 +17,14 @@ namespace ContentServer
 	{
 		readonly HttpListener listener = new HttpListener ();
 		readonly string dataDir;
+		readonly int bytesPerSecond;
 
 		/// <param name="prefix">e.g. http://127.0.0.1:8790/</param>
-		public ContentServer (string prefix, string dataDir)
+		/// <param name="bytesPerSecond">0 for no limit</param>
+		public ContentServer (string prefix, string dataDir, int bytesPerSecond = 0)
 		{
 			this.dataDir = Path.GetFullPath (dataDir);
+			this.bytesPerSecond = bytesPerSecond;
 			listener.Prefixes.Add (prefix);
 		}
 
@@ -41,13 +47,15 @@ namespace ContentServer
 				} catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException || ex is InvalidOperationException) {
 					return;
 				}
-				try {
-					Answer (context);
-				} catch (Exception ex) {
-					Console.Error.WriteLine (ex);
-				} finally {
-					context.Response.Close ();
-				}
+				ThreadPool.QueueUserWorkItem (delegate {
+					try {
+						Answer (context);
+					} catch (Exception ex) {
+						Console.Error.WriteLine (ex);
+					} finally {
+						Close (context.Response);
+					}
+				});
 			}
 		}
 
@@ -66,8 +74,42 @@ namespace ContentServer
 			}
 			byte[] data = File.ReadAllBytes (file);
 			response.ContentType = ContentType (file, data);
-			response.ContentLength64 = data.Length;
-			response.OutputStream.Write (data, 0, data.Length);
+			int from = RangeStart (request.Headers ["Range"]);
+			if (from > 0 && from >= data.Length) {
+				response.StatusCode = 416;
+				return;
+			}
+			if (from > 0) {
+				response.StatusCode = 206;
+				response.AddHeader ("Content-Range", string.Format ("bytes {0}-{1}/{2}", from, data.Length - 1, data.Length));
+			}
+			response.ContentLength64 = data.Length - from;
+			int chunk = bytesPerSecond > 0 ? Math.Max (bytesPerSecond / 10, 1) : data.Length;
+			for (int at = from; at < data.Length; at += chunk) {
+				response.OutputStream.Write (data, at, Math.Min (chunk, data.Length - at));
+				if (bytesPerSecond > 0)
+					Thread.Sleep (100);
+			}
+		}
+
+		/// <summary>
+		/// A client that stopped reading (a paused download) has gone already.
+		/// </summary>
+		static void Close (HttpListenerResponse response)
+		{
+			try {
+				response.Close ();
+			} catch (Exception ex) when (ex is HttpListenerException || ex is IOException || ex is ObjectDisposedException || ex is InvalidOperationException) {
+			}
+		}
+
+		/// <summary>
+		/// N of "bytes=N-" (or "bytes=N-M"), else 0.
+		/// </summary>
+		static int RangeStart (string range)
+		{
+			Match match = Regex.Match (range ?? string.Empty, @"^bytes=(\d+)-");
+			return match.Success ? int.Parse (match.Groups [1].Value) : 0;
 		}
 
 		/// <summary>
@@ -104,15 +146,16 @@ namespace ContentServer
 		}
 
 		/// <summary>
-		/// ContentServer.exe [port] [data folder]: serves until Enter is pressed or the process is
-		/// stopped. The defaults are 8790, the port of the launcher's DomainUrl, and
-		/// ContentServerData beside the program.
+		/// ContentServer.exe [port] [data folder] [bytes per second]: serves until Enter is pressed
+		/// or the process is stopped. The defaults are 8790, the port of the launcher's DomainUrl,
+		/// ContentServerData beside the program, and no rate limit.
 		/// </summary>
 		static void Main (string[] args)
 		{
 			string port = args.Length > 0 ? args [0] : "8790";
 			string data = args.Length > 1 ? args [1] : Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "ContentServerData");
-			using (var server = new ContentServer ("http://127.0.0.1:" + port + "/", data)) {
+			int rate = args.Length > 2 ? int.Parse (args [2]) : 0;
+			using (var server = new ContentServer ("http://127.0.0.1:" + port + "/", data, rate)) {
 				server.Start ();
 				Console.WriteLine ("Serving {0} on http://127.0.0.1:{1}/", data, port);
 				if (Console.In.ReadLine () == null)

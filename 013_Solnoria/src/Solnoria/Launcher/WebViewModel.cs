@@ -54,6 +54,7 @@ namespace Solnoria.Launcher
 				nsMainView.AddSubview (view);
 				
 				nativeWindow.EmbedParent = view;
+				nativeWindow.Add (macWebView.Page);
 				
 				widget = nativeWindow;
 			}

@@ -1,4 +1,8 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using DorreNix.Basic;
 
 namespace Solnoria.Launcher.Model
 {
@@ -18,9 +22,18 @@ namespace Solnoria.Launcher.Model
 		public float PluginFraction { get; set; }
 		public bool IsLoading { get; set; }
 
+		/// <summary>
+		/// Installs the tool: the downloaded file is handed to the system to run or open, as a
+		/// double click on it would. A failure is logged.
+		/// </summary>
 		public void Run ()
 		{
-			throw new NotImplementedException ("Installing a tool comes with issue \"Launcher Samples, Tutorials, Tools and Downloads tabs\".");
+			try {
+				using (Process.Start (PluginPath)) {
+				}
+			} catch (Exception ex) when (ex is Win32Exception || ex is InvalidOperationException || ex is FileNotFoundException) {
+				LogConfig.Output.Error ("Running the tool " + PluginPath + " failed.", ex);
+			}
 		}
 	}
 }
