@@ -55,6 +55,14 @@ namespace Gtk
 			}
 			window.TransientFor = parent;
 			window.WindowPosition = WindowPosition.CenterOnParent;
+			// A window already shown is not placed by WindowPosition any more: move it now.
+			if (window.Visible && parent.Visible) {
+				int x, y, width, height, w, h;
+				parent.GetPosition (out x, out y);
+				parent.GetSize (out width, out height);
+				window.GetSize (out w, out h);
+				window.Move (x + (width - w) / 2, y + (height - h) / 2);
+			}
 		}
 	}
 

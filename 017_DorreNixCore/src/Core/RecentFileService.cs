@@ -32,7 +32,7 @@ namespace DorreNix.Core
 		/// The recent projects and the last choices made in the dialogs, kept in RecentFiles.xml in
 		/// the user's config folder: each public static field is saved under its name.
 		/// </summary>
-		public static class RecentFileService
+		public static partial class RecentFileService
 		{
 			public static string LastBrowserLocation;
 			public static string LastCreatePrjDirectory;
@@ -95,6 +95,7 @@ namespace DorreNix.Core
 					Fields.Where (f => f.GetValue (null) != null).Select (f => new XElement (f.Name, f.GetValue (null))),
 					files.Select (f => new XElement ("File", f))
 				).Save (RecordFile);
+				Changed?.Invoke (null, EventArgs.Empty);
 			}
 		}
 	}

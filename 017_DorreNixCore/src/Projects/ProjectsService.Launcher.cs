@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using DorreNix.Projects;
 using MonoDevelop.Core;
 
 namespace DorreNix.Core
@@ -15,6 +17,45 @@ namespace DorreNix.Core
 			{
 				throw new NotImplementedException ("Renaming a sample's solution comes with issue \"Launcher Samples, Tutorials, Tools and Downloads tabs\".");
 			}
+
+			/// <summary>
+			/// Writes a solution without scenes, directory/name/name.ccs, and its resource folder.
+			/// </summary>
+			public static Solution CreateSolution (string directory, string name)
+			{
+				var solution = new Solution { Name = name, FileName = Path.GetFullPath (Path.Combine (directory, name, name + ".ccs")) };
+				Directory.CreateDirectory (solution.ResourceDirectory);
+				solution.Save ();
+				return solution;
+			}
+		}
+
+		public static partial class ProjectOperations
+		{
+			/// <summary>
+			/// Adds the default scene, resources/MainScene.csd with an empty scene, to the current
+			/// solution and saves both.
+			/// </summary>
+			public static Project CreateDefalutSceneProject ()
+			{
+				Solution solution = ProjectsService.CurrentSolution;
+				var scene = new Project (solution, solution.ResourceDirectory.Combine ("MainScene.csd"));
+				Directory.CreateDirectory (solution.ResourceDirectory);
+				File.WriteAllText (scene.FullPath, "<Scene Name=\"MainScene\" />");
+				solution.Projects.Add (scene);
+				solution.Save ();
+				return scene;
+			}
+		}
+	}
+}
+
+namespace DorreNix.Projects
+{
+	public partial class Project
+	{
+		public FilePath FullPath {
+			get { return FileName; }
 		}
 	}
 }

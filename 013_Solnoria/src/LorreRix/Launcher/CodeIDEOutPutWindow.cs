@@ -12,6 +12,7 @@ using System.Threading;
 using System.IO;
 using DorreNix.Projects;
 using Solnoria;
+using MainWindow = Solnoria.MainWindow;
 
 namespace LorreRix.Launcher
 {
@@ -188,7 +189,7 @@ namespace LorreRix.Launcher
 
 			// The 10 ms poll is registered from a thread-pool delegate, and RefreshControls then
 			// runs on the GTK main loop.
-			Action action = () => {
+			System.Action action = () => {
 				GLib.Timeout.Add (10, RefreshControls);
 			};
 			action.BeginInvoke (null, null);
@@ -289,9 +290,9 @@ namespace LorreRix.Launcher
 
 		void OpenCodeIDE ()
 		{
-			string projectDir =Path.Combine (prms.Directory,prms.ProjName);
+			string projectDir =System.IO.Path.Combine (prms.Directory,prms.ProjName);
 			//增加最近使用过的工程
-			var csprojFullPath = Path.Combine (projectDir, prms.ProjName+".ccs");
+			var csprojFullPath = System.IO.Path.Combine (projectDir, prms.ProjName+".ccs");
 			// The project is added to the recent list only when the .ccs file exists.
 			if (File.Exists (csprojFullPath)) {
 				RecentFileService.AddFile (csprojFullPath);
@@ -317,7 +318,7 @@ namespace LorreRix.Launcher
 		{
 			// For example, Directory "D:\games" and ProjName "Demo" give
 			// D:\games\Demo\<lower-cased scene dir>\MainScene.csd.
-			var csdFile = Path.Combine (prms.Directory, prms.ProjName, Target.DEFAULT_SCENE_DIR.ToLower(), "MainScene.csd");
+			var csdFile = System.IO.Path.Combine (prms.Directory, prms.ProjName, DorreNix.Projects.Target.DEFAULT_SCENE_DIR.ToLower(), "MainScene.csd");
 			LogWrapper.LogToolService.LogSolnoriaInfo ("要打开的场景文件：{0}", csdFile);
 
 			if (File.Exists (csdFile)) {

@@ -56,13 +56,6 @@ namespace Solnoria.Launcher
 
 namespace LorreRix.Launcher
 {
-	/// <summary>
-	/// The Projects page; issue "Launcher Projects tab" writes it. Until then it is empty.
-	/// </summary>
-	public class ProjectWidget : EventBox
-	{
-	}
-
 	public class UserLoginEventArgs : EventArgs
 	{
 		public string UserName { get; set; }

@@ -215,7 +215,7 @@ namespace LorreRix.Launcher.Model
         public static string LorreRixExePath {
             get {
                 if (!MonoDevelop.Core.Platform.IsMac) {
-                    return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LorreRix.exe");
+                    return Path.Combine(Path.GetDirectoryName(typeof(LauncherConsts).Assembly.Location), "LorreRix.exe");
                 } else {
                     return "/Applications/Solnoria/LorreRix 2.app/Contents/MacOS/LorreRix";
                 }

@@ -35,9 +35,16 @@ namespace LorreRix.Launcher.Model
 			SetSizeRequest (width, height);
 		}
 
+		/// <summary>
+		/// The picture with the link's text beside it.
+		/// </summary>
 		public LauncherLink (string resource)
 		{
-			Add (new Gtk.Image (new Pixbuf (typeof (LauncherLink).Assembly, resource)));
+			label = new Label ();
+			var box = new HBox (false, 4);
+			box.PackStart (new Gtk.Image (new Pixbuf (typeof (LauncherLink).Assembly, resource)), false, false, 0);
+			box.PackStart (label, false, false, 0);
+			Add (box);
 			Init ();
 		}
 
