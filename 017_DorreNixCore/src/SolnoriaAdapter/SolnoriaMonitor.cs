@@ -14,10 +14,10 @@ namespace Modules.Communal.SolnoriaAdapter
 	}
 
 	/// <summary>
-	/// The state of a job that runs on another thread: the job calls Start, Output and End; a
-	/// window polls the flags, shows the output and may ask it to Cancel.
+	/// The state of a long job that runs on another thread: the job calls Start, Output and End;
+	/// a window polls the flags, shows the output and may ask it to Cancel.
 	/// </summary>
-	public partial class SolnoriaMonitor
+	public class SolnoriaMonitor
 	{
 		readonly bool logOutput;
 		bool hasEnded;
