@@ -10,13 +10,14 @@ using LorreRix.Launcher;
 using LorreRix.Launcher.Model;
 using Modules.Communal.SolnoriaAdapter;
 using Xunit;
+using static Solnoria.Tests.TestPaths;
 
 namespace Solnoria.Tests
 {
     /// <summary>
     /// The launcher's Projects tab, used as a user does: New Project, the recent list, Open.
     /// </summary>
-    public class ProjectsTests
+    public partial class ProjectsTests
     {
         static readonly string Config = TestPaths.NewTempDir();
         static MainWindow window;
@@ -57,22 +58,6 @@ namespace Solnoria.Tests
                     Application.RunIteration(false);
                 System.Threading.Thread.Sleep(20);
             }
-        }
-
-        [StructLayout(LayoutKind.Sequential)]
-        struct NativeButtonEvent
-        {
-            public int Type; public IntPtr Window; public sbyte SendEvent; public uint Time; public double X, Y;
-            public IntPtr Axes; public uint State, Button; public IntPtr Device; public double XRoot, YRoot;
-        }
-
-        /// <summary>A left-button release on the widget, as a click ends.</summary>
-        static void Click(Widget widget)
-        {
-            IntPtr raw = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeButtonEvent)));
-            Marshal.StructureToPtr(new NativeButtonEvent { Type = (int)Gdk.EventType.ButtonRelease, Window = widget.GdkWindow.Handle, Button = 1 }, raw, false);
-            widget.ProcessEvent(new Gdk.EventButton(raw));
-            Marshal.FreeHGlobal(raw);
         }
 
         static T Shown<T>() where T : Gtk.Window

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace Solnoria.Tests
 {
@@ -33,6 +34,22 @@ namespace Solnoria.Tests
             File.WriteAllText(ccs, "<Solution Name=\"Demo\"><Config CustomSerializer=\"\" />" +
                 "<Project File=\"resources/MainScene.csd\" /><Project File=\"resources/scenes/Second.csd\" /></Solution>");
             return ccs;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        struct NativeButtonEvent
+        {
+            public int Type; public IntPtr Window; public sbyte SendEvent; public uint Time; public double X, Y;
+            public IntPtr Axes; public uint State, Button; public IntPtr Device; public double XRoot, YRoot;
+        }
+
+        /// <summary>A left-button release on the widget, as a click ends.</summary>
+        public static void Click(Gtk.Widget widget)
+        {
+            IntPtr raw = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeButtonEvent)));
+            Marshal.StructureToPtr(new NativeButtonEvent { Type = (int)Gdk.EventType.ButtonRelease, Window = widget.GdkWindow.Handle, Button = 1 }, raw, false);
+            widget.ProcessEvent(new Gdk.EventButton(raw));
+            Marshal.FreeHGlobal(raw);
         }
     }
 }
