@@ -353,7 +353,7 @@ namespace Modules.Animation
 			bool isStoreHaveName = false;
 			store.Foreach((m, p, i) =>
 			{
-			    Object newValue = store.GetValue(i, nameColumnID);
+			    object newValue = store.GetValue(i, nameColumnID);
 			    if (newName == newValue.ToString())
 			    {
 					isStoreHaveName = true;

@@ -24,7 +24,6 @@ using DorreNix.Model.Interface;
 using DorreNix.Lib.Prism;
 using DorreNix.Projects;
 using DorreNix.Core.View;
-using DorreNix.Model.ExtensionModel;
 
 
 

@@ -644,6 +644,8 @@ namespace Modules.Animation
         /// </summary>
         void OnionAddKey_Toggled(object sender, EventArgs e)
         {
+            if (selfValue)
+                return;
             bool enabled_ = (sender as CheckButton).Active;
             int frame = TimelineActionManager.Instance.CurrentFrameIndex;
             if (enabled_)

@@ -38,6 +38,11 @@ namespace Modules.Animation
 		public const int FRAME_WIDTH = 4;
 		public const int FRAME_HEIGHT = 16;
 		public const int TIMELINE_SPACE = 2;
+		/// <summary>
+		/// The ruler and the timeline rows: frame 0 at x = 16, one frame every 16 pixels.
+		/// </summary>
+		public const int LINE_START_X = PANEL_OFFSET;
+		public const int LINE_SPACING = FRAME_SPACE;
 
 		/// <summary>
 		/// Width and height of the easing arrow glyph in drawing units, kept as double for

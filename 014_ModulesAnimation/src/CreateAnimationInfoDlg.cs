@@ -380,7 +380,7 @@ namespace Modules.Animation
 		private bool DestoryTimeout()
 		{
             this.Destroy();
-			return true;
+			return false;
 		}
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace DorreNix.Model.ViewModel
 		/// </summary>
 		public static AbstractNodeObject Load (XElement element)
 		{
-			var node = new NodeObject ();
+			var node = Create (element);
 			node.Read (element);
 			return node;
 		}

@@ -23,7 +23,8 @@ namespace DorreNix.Model.ViewModel
 
 		protected void RaisePropertyChanged (string propertyName)
 		{
-			PropertyChanged?.Invoke (this, new PropertyChangedEventArgs (propertyName));
+			if (IsRaisePropertyChanged)
+				PropertyChanged?.Invoke (this, new PropertyChangedEventArgs (propertyName));
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Modules.Animation.Extend
 
 		public static void SetColor(this Cairo.Context cr, Gdk.Color color)
 		{
-			cr.SetSourceRGB(color.Red / 255.0, color.Green / 255.0, color.Blue / 255.0);
+			cr.SetSourceRGB(color.Red / 65535.0, color.Green / 65535.0, color.Blue / 65535.0);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using DorreNix.ToolKit;
 
 namespace Modules.Animation.Extend
 {

@@ -14,26 +14,26 @@ namespace Modules.Animation.Model
 		{
 			var cmd = DorreNix.Core.Commands.GlobalCommand.GlobalCmdManager;
 			// The tween commands get no key bindings, so they are reached only from menus.
-			TweenFrameCmd = CommandCreater.CreateCommand (EnumTimeLineCmd.TweenFrameCmd, 
+			TweenFrameCmd = CommandCreater.CreateCommand (GlobalCommand.TweenFrameCmd, 
 				Modules.Communal.MultiLanguage.LanguageInfo.Animation_LineControl_TweenFrame, null, null, true);
-			CancelTweenCmd = CommandCreater.CreateCommand (EnumTimeLineCmd.CancelTweenCmd, 
+			CancelTweenCmd = CommandCreater.CreateCommand (GlobalCommand.CancelTweenCmd, 
 				Modules.Communal.MultiLanguage.LanguageInfo.Animation_LineControl_CancelTweenFrame, null, null, true);
 			// The same key K is given in both binding arguments.
-			AddFrameCmd = CommandCreater.CreateCommand (EnumTimeLineCmd.AddFrameCmd, 
+			AddFrameCmd = CommandCreater.CreateCommand (GlobalCommand.AddFrameCmd, 
 				Modules.Communal.MultiLanguage.LanguageInfo.UIAnimation_MenuText_AddFrame, "K", "K", true);
 
 			
 			// Ctrl+Left in the first binding, Meta+Left in the second; the captions are fixed
 			// strings, not looked up in the language table.
-			MoveToLeft= CommandCreater.CreateCommand (EnumTimeLineCmd.MoveToLeft, 
+			MoveToLeft= CommandCreater.CreateCommand (GlobalCommand.MoveToLeft, 
 				"移到最左－不需要多语言", "Control|Left", "Meta|Left", true);
-			MoveToRight= CommandCreater.CreateCommand (EnumTimeLineCmd.MoveToRight, 
+			MoveToRight= CommandCreater.CreateCommand (GlobalCommand.MoveToRight, 
 				"移到最右－不需要多语言", "Control|Right", "Meta|Right", true);
 			// Plain arrow keys with no modifier move one step; with the modifier they jump to the
 			// end.
-			MoveLeft= CommandCreater.CreateCommand (EnumTimeLineCmd.MoveLeft, 
+			MoveLeft= CommandCreater.CreateCommand (GlobalCommand.MoveLeft, 
 				"向左移动－不需要多语言", "Left", "Left", true);
-			MoveRight= CommandCreater.CreateCommand (EnumTimeLineCmd.MoveRight, 
+			MoveRight= CommandCreater.CreateCommand (GlobalCommand.MoveRight, 
 				"向右移动－不需要多语言", "Right", "Right", true);
 		}
 		/// <summary>

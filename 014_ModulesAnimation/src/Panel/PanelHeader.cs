@@ -9,6 +9,7 @@ using Gtk;
 using Cairo;
 
 using GLib;
+using Modules.Animation.Extend;
 
 namespace Modules.Animation.Panel
 {

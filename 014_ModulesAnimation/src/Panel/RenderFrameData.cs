@@ -1,7 +1,6 @@
 using Gdk;
 using System.Drawing;
 using DorreNix.Model.ViewModel;
-using DorreNix.Model.Basic;
 namespace Modules.Animation.Panel
 {
 	/// <summary>

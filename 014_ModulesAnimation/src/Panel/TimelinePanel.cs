@@ -5,7 +5,7 @@ using Gtk;
 using DorreNix.Model;
 using DorreNix.Model.Interface;
 using DorreNix.Core;
-using DorreNix.Gtk.Extend;
+using Modules.Animation.Extend;
 using Modules.Animation.Event;
 using DorreNix.Model.ViewModel;
 using Modules.Animation.Model;
@@ -14,6 +14,7 @@ using DorreNix.Core.Commands;
 using MonoDevelop.Components.Commands;
 using Modules.Communal.MultiLanguage;
 using Cairo;
+using Frame = DorreNix.Model.ViewModel.Frame;
 
 namespace Modules.Animation.Panel
 {
@@ -667,7 +668,7 @@ namespace Modules.Animation.Panel
         {
             menu.Hidden -= menu_Hidden;
             QueueDraw();
-            TimelineUndoManager.Instance.EndCompositeTask();
+            Services.TaskService.EndCompositeTask();
         }
 
         protected override bool OnButtonReleaseEvent(Gdk.EventButton evnt)

@@ -30,3 +30,24 @@ namespace Stetic
         }
     }
 }
+
+namespace Stetic
+{
+    /// <summary>
+    /// Generated helper of the designer: a Bin asks for its one child's size and gives the child
+    /// all of its own room.
+    /// </summary>
+    internal class BinContainer
+    {
+        Gtk.Widget child;
+
+        public static BinContainer Attach (Gtk.Bin bin)
+        {
+            var container = new BinContainer ();
+            bin.SizeRequested += (s, e) => { if (container.child != null) e.Requisition = container.child.SizeRequest (); };
+            bin.SizeAllocated += (s, e) => { if (container.child != null) container.child.Allocation = e.Allocation; };
+            bin.Added += (s, e) => container.child = e.Widget;
+            return container;
+        }
+    }
+}

@@ -2,7 +2,7 @@ using DorreNix.Model.ViewModel;
 using Gtk;
 using Gdk;
 using Cairo;
-using DorreNix.Gtk.Extend;
+using Modules.Animation.Extend;
 
 namespace Modules.Animation.StructTree
 {

@@ -5,7 +5,6 @@ using Gdk;
 using System.Linq;
 using Modules.Animation.Model;
 using DorreNix.Model.Interface;
-using DorreNix.Gtk.Extend;
 
 namespace Modules.Animation.StructTree
 {

@@ -2,7 +2,7 @@ using Gdk;
 using Gtk;
 using DorreNix.Model.Interface;
 using DorreNix.Model.ViewModel;
-using DorreNix.Gtk.Extend;
+using Modules.Animation.Extend;
 
 namespace Modules.Animation.StructTree
 {

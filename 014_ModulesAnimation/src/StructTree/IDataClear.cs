@@ -1,6 +1,5 @@
 using Gtk;
 using Gdk;
-using Modules.Communal.Collection;
 using Modules.Animation.StructTree;
 using DorreNix.Model;
 

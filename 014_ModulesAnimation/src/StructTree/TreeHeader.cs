@@ -5,17 +5,14 @@ using Cairo;
 using System.Collections.Generic;
 using DorreNix.Model.ViewModel;
 using DorreNix.Core.Commands;
-using DorreNix.Core.Services;
-using DorreNix.Core.Models;
+using static DorreNix.Core.Services;
 using System.Collections.ObjectModel;
 using Gdk;
 using Xwt.Drawing;
 
 using DorreNix.Model;
 using Xwt.Gtk;
-using DorreNix.Core.DataBase;
 using Modules.Communal.MultiLanguage;
-using DorreNix.Base;
 using Modules.Animation;
 
 namespace Modules.Animation.StructTree

@@ -1,23 +1,12 @@
 using Gtk;
 using DorreNix.Model;
-using DorreNix.Core.Math;
-using Modules.Communal.Utils;
-using System.Xml;using DorreNix.Model.Basic;
+using System.Xml;
 using Gdk;
 using Modules.Communal.Render;
-using Modules.Communal.Utils.UndoRedo;
-using DorreNix.Model.Event;using DorreNix.ToolKit;
-using Modules.Communal.DragDropParam;
-using Modules.Communal.Collection;
+using DorreNix.Model.Event;
 
 namespace Modules.Animation.StructTree
 {
-    /// <summary>
-    /// Carries no arguments, so handlers read the active animation list state themselves after it
-    /// changes.
-    /// </summary>
-    public delegate void AnimationListActivedChangedHandler();
-
     /// <summary>
     /// 状态按钮类型
     /// </summary>

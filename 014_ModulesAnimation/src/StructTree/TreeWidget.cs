@@ -9,15 +9,13 @@ using DorreNix.Model.Interface;
 using DorreNix.Model.Visiter;
 using System.Reflection;
 using DorreNix.Model.Event;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Projects;
-using DorreNix.ToolKit;
 using DorreNix.UndoManager;
 using DorreNix.Model.ViewModel;
 using DragTargetType = Gtk.DragTargetType;
 using Frame = DorreNix.Model.ViewModel.Frame;
 using Modules.Communal.Render.Model;
-using Modules.Communal.Render.ExtensionModel;
 using Modules.Animation.Event;
 using MonoDevelop.Components.Commands;
 using System.Timers;
@@ -1161,7 +1159,7 @@ namespace Modules.Animation.StructTree
 			if (!keyPressed) {
 				keyPressed = true;
 				SelfSelectionChanged = true;
-				TaskService.BeginCompositeTask ("KeyPress");
+				Services.TaskService.BeginCompositeTask ("KeyPress");
 			}
 
 			// Space is passed on unhandled.
@@ -1200,7 +1198,7 @@ namespace Modules.Animation.StructTree
 
 			if (evnt.State == Gdk.ModifierType.None)
 				ModifierIsNone = false;
-			TaskService.EndCompositeTask ();
+			Services.TaskService.EndCompositeTask ();
 			keyPressed = false;
 			SelfSelectionChanged = false;
 			return base.OnKeyReleaseEvent (evnt);

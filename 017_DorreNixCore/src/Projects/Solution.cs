@@ -71,7 +71,7 @@ namespace DorreNix.Projects
 	/// One scene file (.csd) of a solution: an XML tree of nodes whose attributes may name
 	/// resource files relative to the resource folder.
 	/// </summary>
-	public class Project
+	public partial class Project
 	{
 		public Project (Solution solution, FilePath fileName)
 		{
