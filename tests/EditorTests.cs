@@ -23,7 +23,7 @@ namespace Solnoria.Tests
     /// </summary>
     public class EditorTests
     {
-        static readonly Lazy<MainWindow> Editor = new Lazy<MainWindow>(() =>
+        internal static readonly Lazy<MainWindow> Editor = new Lazy<MainWindow>(() =>
         {
             Environment.SetEnvironmentVariable("SOLNORIA_CONFIG_HOME", TestPaths.NewTempDir());
             Gtk.Application.Init();

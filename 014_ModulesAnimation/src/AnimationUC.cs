@@ -43,6 +43,7 @@ namespace Modules.Animation
         #region Init
         public AnimationUC()
         {
+            TimeLineCommand.InitCommand();
             Init(Services.EventsService);
             this.Name = "Modules.Animation.AnimationUC";
         }

@@ -29,15 +29,25 @@ namespace DorreNix.Model.ViewModel
 		public event Action<bool> AnimationPlayEvent;
 
 		/// <summary>
-		/// Shows the scene of this root with its action; nulls show nothing.
+		/// Shows the scene of this root (all its nodes' timelines) with its action; nulls show nothing.
 		/// </summary>
 		public void Init (AbstractNodeObject root, TimelineAction action)
 		{
 			Pause ();
 			timelines.Clear ();
+			AddTimelines (root);
 			this.action = action ?? new TimelineAction ();
 			ActivedAnimationInfo = null;
 			Duration = 0;
+		}
+
+		void AddTimelines (AbstractNodeObject node)
+		{
+			if (node == null)
+				return;
+			timelines.AddRange (node.Timelines);
+			foreach (AbstractNodeObject child in node.Children)
+				AddTimelines (child);
 		}
 
 		public void Clear ()
