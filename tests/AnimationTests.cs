@@ -159,7 +159,7 @@ namespace Solnoria.Tests
         public void FramesAtTwoIndicesWithATweenPlayAndAreKeptInTheScene()
         {
             var panel = OpenScene().AnimationWidget.TimelinePanel;
-            var sprite = (NodeObject)Node("Sprite_2");
+            var sprite = (Node2DObject)Node("Sprite_2");
             int refreshed = 0;
             Services.EventsService.GetEvent<PropertyViewRefreshEvent>().Subscribe(a => refreshed++);
             Manager.AutoKey = true;
@@ -185,7 +185,7 @@ namespace Solnoria.Tests
 
             var project = Services.ProjectOperations.CurrentSelectedProject;
             GameProjectVisiter.Save(project);
-            var reloaded = (NodeObject)All(GameProjectVisiter.GetRootNode(DorreNix.Projects.Solution.Load(project.ParentSolution.FileName).Projects[0])).OfType<AbstractNodeObject>().First(n => n.Name == "Sprite_2");
+            var reloaded = (Node2DObject)All(GameProjectVisiter.GetRootNode(DorreNix.Projects.Solution.Load(project.ParentSolution.FileName).Projects[0])).OfType<AbstractNodeObject>().First(n => n.Name == "Sprite_2");
             Assert.Equal(new[] { 0, 10 }, Indices(reloaded.Timelines.Single()));
             Assert.Equal(40f, ((PointF)reloaded.Timelines[0].GetValueAt(10)).Y);
             Assert.Equal(20f, ((PointF)reloaded.Timelines[0].GetValueAt(5)).Y);
@@ -227,7 +227,7 @@ namespace Solnoria.Tests
         public void EasingPresetAndCustomCurveChangeTheInBetweenValues()
         {
             var panel = OpenScene().AnimationWidget.TimelinePanel;
-            var node = (NodeObject)Node("Node_1");
+            var node = (Node2DObject)Node("Node_1");
             Timeline timeline = node.Timelines[0];
             var row = Cell(panel, node, 0);
             Click(panel, 16, row.Y + 5);

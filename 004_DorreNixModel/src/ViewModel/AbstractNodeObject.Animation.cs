@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -8,27 +7,9 @@ namespace DorreNix.Model.ViewModel
 {
 	public abstract partial class AbstractNodeObject
 	{
-		/// <summary>
-		/// The node class of a scene element: the root "Scene" is the canvas, a node's Type attribute
-		/// names its kind; any other node is a plain NodeObject.
-		/// </summary>
-		static readonly Dictionary<string, Func<AbstractNodeObject>> nodeClasses = new Dictionary<string, Func<AbstractNodeObject>> {
-			{ "Scene", () => new CanvasObject () },
-			{ "Scene3D", () => new CanvasObject () },
-			{ "Sprite", () => new SpriteObject () },
-		};
-
-		static AbstractNodeObject Create (XElement element)
-		{
-			Func<AbstractNodeObject> create;
-			string kind = (string)element.Attribute ("Type") ?? element.Name.LocalName;
-			return nodeClasses.TryGetValue (kind, out create) ? create () : new NodeObject ();
-		}
-
 		ObservableCollection<Timeline> timelines;
 		List<XElement> timelineElements = new List<XElement> ();
 		bool isExpanded = true;
-		bool visible = true;
 
 		/// <summary>
 		/// The timelines of the node's properties, built from the scene file when first asked for.
@@ -62,13 +43,8 @@ namespace DorreNix.Model.ViewModel
 		}
 
 		public bool Visible {
-			get { return visible; }
-			set {
-				if (visible == value)
-					return;
-				visible = value;
-				RaisePropertyChanged ("Visible");
-			}
+			get { return GetAttribute ("Visible") != "False"; }
+			set { SetAttribute ("Visible", value); }
 		}
 
 		public override IEnumerable<VisualObject> GetVisualChildren ()
@@ -116,18 +92,6 @@ namespace DorreNix.Model.ViewModel
 			return true;
 		}
 
-		/// <summary>
-		/// Takes an attribute that a node class reads itself out of those written back as read.
-		/// </summary>
-		protected string TakeAttribute (string name)
-		{
-			XAttribute attribute = otherAttributes.FirstOrDefault (a => a.Name == name);
-			if (attribute == null)
-				return null;
-			otherAttributes.Remove (attribute);
-			return attribute.Value;
-		}
-
 		protected List<XElement> TakeElements (string name)
 		{
 			List<XElement> taken = otherElements.Where (e => e.Name == name).ToList ();
@@ -136,21 +100,17 @@ namespace DorreNix.Model.ViewModel
 		}
 
 		/// <summary>
-		/// Reads the node's own state and its timelines from its element.
+		/// Reads the node's lock and its timelines from its element.
 		/// </summary>
 		protected void ReadAnimation ()
 		{
-			visible = TakeAttribute ("Visible") != "False";
-			CanEdit = TakeAttribute ("Lock") != "True";
+			CanEdit = GetAttribute ("Lock") != "True";
 			timelineElements = TakeElements ("Timeline");
 		}
 
 		protected void WriteAnimation (XElement element)
 		{
-			if (!visible)
-				element.SetAttributeValue ("Visible", "False");
-			if (!CanEdit)
-				element.SetAttributeValue ("Lock", "True");
+			element.SetAttributeValue ("Lock", CanEdit ? null : "True");
 			if (timelines == null)
 				element.Add (timelineElements);
 			else

@@ -4,96 +4,68 @@ using System.Xml.Linq;
 namespace DorreNix.Model.ViewModel
 {
 	/// <summary>
-	/// The properties of a node that its timelines animate, kept as attributes of its element.
+	/// Every node keeps its timelines (and its lock) in its element.
 	/// </summary>
 	public partial class NodeObject
 	{
-		PointF position = new PointF (0, 0);
-		PointF scale = new PointF (1, 1);
-		float rotation;
-
-		[DisplayName ("Display_Position")]
-		public PointF Position {
-			get { return position; }
-			set {
-				position = value;
-				RaisePropertyChanged ("Position");
-			}
-		}
-
-		[DisplayName ("Display_Scale")]
-		public PointF Scale {
-			get { return scale; }
-			set {
-				scale = value;
-				RaisePropertyChanged ("Scale");
-			}
-		}
-
-		[DisplayName ("Display_Rotation")]
-		public float Rotation {
-			get { return rotation; }
-			set {
-				if (rotation == value)
-					return;
-				rotation = value;
-				RaisePropertyChanged ("Rotation");
-			}
-		}
-
 		protected override void Read (XElement element)
 		{
 			base.Read (element);
-			position = (PointF)FrameTypeManager.Instance.Parse (typeof (PointF), TakeAttribute ("Position")) ?? position;
-			scale = (PointF)FrameTypeManager.Instance.Parse (typeof (PointF), TakeAttribute ("Scale")) ?? scale;
-			rotation = (float?)FrameTypeManager.Instance.Parse (typeof (float), TakeAttribute ("Rotation")) ?? 0;
 			ReadAnimation ();
 		}
 
 		public override XElement ToXElement ()
 		{
 			XElement element = base.ToXElement ();
-			if (position.X != 0 || position.Y != 0)
-				element.SetAttributeValue ("Position", FrameTypeManager.Instance.Format (position));
-			if (scale.X != 1 || scale.Y != 1)
-				element.SetAttributeValue ("Scale", FrameTypeManager.Instance.Format (scale));
-			if (rotation != 0)
-				element.SetAttributeValue ("Rotation", FrameTypeManager.Instance.Format (rotation));
 			WriteAnimation (element);
 			return element;
 		}
 	}
 
 	/// <summary>
-	/// A node showing an image file of the solution's resources (its Image attribute).
+	/// A node of a 2D scene: the properties its timelines animate, kept as attributes of its element.
 	/// </summary>
-	public class SpriteObject : NodeObject
+	public class Node2DObject : NodeObject
 	{
-		DorreNix.Model.DataModel.ResourceFile fileData;
-
-		[DisplayName ("Display_ImageResource")]
-		public DorreNix.Model.DataModel.ResourceFile FileData {
-			get { return fileData; }
-			set {
-				if (Equals (fileData, value))
-					return;
-				fileData = value;
-				RaisePropertyChanged ("FileData");
-			}
+		[DisplayName ("Display_Position")]
+		public PointF Position {
+			get { return GetPointF ("Position", 0, 0); }
+			set { SetAttribute ("Position", value); }
 		}
 
-		protected override void Read (XElement element)
-		{
-			base.Read (element);
-			fileData = DorreNix.Model.DataModel.ResourceFile.FromPath (TakeAttribute ("Image"));
+		[DisplayName ("Display_Scale")]
+		public PointF Scale {
+			get { return GetPointF ("Scale", 1, 1); }
+			set { SetAttribute ("Scale", value); }
+		}
+
+		[DisplayName ("Display_Rotation")]
+		public float Rotation {
+			get { return GetFloat ("Rotation", 0); }
+			set { SetAttribute ("Rotation", value); }
+		}
+	}
+
+	/// <summary>
+	/// A node showing an image file of the solution's resources (its Image attribute).
+	/// </summary>
+	public class SpriteObject : Node2DObject
+	{
+		[DisplayName ("Display_ImageResource")]
+		public DorreNix.Model.DataModel.ResourceFile FileData {
+			get { return DorreNix.Model.DataModel.ResourceFile.FromPath (GetAttribute ("Image")); }
+			set {
+				if (Equals (FileData, value))
+					return;
+				SetAttribute ("Image", value?.Path);
+				RaisePropertyChanged ("FileData");
+			}
 		}
 
 		public override XElement ToXElement ()
 		{
 			XElement element = base.ToXElement ();
 			element.SetAttributeValue ("Type", "Sprite");
-			if (fileData != null)
-				element.SetAttributeValue ("Image", fileData.Path);
 			return element;
 		}
 	}
@@ -102,7 +74,7 @@ namespace DorreNix.Model.ViewModel
 	/// The root of a scene: its timeline settings and animation ranges are kept in its
 	/// TimelineAction element. It cannot be moved, copied or deleted.
 	/// </summary>
-	public class CanvasObject : NodeObject
+	public class CanvasObject : Node2DObject
 	{
 		public TimelineAction TimelineAction { get; private set; } = new TimelineAction ();
 

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using DorreNix.Basic;
 using Solnoria.Launcher.Model;
 using LorreRix.Launcher.Model;
+using Solnoria;
 
 namespace LorreRix.Launcher
 {
@@ -29,7 +30,7 @@ namespace LorreRix.Launcher
 			List<Demo> onlineList = new List<Demo> ();
 
 			foreach (var demo in samples.Demos) {
-				if (FilterVersion (demo.Version, Option.EditorVersion)) {
+				if (FilterVersion (demo.Version, new Version (Option.EditorVersion))) {
 					onlineList.Add (demo);
 				}
 			}
@@ -182,7 +183,7 @@ namespace LorreRix.Launcher
                     continue;
                 }
                 
-                if (FilterVersion (model.Version, Option.EditorVersion)) {
+                if (FilterVersion (model.Version, new Version (Option.EditorVersion))) {
                     if (File.Exists (Path.Combine (dir, model.Name, model.Name + ".ccs"))) {
 						model.IsLocal = true;
 						model.ProjectDir = Path.Combine (dir, model.Name);
@@ -291,7 +292,7 @@ namespace LorreRix.Launcher
 				// missing.
 				var updateTime = (DateTime)model.Element ("UpdateTime");
 				string description = string.Empty;
-				if (MainWindow.languageType == ApplicationLanguageType.Chinese)
+				if (MainWindow.languageType == LanguageType.Chinese)
 					description = model.Element ("Description").Element ("Chinese").Value;
 				else {
 					description = model.Element ("Description").Element ("English").Value;
