@@ -158,8 +158,12 @@ namespace Solnoria.Tests
         [Fact]
         public void FramesAtTwoIndicesWithATweenPlayAndAreKeptInTheScene()
         {
-            var panel = OpenScene().AnimationWidget.TimelinePanel;
+            var widget = OpenScene().AnimationWidget;
+            var panel = widget.TimelinePanel;
             var sprite = (Node2DObject)Node("Sprite_2");
+            widget.TreeWidget.SelfSelectionChanged = true;
+            widget.TreeWidget.SelectNode(sprite);
+            widget.TreeWidget.SelfSelectionChanged = false;
             int refreshed = 0;
             Services.EventsService.GetEvent<PropertyViewRefreshEvent>().Subscribe(a => refreshed++);
             Manager.AutoKey = true;
@@ -174,6 +178,8 @@ namespace Solnoria.Tests
             Manager.CurrentFrameIndex = 5;
             Assert.Equal((50f, 20f), (sprite.Position.X, sprite.Position.Y));
             Assert.True(refreshed >= 2);
+            var shown = All(Services.MainWindow.Pads[1].Control).OfType<DorreNix.ToolKit.NumberEditWidget>().First();
+            Assert.Equal((50f, 20f), (shown.EntryX.Value, shown.EntryY.Value));
 
             Manager.Loop = false;
             Manager.Play();

@@ -28,12 +28,14 @@ namespace DorreNix.Model.ViewModel
 	public class Node2DObject : NodeObject
 	{
 		[DisplayName ("Display_Position")]
+		[Editor (typeof (PointFEditor), typeof (DorreNix.ToolKit.ITypeEditor))]
 		public PointF Position {
 			get { return GetPointF ("Position", 0, 0); }
 			set { SetAttribute ("Position", value); }
 		}
 
 		[DisplayName ("Display_Scale")]
+		[Editor (typeof (PointFEditor), typeof (DorreNix.ToolKit.ITypeEditor))]
 		public PointF Scale {
 			get { return GetPointF ("Scale", 1, 1); }
 			set { SetAttribute ("Scale", value); }
@@ -94,6 +96,16 @@ namespace DorreNix.Model.ViewModel
 			XElement element = base.ToXElement ();
 			element.Add (TimelineAction.ToXElement ());
 			return element;
+		}
+	}
+
+	/// <summary>
+	/// The property pad's X and Y entries for a 2D point of a node.
+	/// </summary>
+	class PointFEditor : TwoNumberEditor
+	{
+		public PointFEditor (DorreNix.ToolKit.PropertyItem propertyItem) : base (propertyItem.PropertyData.Name, "X", "Y", propertyItem)
+		{
 		}
 	}
 }
