@@ -46,13 +46,3 @@ namespace Solnoria.Launcher
 		}
 	}
 }
-
-namespace LorreRix.Launcher
-{
-	/// <summary>
-	/// The Projects page; issue "Launcher Projects tab" writes it. Until then it is empty.
-	/// </summary>
-	public class ProjectWidget : EventBox
-	{
-	}
-}
