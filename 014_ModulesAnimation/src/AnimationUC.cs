@@ -24,7 +24,6 @@ using DorreNix.Model.Interface;
 using DorreNix.Lib.Prism;
 using DorreNix.Projects;
 using DorreNix.Core.View;
-using DorreNix.Model.ExtensionModel;
 
 
 
@@ -44,6 +43,7 @@ namespace Modules.Animation
         #region Init
         public AnimationUC()
         {
+            TimeLineCommand.InitCommand();
             Init(Services.EventsService);
             this.Name = "Modules.Animation.AnimationUC";
         }

@@ -574,6 +574,12 @@ namespace Modules.Animation
             base.OnRealized();
         }
 
+        protected override void OnDestroyed()
+        {
+            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= CurrFrameChange_CheckOnionKey;
+            base.OnDestroyed();
+        }
+
 
         /// <summary>
         /// Called once in each direction, so expand, collapse and selection in either view are
@@ -644,6 +650,8 @@ namespace Modules.Animation
         /// </summary>
         void OnionAddKey_Toggled(object sender, EventArgs e)
         {
+            if (selfValue)
+                return;
             bool enabled_ = (sender as CheckButton).Active;
             int frame = TimelineActionManager.Instance.CurrentFrameIndex;
             if (enabled_)

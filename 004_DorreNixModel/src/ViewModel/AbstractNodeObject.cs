@@ -47,7 +47,7 @@ namespace DorreNix.Model.ViewModel
 		/// </summary>
 		public static AbstractNodeObject Load (XElement element)
 		{
-			var node = NodeClasses.Create ((string)element.Attribute ("Type"));
+			var node = NodeClasses.Create ((string)element.Attribute ("Type") ?? element.Name.LocalName);
 			node.Read (element);
 			return node;
 		}

@@ -9,6 +9,7 @@ using Gtk;
 using Cairo;
 
 using GLib;
+using Modules.Animation.Extend;
 
 namespace Modules.Animation.Panel
 {
@@ -58,6 +59,7 @@ namespace Modules.Animation.Panel
             _parentBox.ButtonPressEvent -= OnButtonPressEvent;
             _parentBox.ButtonReleaseEvent -= OnButtonReleaseEvent;
             _parentBox.MotionNotifyEvent -= OnMotionNotifyEvent;
+            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= OnCurrentFrameIndexChanged;
              
             base.OnDestroyed();
         }

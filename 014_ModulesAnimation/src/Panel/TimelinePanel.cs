@@ -5,7 +5,7 @@ using Gtk;
 using DorreNix.Model;
 using DorreNix.Model.Interface;
 using DorreNix.Core;
-using DorreNix.Gtk.Extend;
+using Modules.Animation.Extend;
 using Modules.Animation.Event;
 using DorreNix.Model.ViewModel;
 using Modules.Animation.Model;
@@ -14,6 +14,7 @@ using DorreNix.Core.Commands;
 using MonoDevelop.Components.Commands;
 using Modules.Communal.MultiLanguage;
 using Cairo;
+using Frame = DorreNix.Model.ViewModel.Frame;
 
 namespace Modules.Animation.Panel
 {
@@ -160,6 +161,13 @@ namespace Modules.Animation.Panel
         protected override void OnRealized()
         {
             base.OnRealized();
+        }
+
+        protected override void OnDestroyed()
+        {
+            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= OnCurrentFrameIndexChanged;
+            Services.EventsService.GetEvent<AddFrameEvent>().Unsubscribe(AddFrame);
+            base.OnDestroyed();
         }
 
         protected override bool OnScrollEvent(Gdk.EventScroll evnt)
@@ -667,7 +675,7 @@ namespace Modules.Animation.Panel
         {
             menu.Hidden -= menu_Hidden;
             QueueDraw();
-            TimelineUndoManager.Instance.EndCompositeTask();
+            Services.TaskService.EndCompositeTask();
         }
 
         protected override bool OnButtonReleaseEvent(Gdk.EventButton evnt)
