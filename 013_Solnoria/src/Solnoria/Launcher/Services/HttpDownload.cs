@@ -9,10 +9,12 @@ namespace Solnoria.Launcher.Services
 	/// Downloads one URL to a file on a worker thread. It resumes: a file already partly there is
 	/// continued with a range request, so StopDownload and a later StartDownload go on where it
 	/// stopped. A failed request is tried again TryAgainNumber times. Progress (0..100, the size in
-	/// MB and the speed) and the end are raised on the Gtk thread; a stop raises no end.
+	/// MB and the speed) and the end are raised on the Gtk thread; a stop raises no end. A later
+	/// download of the same file stops an earlier one, and only one writes the file at a time.
 	/// </summary>
 	public class HttpDownload
 	{
+		static readonly System.Collections.Generic.Dictionary<string, HttpDownload> active = new System.Collections.Generic.Dictionary<string, HttpDownload> ();
 		readonly string url;
 		readonly string path;
 		volatile bool stopped;
@@ -37,6 +39,12 @@ namespace Solnoria.Launcher.Services
 
 		public void StartDownload ()
 		{
+			lock (active) {
+				HttpDownload earlier;
+				if (active.TryGetValue (path, out earlier))
+					earlier.stopped = true;
+				active [path] = this;
+			}
 			stopped = false;
 			new Thread (Run) { IsBackground = true }.Start ();
 		}
@@ -51,7 +59,10 @@ namespace Solnoria.Launcher.Services
 			string error = null;
 			for (int attempt = 0; attempt <= TryAgainNumber; attempt++) {
 				try {
-					if (Download ())
+					bool complete;
+					lock (string.Intern (path))
+						complete = Download ();
+					if (complete)
 						Raise (new HttpDownLoadEndInfoEventArgs (true, null, path));
 					return;
 				} catch (Exception ex) when (ex is WebException || ex is IOException) {
@@ -112,6 +123,12 @@ namespace Solnoria.Launcher.Services
 		void Raise (HttpDownLoadEndInfoEventArgs e)
 		{
 			Gtk.Application.Invoke (delegate {
+				lock (active) {
+					HttpDownload current;
+					if (active.TryGetValue (path, out current) && current != this)
+						return;
+					active.Remove (path);
+				}
 				var handler = HttpDownLoadEndInfoEvent;
 				if (handler != null)
 					handler (this, e);
