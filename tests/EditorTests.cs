@@ -25,7 +25,7 @@ namespace Solnoria.Tests
     /// </summary>
     public class EditorTests
     {
-        static readonly Lazy<MainWindow> Editor = new Lazy<MainWindow>(() =>
+        internal static readonly Lazy<MainWindow> Editor = new Lazy<MainWindow>(() =>
         {
             Environment.SetEnvironmentVariable("SOLNORIA_CONFIG_HOME", TestPaths.NewTempDir());
             Gtk.Application.Init();
@@ -46,11 +46,14 @@ namespace Solnoria.Tests
             var items = widgets.OfType<Gtk.MenuItem>().SelectMany(m => m.Submenu == null ? new Gtk.Widget[0] : ((Gtk.Menu)m.Submenu).Children).OfType<CommandMenuItem>().ToList();
             Assert.Equal(new[] { LanguageInfo.Menu_File_NewProject, LanguageInfo.Menu_Project_Publish, LanguageInfo.Menu_Project_Package },
                 items.Select(i => ((Gtk.Label)i.Child).Text));
-            // 009's windows are not built yet: their entries are disabled.
-            Assert.All(items, i => Assert.False(Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
+            // New Project is always there; the publish and package settings need an open solution.
+            Services.ProjectOperations.CloseSolution();
+            Assert.Equal(new[] { true, false, false }, items.Select(i => Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
+            Services.ProjectOperations.OpenSolution(Solution.Load(TestPaths.MakeDemoSolution()));
+            Assert.All(items, i => Assert.True(Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
         }
 
-        static System.Collections.Generic.IEnumerable<Gtk.Widget> All(Gtk.Widget widget)
+        internal static System.Collections.Generic.IEnumerable<Gtk.Widget> All(Gtk.Widget widget)
         {
             yield return widget;
             if (widget is Gtk.Container container)

@@ -31,6 +31,7 @@ namespace Modules.Communal.ProjectSetting
             // Must run before the first solution switch, or a stale instance from the previous
             // solution would be kept.
             ProjectOperations.CurrentSelectedSolutionChanged += ProjectOperations_CurrentSelectedSolutionChanged;
+            DorreNix.Core.Commands.GlobalCommand.ProjectSettingCmd.Executed += ProjectSettingDialog.Open;
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Gtk
 				var content = new HBox (false, 12);
 				content.BorderWidth = 12;
 				content.PackStart (new Image (ImageIcon.GetIcon (iconName).ToPixbuf ()), false, false, 0);
-				content.PackStart (new Label (message) { Wrap = true, Xalign = 0 }, true, true, 0);
+				content.PackStart (new Label (message) { UseUnderline = false, Wrap = true, Xalign = 0 }, true, true, 0);
 				dialog.VBox.PackStart (content, true, true, 0);
 				Widget main = dialog.AddButton (buttons.Yes, ResponseType.Yes);
 				if (buttons.No != null) {

@@ -154,9 +154,9 @@ namespace Modules.Communal.Publish
             this.buttonCancel.UseStock = true;
             this.buttonCancel.UseUnderline = true;
             this.buttonCancel.Label = "gtk-cancel";
-            // -6 is the GTK response id for Cancel. The constructor also adds a click handler that
-            // calls Respond(Cancel), so a click sends that response twice.
-            this.AddActionWidget(this.buttonCancel, -6);
+            // A plain button, not an action widget: the constructor's click handler responds
+            // Cancel, so a click sends that response once.
+            w12.Add(this.buttonCancel);
             Gtk.ButtonBox.ButtonBoxChild w13 = ((Gtk.ButtonBox.ButtonBoxChild)(w12[this.buttonCancel]));
             w13.Expand = false;
             w13.Fill = false;
@@ -168,9 +168,8 @@ namespace Modules.Communal.Publish
             this.buttonOk.UseStock = true;
             this.buttonOk.UseUnderline = true;
             this.buttonOk.Label = "gtk-ok";
-            // -5 is the GTK response id for OK. Because it is an action widget, it responds as
-            // well as running the handler that saves.
-            this.AddActionWidget(this.buttonOk, -5);
+            // A plain button as well: its click handler saves and then responds OK once.
+            w12.Add(this.buttonOk);
             Gtk.ButtonBox.ButtonBoxChild w14 = ((Gtk.ButtonBox.ButtonBoxChild)(w12[this.buttonOk]));
             // OK is placed after Cancel, but on Windows InitView puts OK first.
             w14.Position = 1;

@@ -4,19 +4,15 @@ using System.IO;
 using DorreNix.Basic;
 using Modules.Communal.Publish;
 using System.Collections.Generic;
-using DorreNix.Core.GUI.Templates;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Projects;
-using DorreNix.Core.GUI;
 using DorreNix.UserStatistics;
 using Modules.Communal.SolnoriaAdapter;
-using Modules.Communal.SolnoriaCodeIDE.CodeController;
 using System.Text.RegularExpressions;
 using Gtk;
 using Modules.Communal.MultiLanguage;
 using MonoDevelop.Components;
 using MonoDevelop.Core;
-using DorreNix.Core.GUI.CocoConvert;
 
 namespace Modules.Communal.Publish
 {
@@ -54,7 +50,7 @@ namespace Modules.Communal.Publish
             // SolnoriaSetting is still null here, so that handler skips the package name, and line 58
             // resets the flag.
             entry_name.Text = GetDefaultProjectName (defaultName, DefaultPath);
-            entry_path.Text = Path.Combine (DefaultPath);
+            entry_path.Text = System.IO.Path.Combine (DefaultPath);
 
             SolnoriaSetting = new PublishWidget (this);
             // SolnoriaSetting is created after the name is filled in, so its package name has to be
@@ -120,7 +116,7 @@ namespace Modules.Communal.Publish
             // Returns name unchanged if path is missing, if the user has edited the name, or if no
             // folder called name exists. Otherwise it appends the first free number: with
             // "SolnoriaProject" and "SolnoriaProject1" both taken, the result is "SolnoriaProject2".
-            string projFile = Path.Combine (path, name);
+            string projFile = System.IO.Path.Combine (path, name);
 
             if (!Directory.Exists (path))
             {
@@ -146,7 +142,7 @@ namespace Modules.Communal.Publish
             // numbered folders exist.
             while (true)
             {
-                projFile = Path.Combine (path, name + i.ToString ());
+                projFile = System.IO.Path.Combine (path, name + i.ToString ());
 
                 if (!Directory.Exists (projFile))
                 {
@@ -291,7 +287,7 @@ namespace Modules.Communal.Publish
             }
 
             //检查目录之前不能有重名项目
-            string projFile = Path.Combine (entry_path.Text, entry_name.Text);
+            string projFile = System.IO.Path.Combine (entry_path.Text, entry_name.Text);
             if (Directory.Exists (projFile))
             {
                 MessageBox.Show (LanguageInfo.MessageBox_Content42, Gtk.MessageBoxImage.Warning);

@@ -2,7 +2,6 @@ using System;
 using Gtk;
 using Mono.Addins;
 using MonoDevelop.Core;
-using MonoDevelop.Components.Docking;
 using MonoDevelop.Ide;
 
 using DorreNix.Core;

@@ -3,20 +3,15 @@ using System.Collections.Generic;
 using System.Text;
 using DorreNix.Projects;
 using DorreNix.Basic;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using MonoDevelop.Core;
 using MonoDevelop.Components;
 using Modules.Communal.MultiLanguage;
 using Gtk;
 using Modules.Communal.ProjectSetting;
 using Modules.Communal.SolnoriaAdapter;
-using DorreNix.Core.Tools;
 using System.Text.RegularExpressions;
-using DorreNix.Gtk.Extend;
-using MonoDevelop.Ide.Gui;
-using DorreNix.Lib.Prism.Logging;
 using System.IO;
-using DorreNix.UserStatistics.Data;
 using DorreNix.UserStatistics;
 
 namespace Modules.Communal.Publish
@@ -142,7 +137,6 @@ namespace Modules.Communal.Publish
         /// </summary>
         void InitControlStatus()
         {
-            entry_package.Text = PackageName;
             this.radiobutton_cpp.Active = true;
             this.checkbutton_useSource.Active = true;
             this.checkbutton_useCodeIDE.Active = false;
@@ -196,6 +190,12 @@ namespace Modules.Communal.Publish
         void InitSolnoria2dx()
         {
             this.PackageName = RecentFileService.NewPackageName;
+            // Shown once the change handler is hooked, so a saved name counts as chosen and the
+            // project name no longer replaces it.
+            if (!string.IsNullOrEmpty(this.PackageName))
+            {
+                entry_package.Text = this.PackageName;
+            }
             string lastPath = RecentFileService.NewSolnoriaPath;
 
             // The second argument is true here but false in OnBtnEditClicked, so restoring a saved
@@ -719,7 +719,7 @@ namespace Modules.Communal.Publish
             {
                 if (Platform.IsWindows)
                 {
-                    currentLocation = Path.GetDirectoryName(Option.UserCustomerConfigFolder);
+                    currentLocation = System.IO.Path.GetDirectoryName(Option.UserCustomerConfigFolder);
                 }
                 else if (Platform.IsMac)
                 {

@@ -47,7 +47,7 @@ namespace Modules.Communal.Publish
             textview_treaty.WrapMode = Gtk.WrapMode.WordChar;
 
 			string modulesDirectory = Option.AssemblyPath;
-            string treatyFileName = Path.Combine(modulesDirectory, "Publish", TreatyTextFileName);
+            string treatyFileName = System.IO.Path.Combine(modulesDirectory, "Publish", TreatyTextFileName);
             // If ReadToEnd throws, Close is skipped and the reader stays open until collected.
             StreamReader sr = File.OpenText(treatyFileName);
             this.textview_treaty.Buffer.Text = sr.ReadToEnd();

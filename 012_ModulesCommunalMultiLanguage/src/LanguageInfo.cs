@@ -6,7 +6,7 @@ namespace Modules.Communal.MultiLanguage
 	/// until something replaces it. Entries holding "{0}", "{1}" or "{2}" are format strings; the
 	/// rest are shown as they are.
 	/// </summary>
-	public static class LanguageInfo
+	public static partial class LanguageInfo
 	{
 		#region Menu
 

@@ -35,7 +35,7 @@ namespace DorreNix.Core
 		public static partial class RecentFileService
 		{
 			public static string LastBrowserLocation;
-			public static string LastCreatePrjDirectory;
+			public static string LastCreatePrjDirectory = Environment.GetFolderPath (Environment.SpecialFolder.Personal);
 			public static string LastInstallDir;
 			public static string NewPackageName;
 			public static string NewSolnoriaPath;

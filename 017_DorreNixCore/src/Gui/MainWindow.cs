@@ -106,13 +106,15 @@ namespace DorreNix.Core.Gui
 		[CommandHandler (MenuCommands.ProjectPublish)]
 		void OnProjectPublish ()
 		{
-			Activator.CreateInstance (System.Type.GetType (ExportProjectSettingDialog));
+			var dialog = (Dialog)Activator.CreateInstance (System.Type.GetType (ExportProjectSettingDialog));
+			dialog.Response += (s, e) => dialog.Destroy ();
 		}
 
 		[CommandHandler (MenuCommands.ProjectPackage)]
 		void OnProjectPackage ()
 		{
-			Activator.CreateInstance (System.Type.GetType (PublishProjectSettingDialog));
+			var dialog = (Dialog)Activator.CreateInstance (System.Type.GetType (PublishProjectSettingDialog));
+			dialog.Response += (s, e) => dialog.Destroy ();
 		}
 
 		[CommandUpdateHandler (MenuCommands.NewProject)]

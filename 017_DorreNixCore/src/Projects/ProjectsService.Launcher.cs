@@ -34,7 +34,7 @@ namespace DorreNix.Core
 		{
 			/// <summary>
 			/// Adds the default scene, resources/MainScene.csd with an empty scene, to the current
-			/// solution and saves both.
+			/// solution, saves both and opens the scene.
 			/// </summary>
 			public static Project CreateDefalutSceneProject ()
 			{
@@ -44,6 +44,7 @@ namespace DorreNix.Core
 				File.WriteAllText (scene.FullPath, "<Scene Name=\"MainScene\" />");
 				solution.Projects.Add (scene);
 				solution.Save ();
+				Workbench.OpenDocument (scene);
 				return scene;
 			}
 		}

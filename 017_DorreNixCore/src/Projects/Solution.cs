@@ -25,7 +25,7 @@ namespace DorreNix.Projects
 	/// <summary>
 	/// A solution file (.ccs): an XML file that names its scene files, relative to its folder.
 	/// </summary>
-	public class Solution
+	public partial class Solution
 	{
 		public string Name { get; set; }
 		public FilePath FileName { get; set; }

@@ -24,6 +24,7 @@ namespace DorreNix.UI
                 return;
 
             Starter.Run();
+            Gtk.ApplicationCurrent.MainWindow = Services.MainWindow;
             Modules.Communal.ProjectSetting.ProjectSettingService.Init();
             Services.TaskService.Clear(null);
             // Shared editing resources are released when the main window closes.
