@@ -9,15 +9,13 @@ using DorreNix.Model.Interface;
 using DorreNix.Model.Visiter;
 using System.Reflection;
 using DorreNix.Model.Event;
-using DorreNix.Core.Services;
+using static DorreNix.Core.Services;
 using DorreNix.Projects;
-using DorreNix.ToolKit;
 using DorreNix.UndoManager;
 using DorreNix.Model.ViewModel;
 using DragTargetType = Gtk.DragTargetType;
 using Frame = DorreNix.Model.ViewModel.Frame;
 using Modules.Communal.Render.Model;
-using Modules.Communal.Render.ExtensionModel;
 using Modules.Animation.Event;
 using MonoDevelop.Components.Commands;
 using System.Timers;
@@ -409,6 +407,16 @@ namespace Modules.Animation.StructTree
 		protected override void OnRealized ()
 		{
 			base.OnRealized ();
+		}
+
+		protected override void OnDestroyed ()
+		{
+			EventsService.GetEvent<CreateSerialFrameEvent> ().Unsubscribe (CreateSerialFrameEventHandled);
+			Modules.Animation.Model.StructTreeModel.Instance.BeforeAddItem -= Instance_BeforeChangeItem;
+			Modules.Animation.Model.StructTreeModel.Instance.BeforeRemoveItem -= Instance_BeforeChangeItem;
+			Modules.Animation.Model.StructTreeModel.Instance.EndAddItem -= Instance_EndChangeItem;
+			Modules.Animation.Model.StructTreeModel.Instance.EndRemoveItem -= Instance_EndChangeItem;
+			base.OnDestroyed ();
 		}
 
 		public TreePath SelectNode (VisualObject node)
@@ -1161,7 +1169,7 @@ namespace Modules.Animation.StructTree
 			if (!keyPressed) {
 				keyPressed = true;
 				SelfSelectionChanged = true;
-				TaskService.BeginCompositeTask ("KeyPress");
+				Services.TaskService.BeginCompositeTask ("KeyPress");
 			}
 
 			// Space is passed on unhandled.
@@ -1200,7 +1208,7 @@ namespace Modules.Animation.StructTree
 
 			if (evnt.State == Gdk.ModifierType.None)
 				ModifierIsNone = false;
-			TaskService.EndCompositeTask ();
+			Services.TaskService.EndCompositeTask ();
 			keyPressed = false;
 			SelfSelectionChanged = false;
 			return base.OnKeyReleaseEvent (evnt);
