@@ -30,7 +30,7 @@ namespace DorreNix.Core.Commands
 	/// The commands under the names the parts use: a menu item and a handler that use two names of
 	/// one command (CopyCmd and Copy, MoveLeft and MoveLeftCmd) meet at the same id.
 	/// </summary>
-	public static class GlobalCommand
+	public static partial class GlobalCommand
 	{
 		public const CmdEnum PlayCmd = CmdEnum.Play;
 		public const CmdEnum TweenFrameCmd = CmdEnum.TweenFrameCmd;
