@@ -107,6 +107,8 @@ namespace Solnoria.Launcher.Services
 							return false;
 					}
 				}
+				if (response.ContentLength >= 0 && done < total)
+					throw new IOException ("The server closed the connection before the end of the file.");
 			}
 			return true;
 		}
