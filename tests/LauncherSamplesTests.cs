@@ -50,7 +50,7 @@ namespace Solnoria.Tests
 
             public void Dispose()
             {
-                Server.Dispose();
+                // The server keeps serving: the windows of finished tests may still be fetching from it.
                 Forget();
             }
         }

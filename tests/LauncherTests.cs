@@ -85,7 +85,9 @@ namespace Solnoria.Tests
             string data = TestPaths.NewTempDir();
             MonoDevelop.Core.FileService.CopyDirectory(Path.Combine(TestPaths.Root, "stubs", "ContentServer", "data"), data);
             int port = new Random().Next(20000, 40000);
-            using (var server = new ContentServer.ContentServer("http://127.0.0.1:" + port + "/", data)) {
+            // The server keeps serving after the test: its window may still be fetching from it.
+            var server = new ContentServer.ContentServer("http://127.0.0.1:" + port + "/", data);
+            {
                 server.Start();
                 LauncherConsts.DomainUrl = "http://127.0.0.1:" + port + "/";
                 var window = new MainWindow(0);

@@ -28,8 +28,6 @@ namespace ContentServer
 			listener.Prefixes.Add (prefix);
 		}
 
-		int answering;
-
 		public string ReceivedLog {
 			get { return Path.Combine (dataDir, "received.log"); }
 		}
@@ -49,17 +47,14 @@ namespace ContentServer
 				} catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException || ex is InvalidOperationException) {
 					return;
 				}
-				Interlocked.Increment (ref answering);
 				ThreadPool.QueueUserWorkItem (delegate {
 					try {
 						Answer (context);
 						Close (context.Response);
 					} catch (Exception ex) {
-						// A reply cut short (the server stopping) must not reach the client as a whole one.
+						// A reply cut short must not reach the client as a whole one.
 						Console.Error.WriteLine (ex);
 						context.Response.Abort ();
-					} finally {
-						Interlocked.Decrement (ref answering);
 					}
 				});
 			}
@@ -146,13 +141,8 @@ namespace ContentServer
 			return Encoding.UTF8.GetString (data, 0, Math.Min (data.Length, 64)).TrimStart ('\uFEFF', ' ', '\r', '\n').StartsWith ("<?xml") ? "text/xml; charset=utf-8" : "text/html; charset=utf-8";
 		}
 
-		/// <summary>
-		/// Lets the replies under way finish (for up to ten seconds) before the server stops.
-		/// </summary>
 		public void Dispose ()
 		{
-			for (int i = 0; i < 200 && answering > 0; i++)
-				Thread.Sleep (50);
 			listener.Close ();
 		}
 
