@@ -168,6 +168,7 @@ namespace Solnoria.Tool
 				case "--all":
 					// The obsolete switch prints a notice and behaves like -r.
 					WriteCommandHeader ("-a --all  (Obsoleted. Please use -r --reference instead)",25,2);
+					Console.WriteLine ();
 					publishType = PublishType.ReferenceResources;
 					break;
 				case "-s":
