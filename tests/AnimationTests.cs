@@ -190,7 +190,7 @@ namespace Solnoria.Tests
             Assert.Equal(100f, sprite.Position.X);
 
             var project = Services.ProjectOperations.CurrentSelectedProject;
-            GameProjectVisiter.Save(project);
+            Assert.True(EditorTests.Menu(CmdEnum.Save));
             var reloaded = (Node2DObject)All(GameProjectVisiter.GetRootNode(DorreNix.Projects.Solution.Load(project.ParentSolution.FileName).Projects[0])).OfType<AbstractNodeObject>().First(n => n.Name == "Sprite_2");
             Assert.Equal(new[] { 0, 10 }, Indices(reloaded.Timelines.Single()));
             Assert.Equal(40f, ((PointF)reloaded.Timelines[0].GetValueAt(10)).Y);
@@ -285,17 +285,17 @@ namespace Solnoria.Tests
             Manager.CurrentFrameIndex = 30;
             Run(GlobalCommand.PasteCmd);
             Assert.Equal(new[] { 0, 20, 30 }, Indices(timeline));
-            Services.TaskService.Undo();
+            Assert.True(EditorTests.Menu(CmdEnum.Undo));
             Assert.Equal(new[] { 0, 20 }, Indices(timeline));
 
             Click(panel, x20, y);
             Run(GlobalCommand.CutCmd);
             Assert.Equal(new[] { 0 }, Indices(timeline));
-            Services.TaskService.Undo();
+            Assert.True(EditorTests.Menu(CmdEnum.Undo));
             Click(panel, x20, y);
             Run(GlobalCommand.DeleteCmd);
             Assert.Equal(new[] { 0 }, Indices(timeline));
-            Services.TaskService.Undo();
+            Assert.True(EditorTests.Menu(CmdEnum.Undo));
             Assert.Equal(new[] { 0, 20 }, Indices(timeline));
 
             Click(panel, x20, y);
@@ -303,8 +303,86 @@ namespace Solnoria.Tests
             Send(panel, Gdk.EventType.MotionNotify, x20 + 32, y);
             Send(panel, Gdk.EventType.ButtonRelease, x20 + 32, y);
             Assert.Equal(new[] { 0, 22 }, Indices(timeline));
-            Services.TaskService.Undo();
+            Assert.True(EditorTests.Menu(CmdEnum.Undo));
             Assert.Equal(new[] { 0, 20 }, Indices(timeline));
+        }
+
+        [Fact]
+        public void KeysRunTheCommandOfTheFocusedWidgetAndOtherKeysStayWithIt()
+        {
+            var widget = OpenScene().AnimationWidget;
+            widget.TimelinePanel.GrabFocus();
+            Assert.True(TestPaths.Key(Services.MainWindow, Gdk.Key.Right));
+            Assert.Equal(1, Manager.CurrentFrameIndex);
+            TestPaths.Key(Services.MainWindow, Gdk.Key.F5);
+            Assert.True(Manager.IsPlaying);
+            TestPaths.Key(Services.MainWindow, Gdk.Key.F5);
+            Assert.False(Manager.IsPlaying);
+
+            var fps = Find<Gtk.EntryIntEx>(widget.TreeHeader);
+            fps.GrabFocus();
+            fps.Position = 2;
+            TestPaths.Key(Services.MainWindow, Gdk.Key.Left);
+            Assert.Equal(1, fps.Position);
+        }
+
+        [Fact]
+        public void TreeContextMenuRunsItsCommandsOnTheTree()
+        {
+            var tree = OpenScene().AnimationWidget.TreeWidget;
+            var sprite = Node("Sprite_1");
+            tree.SelectNode(sprite);
+            Services.MainWindow.Present();
+            Pump(200);
+            var row = Cell(tree, sprite, 0);
+            Send(tree, Gdk.EventType.ButtonPress, row.X + 5, row.Y + 5, 3);
+            Send(tree, Gdk.EventType.ButtonRelease, row.X + 5, row.Y + 5, 3);
+            var menu = (Gtk.Menu)tree.ContextMenu;
+            menu.Children.OfType<MonoDevelop.Components.Commands.CommandMenuItem>().First(i => Equals(i.CommandId, CmdEnum.InternalRename)).Activate();
+            menu.Popdown();
+            Pump(100);
+            Assert.True(tree.IsRanameStatus);
+            Find<Gtk.Entry>(tree).Activate();
+            Pump();
+        }
+
+        [Fact]
+        public void NodesAreCopiedPastedDeletedAndCutEachAsOneUndoStep()
+        {
+            var tree = OpenScene().AnimationWidget.TreeWidget;
+            var layer = Node("Layer_1");
+            var sprite = Node("Sprite_1");
+            void Select(AbstractNodeObject node)
+            {
+                tree.Selection.UnselectAll();
+                if (node != null)
+                    tree.SelectNode(node);
+                tree.GrabFocus();
+            }
+            void Key(Gdk.Key key, Gdk.ModifierType state = Gdk.ModifierType.ControlMask) => TestPaths.Key(Services.MainWindow, key, state);
+            string[] Names(AbstractNodeObject node) => node.Children.Select(n => n.Name).ToArray();
+
+            Select(sprite);
+            Key(Gdk.Key.c);
+            Key(Gdk.Key.v);
+            Assert.Equal(new[] { "Sprite_1", "Sprite_2", "Sprite_3" }, Names(layer));
+            Assert.True(Services.Workbench.ActiveDocument.IsDirty);
+            Select(Node("Sprite_3"));
+            Key(Gdk.Key.Delete, 0);
+            Assert.Equal(new[] { "Sprite_1", "Sprite_2" }, Names(layer));
+            Select(sprite);
+            Key(Gdk.Key.x);
+            Select(null);
+            Key(Gdk.Key.v);
+            Assert.Equal(new[] { "Sprite_2" }, Names(layer));
+            Assert.Equal(new[] { "Layer_1", "Node_1", "Sprite_1" }, Names(Root));
+            Assert.NotNull(StructTreeModel.Instance.GetItemFilteredPath(Root.Children[2]));
+
+            Key(Gdk.Key.z);
+            Key(Gdk.Key.z);
+            Assert.Equal(new[] { "Layer_1", "Node_1" }, Names(Root));
+            Assert.Equal(new[] { "Sprite_1", "Sprite_2" }, Names(layer));
+            Assert.NotNull(StructTreeModel.Instance.GetItemFilteredPath(sprite));
         }
 
         [Fact]
@@ -384,7 +462,7 @@ namespace Solnoria.Tests
             Assert.Equal("b.png", sprite.FileData.Path);
             Manager.CurrentFrameIndex = 2;
             Assert.Equal("a.png", sprite.FileData.Path);
-            Services.TaskService.Undo();
+            Assert.True(EditorTests.Menu(CmdEnum.Undo));
             Assert.Empty(timeline.Frames);
         }
     }

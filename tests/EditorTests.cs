@@ -43,14 +43,35 @@ namespace Solnoria.Tests
             var widgets = All(window).ToList();
             Assert.Equal(new[] { LanguageInfo.Animation, LanguageInfo.PropertyGridPad }, widgets.OfType<Gtk.Frame>().Select(f => f.Label));
             Assert.Contains(window.Pads, p => p is Modules.Communal.PropertyGrid.PropertyGridPad);
-            var items = widgets.OfType<Gtk.MenuItem>().SelectMany(m => m.Submenu == null ? new Gtk.Widget[0] : ((Gtk.Menu)m.Submenu).Children).OfType<CommandMenuItem>().ToList();
-            Assert.Equal(new[] { LanguageInfo.Menu_File_NewProject, LanguageInfo.Menu_Project_Publish, LanguageInfo.Menu_Project_Package },
+            var items = MenuItems().ToList();
+            Assert.Equal(new[] { LanguageInfo.Menu_File_NewProject, LanguageInfo.Menu_File_SaveProject, LanguageInfo.Menu_Edit_Undo + "  Ctrl+Z",
+                LanguageInfo.Menu_Edit_Redo + "  Ctrl+Y", LanguageInfo.Menu_Project_Publish, LanguageInfo.Menu_Project_Package },
                 items.Select(i => ((Gtk.Label)i.Child).Text));
-            // New Project is always there; the publish and package settings need an open solution.
+            // New Project is always there; save needs an open scene, the publish and package settings an open solution.
             Services.ProjectOperations.CloseSolution();
-            Assert.Equal(new[] { true, false, false }, items.Select(i => Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
-            Services.ProjectOperations.OpenSolution(Solution.Load(TestPaths.MakeDemoSolution()));
-            Assert.All(items, i => Assert.True(Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
+            Services.TaskService.Clear(null);
+            Assert.Equal(new[] { true, false, false, false, false, false }, items.Select(i => Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
+            StartInfoService.Instance.Open(TestPaths.MakeDemoSolution());
+            Assert.Equal(new[] { true, true, false, false, true, true }, items.Select(i => Services.CommandService.GetCommandInfo(i.CommandId, null).Enabled));
+        }
+
+        static System.Collections.Generic.IEnumerable<CommandMenuItem> MenuItems() => All(Services.MainWindow).OfType<Gtk.MenuItem>()
+            .SelectMany(m => m.Submenu == null ? new Gtk.Widget[0] : ((Gtk.Menu)m.Submenu).Children).OfType<CommandMenuItem>();
+
+        /// <summary>
+        /// Opens the main window's menu that holds the command and, when its item is enabled, clicks
+        /// it; false when the item was greyed.
+        /// </summary>
+        internal static bool Menu(DorreNix.Core.Commands.CmdEnum id)
+        {
+            CommandMenuItem item = MenuItems().Single(i => Equals(i.CommandId, id));
+            var menu = (Gtk.Menu)item.Parent;
+            menu.Show();
+            bool enabled = item.Sensitive;
+            if (enabled)
+                item.Activate();
+            menu.Hide();
+            return enabled;
         }
 
         internal static System.Collections.Generic.IEnumerable<Gtk.Widget> All(Gtk.Widget widget)
@@ -77,12 +98,16 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void SceneIsSavedToItsFile()
+        public void SaveWritesTheSceneToItsFile()
         {
-            Solution solution = Solution.Load(TestPaths.MakeDemoSolution());
+            _ = Editor.Value;
+            StartInfoService.Instance.Open(TestPaths.MakeDemoSolution());
+            Solution solution = Services.ProjectOperations.CurrentSelectedSolution;
             var root = GameProjectVisiter.GetRootNode(solution.Projects[0]);
             root.Children[0].Name = "Hero";
-            GameProjectVisiter.Save(solution.Projects[0]);
+            Services.Workbench.ActiveDocument.IsDirty = true;
+            Assert.True(Menu(DorreNix.Core.Commands.CmdEnum.Save));
+            Assert.False(Services.Workbench.ActiveDocument.IsDirty);
 
             var reloaded = GameProjectVisiter.GetRootNode(Solution.Load(solution.FileName).Projects[0]);
             Assert.Equal("Hero", reloaded.Children.Single().Name);
@@ -116,10 +141,12 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void UndoTakesBackACompositeTaskAsOneStep()
+        public void EditUndoTakesBackACompositeTaskAsOneStepAndRedoMakesItAgain()
         {
+            _ = Editor.Value;
             TaskService tasks = Services.TaskService;
             tasks.Clear(null);
+            Assert.False(Menu(DorreNix.Core.Commands.CmdEnum.Undo));
             using (CompositeTask.Run("two"))
             {
                 Assert.True(tasks.IsRunningCompositeTask);
@@ -129,11 +156,11 @@ namespace Solnoria.Tests
             tasks.Enable = false;
             tasks.Add(new Change("ignored"));
             tasks.Enable = true;
-            tasks.Undo();
-            tasks.Redo();
+            Assert.False(Menu(DorreNix.Core.Commands.CmdEnum.Redo));
+            Assert.True(Menu(DorreNix.Core.Commands.CmdEnum.Undo));
+            Assert.False(Menu(DorreNix.Core.Commands.CmdEnum.Undo));
+            Assert.True(Menu(DorreNix.Core.Commands.CmdEnum.Redo));
             Assert.Equal("-b-a+a+b", Change.Log);
-            tasks.Clear(null);
-            Assert.False(tasks.CanUndo);
         }
 
         [Fact]

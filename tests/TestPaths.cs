@@ -43,6 +43,24 @@ namespace Solnoria.Tests
             public IntPtr Axes; public uint State, Button; public IntPtr Device; public double XRoot, YRoot;
         }
 
+        [StructLayout(LayoutKind.Sequential)]
+        struct NativeKeyEvent
+        {
+            public int Type; public IntPtr Window; public sbyte SendEvent; public uint Time; public uint State, KeyVal;
+            public int Length; public IntPtr String; public ushort HardwareKeycode; public byte Group; public uint IsModifier;
+        }
+
+        /// <summary>A key press on the window, as the keyboard sends it; true when someone took it.</summary>
+        public static bool Key(Gtk.Window window, Gdk.Key key, Gdk.ModifierType state = 0)
+        {
+            IntPtr raw = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeKeyEvent)));
+            Marshal.StructureToPtr(new NativeKeyEvent { Type = (int)Gdk.EventType.KeyPress, Window = window.GdkWindow.Handle, State = (uint)state,
+                KeyVal = (uint)key, HardwareKeycode = (ushort)Gdk.Keymap.Default.GetEntriesForKeyval((uint)key)[0].Keycode }, raw, false);
+            bool taken = window.ProcessEvent(new Gdk.EventKey(raw));
+            Marshal.FreeHGlobal(raw);
+            return taken;
+        }
+
         /// <summary>A left-button release on the widget, as a click ends.</summary>
         public static void Click(Gtk.Widget widget)
         {

@@ -326,6 +326,20 @@ namespace Modules.Animation
                 InnerFilterCoveredChildren(rootObject, parentObjectList);
         }
 
+        #region play
+        [CommandHandler(CmdEnum.Play)]
+        void Play_Execute()
+        {
+            AnimationWidget.TreeHeader.TogglePlay();
+        }
+
+        [CommandUpdateHandler(CmdEnum.Play)]
+        void Play_CanExecute(CommandInfo info)
+        {
+            info.Enabled = AnimationWidget.Sensitive && AnimationWidget.TreeHeader.Sensitive;
+        }
+        #endregion
+
         #region delete frame
         [CommandHandler(CmdEnum.DeleteFrame)]
         [CommandHandler(CmdEnum.DeleteObject)]

@@ -35,7 +35,7 @@ namespace DorreNix.Model.Visiter
 			return names.GetValue (project, p => new HashSet<string> (All (GetRootNode (p)).Select (n => n.Name)));
 		}
 
-		static IEnumerable<AbstractNodeObject> All (AbstractNodeObject node)
+		internal static IEnumerable<AbstractNodeObject> All (AbstractNodeObject node)
 		{
 			return node == null ? Enumerable.Empty<AbstractNodeObject> () : new[] { node }.Concat (node.Children.SelectMany (All));
 		}

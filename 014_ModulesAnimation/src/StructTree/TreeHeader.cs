@@ -305,6 +305,15 @@ namespace Modules.Animation.StructTree
 			}
  		}	
 		
+		/// <summary>
+		/// Plays or pauses as a click on the play button does.
+		/// </summary>
+		internal void TogglePlay ()
+		{
+			playBtn.IsChecked = !playBtn.IsChecked;
+			OnPlayButtonChanged (playBtn, EventArgs.Empty);
+		}
+
 		void OnLastButtonChanged (object sender, EventArgs e)
 		{	
 			// Defaults to the whole timeline's Duration. An active range replaces it with that

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Modules.Communal.MultiLanguage;
 using MonoDevelop.Components.Commands;
 
@@ -23,7 +25,10 @@ namespace DorreNix.Core.Commands
 		MoveToLeft,
 		MoveToRight,
 		MoveLeft,
-		MoveRight
+		MoveRight,
+		Save,
+		Undo,
+		Redo
 	}
 
 	/// <summary>
@@ -80,6 +85,8 @@ namespace DorreNix.Core.Commands
 			CommandCreater.CreateCommand (CmdEnum.Delete, LanguageInfo.Command_Delete, "Delete", "BackSpace", true);
 			CommandCreater.CreateCommand (CmdEnum.DeleteObject, LanguageInfo.Command_Delete, "Delete", "BackSpace", true);
 			CommandCreater.CreateCommand (CmdEnum.InternalRename, LanguageInfo.Command_Rename, "F2", "Return", true);
+			CommandCreater.CreateCommand (CmdEnum.Undo, LanguageInfo.Menu_Edit_Undo, "Control|Z", "Meta|Z", true);
+			CommandCreater.CreateCommand (CmdEnum.Redo, LanguageInfo.Menu_Edit_Redo, "Control|Y", "Meta|Shift|Z", true);
 		}
 
 		internal CommandProxy (object id, string label, string key)
@@ -102,6 +109,26 @@ namespace DorreNix.Core.Commands
 		{
 			CommandProxy command;
 			return commands.TryGetValue (id, out command) ? command : null;
+		}
+
+		/// <summary>
+		/// The commands whose key the event is, in the order they were created.
+		/// </summary>
+		public static IEnumerable<CommandProxy> GetByKey (Gdk.EventKey evnt)
+		{
+			return commands.Values.Where (c => c.IsKey (evnt));
+		}
+
+		bool IsKey (Gdk.EventKey evnt)
+		{
+			if (string.IsNullOrEmpty (Key))
+				return false;
+			string[] parts = Key.Split ('|');
+			var modifiers = parts.Take (parts.Length - 1).Aggregate ((Gdk.ModifierType)0,
+				(mask, name) => mask | (Gdk.ModifierType)Enum.Parse (typeof (Gdk.ModifierType), name + "Mask"));
+			var key = (Gdk.Key)Enum.Parse (typeof (Gdk.Key), parts [parts.Length - 1]);
+			const Gdk.ModifierType used = Gdk.ModifierType.ControlMask | Gdk.ModifierType.ShiftMask | Gdk.ModifierType.MetaMask;
+			return Gdk.Keyval.ToLower ((uint)evnt.Key) == Gdk.Keyval.ToLower ((uint)key) && (evnt.State & used) == modifiers;
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DorreNix.Core.Commands;
 using DorreNix.Core.View;
 using Gtk;
 using Modules.Communal.MultiLanguage;
@@ -29,6 +30,7 @@ namespace DorreNix.Core.Gui
 		const string PublishProjectSettingDialog = "Modules.Communal.Publish.PublishProjectSettingDialog, Modules.Communal.Publish";
 		const string PropertyGridPad = "Modules.Communal.PropertyGrid.PropertyGridPad, Modules.Communal.PropertyGrid";
 		const string AnimationPad = "Modules.Animation.AnimationPad, Modules.Animation";
+		const string SceneCommands = "DorreNix.Model.Visiter.SceneCommands, DorreNix.Model";
 
 		/// <summary>
 		/// Raised when the user closes the window, before the program ends.
@@ -40,7 +42,10 @@ namespace DorreNix.Core.Gui
 			SetDefaultSize (1100, 720);
 			var menuBar = new MenuBar ();
 			menuBar.Append (CreateMenu (LanguageInfo.Menu_File,
-				new CommandMenuItem (MenuCommands.NewProject, LanguageInfo.Menu_File_NewProject, Services.CommandService)));
+				new CommandMenuItem (MenuCommands.NewProject, LanguageInfo.Menu_File_NewProject, Services.CommandService),
+				new CommandMenuItem (CmdEnum.Save, LanguageInfo.Menu_File_SaveProject, Services.CommandService)));
+			menuBar.Append (CreateMenu (LanguageInfo.Menu_Edit,
+				MenuCreator.CreateMenuItem (CmdEnum.Undo, true), MenuCreator.CreateMenuItem (CmdEnum.Redo, true)));
 			menuBar.Append (CreateMenu (LanguageInfo.Menu_Project,
 				new CommandMenuItem (MenuCommands.ProjectPublish, LanguageInfo.Menu_Project_Publish, Services.CommandService),
 				new CommandMenuItem (MenuCommands.ProjectPackage, LanguageInfo.Menu_Project_Package, Services.CommandService)));
@@ -62,6 +67,9 @@ namespace DorreNix.Core.Gui
 			Add (box);
 
 			Services.CommandService.RegisterGlobalHandler (this);
+			System.Type sceneCommands = System.Type.GetType (SceneCommands);
+			if (sceneCommands != null)
+				Services.CommandService.RegisterGlobalHandler (Activator.CreateInstance (sceneCommands));
 			Services.Workbench.ActiveDocumentChanged += (s, e) => UpdateTitle ();
 			UpdateTitle ();
 		}
@@ -128,6 +136,42 @@ namespace DorreNix.Core.Gui
 		void OnProjectSettingUpdate (CommandInfo info)
 		{
 			info.Enabled = System.Type.GetType (ExportProjectSettingDialog) != null && Services.ProjectOperations.CurrentSelectedSolution != null;
+		}
+
+		[CommandHandler (CmdEnum.Undo)]
+		void OnUndo ()
+		{
+			Services.TaskService.Undo ();
+		}
+
+		[CommandHandler (CmdEnum.Redo)]
+		void OnRedo ()
+		{
+			Services.TaskService.Redo ();
+		}
+
+		[CommandUpdateHandler (CmdEnum.Undo)]
+		void OnUndoUpdate (CommandInfo info)
+		{
+			info.Enabled = Services.TaskService.CanUndo;
+		}
+
+		[CommandUpdateHandler (CmdEnum.Redo)]
+		void OnRedoUpdate (CommandInfo info)
+		{
+			info.Enabled = Services.TaskService.CanRedo;
+		}
+
+		/// <summary>
+		/// A key runs the first command that carries it and is handled on the route from the focused
+		/// widget; a key that no command takes goes on to the widget.
+		/// </summary>
+		protected override bool OnKeyPressEvent (Gdk.EventKey evnt)
+		{
+			foreach (CommandProxy command in CommandProxy.GetByKey (evnt))
+				if (Services.CommandService.DispatchCommand (command.Id, (object)Focus ?? this))
+					return true;
+			return base.OnKeyPressEvent (evnt);
 		}
 
 		protected override bool OnDeleteEvent (Gdk.Event evnt)

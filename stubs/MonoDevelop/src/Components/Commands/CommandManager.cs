@@ -54,11 +54,12 @@ namespace MonoDevelop.Components.Commands
 		}
 
 		/// <summary>
-		/// The focused widget of the window that has the focus, where a menu command starts.
+		/// The focused widget of the window that has the focus, where a menu command starts; a popup
+		/// (a menu's own window) is no focus target.
 		/// </summary>
 		internal static object GetFocusTarget ()
 		{
-			Gtk.Window window = Gtk.Window.ListToplevels ().FirstOrDefault (w => w.HasToplevelFocus);
+			Gtk.Window window = Gtk.Window.ListToplevels ().FirstOrDefault (w => w.HasToplevelFocus && w.Type != Gtk.WindowType.Popup);
 			return window == null ? null : (object)window.Focus ?? window;
 		}
 
@@ -102,11 +103,14 @@ namespace MonoDevelop.Components.Commands
 
 	/// <summary>
 	/// A menu item that runs its command through the command manager, and is sensitive only while some
-	/// target on its route has the command enabled (checked each time its menu is shown).
+	/// target on its route has the command enabled (checked each time its menu is shown). Without an
+	/// initial target the command starts at the focused widget of the window that had the focus when
+	/// the menu was shown.
 	/// </summary>
 	public class CommandMenuItem : Gtk.MenuItem
 	{
 		readonly CommandManager manager;
+		object focusTarget;
 
 		public CommandMenuItem (object commandId, string label, CommandManager manager) : base (label)
 		{
@@ -126,13 +130,16 @@ namespace MonoDevelop.Components.Commands
 			base.OnParentSet (previous);
 			var menu = Parent as Gtk.Menu;
 			if (menu != null)
-				menu.Shown += (s, e) => Sensitive = manager.GetCommandInfo (CommandId, InitialTarget ?? CommandManager.GetFocusTarget ()).Enabled;
+				menu.Shown += (s, e) => {
+					focusTarget = CommandManager.GetFocusTarget ();
+					Sensitive = manager.GetCommandInfo (CommandId, InitialTarget ?? focusTarget).Enabled;
+				};
 		}
 
 		protected override void OnActivated ()
 		{
 			base.OnActivated ();
-			manager.DispatchCommand (CommandId, InitialTarget ?? CommandManager.GetFocusTarget ());
+			manager.DispatchCommand (CommandId, InitialTarget ?? focusTarget);
 		}
 	}
 }
