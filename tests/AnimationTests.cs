@@ -345,6 +345,43 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void ARangeIsAddedWhenItsRefusedNameIsCorrected()
+        {
+            var create = Find<Gtk.IconButton>(OpenScene().AnimationWidget.TreeHeader, "New a Animation List");
+            OnDialog<CreateAnimationInfoDlg>(d => Find<Gtk.Button>(d, "MainButton").Click());
+            Send(create, Gdk.EventType.ButtonRelease, 1, 1);
+            Pump(300);
+            OnDialog<CreateAnimationInfoDlg>(d =>
+            {
+                var name = Find<Gtk.Entry>(d, "entry_name");
+                name.Text = "animation0";
+                // The message box about the taken name is the newest window.
+                GLib.Timeout.Add(100, () => { Gtk.Window.ListToplevels().OfType<Gtk.Dialog>().Last(w => w.Visible).Respond(Gtk.ResponseType.Yes); return false; });
+                Find<Gtk.Button>(d, "MainButton").Click();
+                OnDialog<CreateAnimationInfoDlg>(again => { name.Text = "run"; Find<Gtk.Button>(again, "MainButton").Click(); });
+            });
+            Send(create, Gdk.EventType.ButtonRelease, 1, 1);
+            Pump(300);
+            Assert.Equal(new[] { "animation0", "run" }, Manager.GetAnimationInfoList().Select(i => i.Name));
+        }
+
+        [Fact]
+        public void PlaybackRunsToTheLastFrameAfterItIsDraggedLater()
+        {
+            var panel = OpenScene().AnimationWidget.TimelinePanel;
+            double x20 = 16 + 20 * 16, y = Cell(panel, Node("Node_1"), 0).Y + 5;
+            Click(panel, x20, y);
+            Send(panel, Gdk.EventType.ButtonPress, x20, y);
+            Send(panel, Gdk.EventType.MotionNotify, x20 + 64, y);
+            Send(panel, Gdk.EventType.ButtonRelease, x20 + 64, y);
+            Manager.Loop = false;
+            Manager.Play();
+            for (int i = 0; i < 200 && Manager.IsPlaying; i++)
+                Pump(10);
+            Assert.Equal(24, Manager.CurrentFrameIndex);
+        }
+
+        [Fact]
         public void OnionSkinSettingsTakeEffectAndSurviveADocumentSwitch()
         {
             var widget = OpenScene().AnimationWidget;

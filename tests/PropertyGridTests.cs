@@ -92,6 +92,14 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void DifferingAxesOf2DPointsAreMarked()
+        {
+            Select(Scene("<Node Position=\"1,2\" /><Node Position=\"4,2\" />").ToArray());
+            NumberEditWidget position = Numbers(LanguageInfo.Display_Position);
+            Assert.Equal(new[] { true, false }, new[] { position.EntryX.IsWhip, position.EntryY.IsWhip });
+        }
+
+        [Fact]
         public void CameraAndBillboardEditorsFollowTheirOwnProperty()
         {
             var nodes = Scene("<Node Type=\"Camera\" ViewSize=\"960,640\" /><Node Type=\"Camera\" ViewSize=\"480,640\" /><Node Type=\"Slice3D\" />");
@@ -133,6 +141,16 @@ namespace Solnoria.Tests
             Services.Workbench.OpenDocument(project);
             Select(GameProjectVisiter.GetRootNode(project));
             Assert.Contains(Tree(pad).OfType<Label>(), l => l.Visible && l.Text == LanguageInfo.NewFile_Scene + LanguageInfo.Display_File);
+        }
+
+        [Fact]
+        public void OpeningAnotherSceneClearsThePad()
+        {
+            Project project = Solution.Load(TestPaths.MakeDemoSolution()).Projects[0];
+            Services.Workbench.OpenDocument(project);
+            Select(GameProjectVisiter.GetRootNode(project).Children[0]);
+            Services.Workbench.OpenDocument(project.ParentSolution.Projects[1]);
+            Assert.Empty(Rows());
         }
     }
 }

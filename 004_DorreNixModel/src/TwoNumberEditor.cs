@@ -94,7 +94,7 @@ namespace DorreNix.Model
 		/// differing values; otherwise the first instance's value is shown. Subclasses pass
 		/// comparers for their own property.
 		/// </summary>
-		protected void compareNumber(Func<Slice3DObject,Slice3DObject,bool> funcX,Func<Slice3DObject,Slice3DObject,bool> funcY)
+		protected void compareNumber<T>(Func<T,T,bool> funcX,Func<T,T,bool> funcY)
 		{
 			PointF widgetValue = (PointF)_propertyItem.PropertyData.GetValue(_propertyItem.Instance, null); 
 			if(_propertyItem.InstanceCount>1){

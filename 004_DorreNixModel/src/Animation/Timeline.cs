@@ -146,7 +146,8 @@ namespace DorreNix.Model.ViewModel
 		}
 
 		/// <summary>
-		/// Puts a frame whose index changed back in order.
+		/// Puts a frame whose index changed back in order; the move is raised also when the order
+		/// stays, so that listeners see the new index.
 		/// </summary>
 		internal void Reorder (Frame item)
 		{
@@ -154,8 +155,7 @@ namespace DorreNix.Model.ViewModel
 			if (from < 0)
 				return;
 			int to = this.Count (f => f != item && (f.FrameIndex < item.FrameIndex || f.FrameIndex == item.FrameIndex && IndexOf (f) < from));
-			if (to != from)
-				MoveItem (from, to);
+			MoveItem (from, to);
 			timeline.InnerClass.ClearSearchState ();
 		}
 	}

@@ -107,5 +107,18 @@ namespace DorreNix.Model.ViewModel
 		public PointFEditor (DorreNix.ToolKit.PropertyItem propertyItem) : base (propertyItem.PropertyData.Name, "X", "Y", propertyItem)
 		{
 		}
+
+		/// <summary>
+		/// With several nodes selected, X and Y are each marked when the nodes' values differ.
+		/// </summary>
+		protected override void SetControl ()
+		{
+			compareNumber<Node2DObject> ((a, b) => Point (a).X == Point (b).X, (a, b) => Point (a).Y == Point (b).Y);
+		}
+
+		PointF Point (Node2DObject node)
+		{
+			return (PointF)_propertyItem.PropertyData.GetValue (node, null);
+		}
 	}
 }

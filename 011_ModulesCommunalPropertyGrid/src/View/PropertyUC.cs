@@ -32,6 +32,7 @@ namespace Modules.Communal.PropertyGrid.View
             eventAggregator.GetEvent<SelectedVisualObjectsChangeEvent>().Subscribe(SelectedVisualObjectsChangeEventHandle);
             eventAggregator.GetEvent<SelectedObjectsChangeEvent>().Subscribe(SelectedObjectsChangeEventHandle);
             eventAggregator.GetEvent<PropertyViewRefreshEvent>().Subscribe(PropertyViewRefresh);
+            Services.ProjectOperations.CurrentProjectChanged += ProjectOperations_CurrentProjectChanged;
             this.WidthRequest = 350;
             propertyGrid = new DorreNix.ToolKit.PropertyGrid();
             this.Add(propertyGrid);

@@ -427,7 +427,10 @@ namespace Modules.Animation.StructTree
 			int currentFrameIndex = TimelineActionManager.Instance.CurrentFrameIndex;
 			
 			CreateAnimationInfoDlg aiDialog = new CreateAnimationInfoDlg (names, currentFrameIndex, maxFrameIndex);
-			aiDialog.Run ();
+			// Run returns at every OK, also at one the dialog refuses for its name; the dialog then
+			// stays open and is run again.
+			while (aiDialog.Run () == (int)ResponseType.Ok && !aiDialog.IsOkClicked) {
+			}
 			
 			if (aiDialog.IsOkClicked)
 			{

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DorreNix.Core.Events;
+using DorreNix.Core.ProjectsOperations;
 using DorreNix.Core.View;
 using DorreNix.Projects;
 
@@ -14,6 +15,16 @@ namespace DorreNix.Core
 		public static partial class ProjectOperations
 		{
 			public static event EventHandler<SolutionEventArgs> CurrentSelectedSolutionChanged;
+
+			/// <summary>
+			/// Raised when the active document, and with it the current scene, changes.
+			/// </summary>
+			public static event EventHandler<ProjectEventArgs> CurrentProjectChanged;
+
+			static ProjectOperations ()
+			{
+				Workbench.ActiveDocumentChanged += (s, e) => CurrentProjectChanged?.Invoke (null, new ProjectEventArgs ());
+			}
 
 			/// <summary>
 			/// The scene of the active document.
