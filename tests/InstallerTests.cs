@@ -94,9 +94,9 @@ namespace Solnoria.Tests
             return true;
         }
 
-        DownloadSettingWidget OpenWindow()
+        DownloadSettingWidget OpenWindow(bool defaultFolder = false)
         {
-            DorreNix.Core.Services.RecentFileService.LastInstallDir = saveDir;
+            DorreNix.Core.Services.RecentFileService.LastInstallDir = defaultFolder ? null : saveDir;
             window = new Installer.MainWindow();
             window.InitView(StartArguments.ParseStartArgs(new[] { "Install", "-Android" }));
             return Field<DownloadSettingWidget>(window, "settingWidget");
@@ -132,6 +132,19 @@ namespace Solnoria.Tests
             Assert.Equal("JDK  ( 8u202 )", Field<Gtk.CheckButton>(rows[0], "checkbutton").Label);
             Assert.True(rows[0].IsChecked);
             Assert.True(Field<Gtk.Button>(setting, "button_download").Sensitive);
+        }
+
+        [Fact]
+        public void DefaultSaveFolderPassesTheChecksForTheUsersHome()
+        {
+            string store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "SolnoriaStore");
+            bool existed = Directory.Exists(store);
+            StartServer(0);
+            DownloadSettingWidget setting = OpenWindow(true);
+            Assert.True(Pump(() => Field<Gtk.Button>(setting, "button_download").Sensitive));
+            Assert.Equal(store, setting.SaveDirectory);
+            if (!existed)
+                Directory.Delete(store);
         }
 
         [Fact]

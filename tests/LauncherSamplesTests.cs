@@ -201,19 +201,48 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void InstallRunsTheDownloadedTool()
+        public void ALinkAndInstallHandTheAddressAndTheFileToXdgOpen()
         {
-            string tool = Path.Combine(TestPaths.NewTempDir(), "ParticleTool-1.0.sh");
-            File.Copy(Path.Combine(TestPaths.Root, "stubs", "ContentServer", "data", "tools", "files", "ParticleTool-1.0.sh"), tool);
-            new Mono.Unix.UnixFileInfo(tool).FileAccessPermissions |= Mono.Unix.FileAccessPermissions.UserExecute;
+            string bin = TestPaths.NewTempDir(), opened = Path.Combine(bin, "opened"), tool = Path.Combine(bin, "ParticleTool-1.0.sh");
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\nprintf '%s\\n' \"$1\" >> " + opened + "\n");
+            new Mono.Unix.UnixFileInfo(Path.Combine(bin, "xdg-open")).FileAccessPermissions |= Mono.Unix.FileAccessPermissions.UserExecute;
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            File.WriteAllText(tool, "echo installed\n");
             XmlHelper.SaveXml(LauncherConsts.PluginListInfoFile, new List<Plugin> { new Plugin { PluginFullName = "ParticleTool-1.0", PluginName = "ParticleTool", PluginPath = tool, PluginFraction = 100 } });
             MainWindow window = OfflineWindow();
+            TestPaths.Click(HeaderLink(window, "link_solnoria"));
+            Pump(() => File.Exists(opened));
             Tabs(window).SetDefaultSelectedIndex((int)DataType.Download);
             TestPaths.Click(Descendants(window).OfType<LauncherLink>().Single(l => l.GetLableText().StartsWith(MainWindow.language.Downloaded)));
 
             TestPaths.Click(Descendants(Descendants(window).OfType<DownloadedItemWidget>().Single()).OfType<LauncherButton>().Single());
-            Pump(() => File.Exists(tool + ".installed"));
-            Assert.Equal("ParticleTool 1.0 installed\n", File.ReadAllText(tool + ".installed"));
+            Pump(() => File.ReadAllLines(opened).Length == 2);
+            Assert.Equal(new[] { LauncherConsts.WebsiteUri, tool }, File.ReadAllLines(opened));
+        }
+
+        [Fact]
+        public void SampleWithAnEmptyPictureAddressShowsItsPageAndTheLauncherKeepsRunning()
+        {
+            var logged = new List<string>();
+            Action<string> record = logged.Add;
+            LogConfig.Logger.Output += record;
+            Action<string> noPicture = data => {
+                foreach (string list in Directory.GetFiles(Path.Combine(data, "demoapi"))) {
+                    XDocument samples = XDocument.Load(list);
+                    XElement demo = samples.Descendants("Demo").First();
+                    demo.Element("NAME").Value = "NoPicture";
+                    demo.Element("ImageUrl").Value = "";
+                    samples.Save(list);
+                }
+            };
+            using (StartContent(0, noPicture)) {
+                MainWindow window = OnlineWindow();
+                Tabs(window).SetDefaultSelectedIndex((int)DataType.Sample);
+                Pump(() => logged.Any(l => l.Contains("The URI is empty")));
+                Assert.Contains(logged, l => l.Contains("The URI is empty"));
+                Assert.NotNull(Tile(window, "NoPicture"));
+            }
+            LogConfig.Logger.Output -= record;
         }
     }
 

@@ -60,22 +60,25 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void PageArgumentOpensItsTabAndAutoStartWindowComesBackThroughTheTray()
+        public void PageArgumentOpensTheOnlineTutorialsAndAutoStartWindowComesBackThroughTheTray()
         {
-            SetPingHost("0.0.0.0");
-            var args = new ParseArguments(new[] { "-AutoStart", "-page" });
-            var window = new MainWindow(args.DefaultPageIndex);
-            Assert.True(args.IsAutoStart);
-            window.Hide();
-            Pump(() => !Descendants(window).Any(w => w.Name == "eventbox_line1"));
-            Solnoria.Launcher.Core.Services.TabGroupService.SwitchTab(new SwitchTabInfo(args.DefaultPageIndex));
-            Assert.True(Tabs(window).tabTitleBoxList[2].IsSelected);
-            Assert.IsType<Image>(window.Eventbox_Content.Child);
+            using (StartContent()) {
+                SetPingHost("127.0.0.1");
+                var args = new ParseArguments(new[] { "-AutoStart", "-page" });
+                var window = new MainWindow(args.DefaultPageIndex);
+                Assert.True(args.IsAutoStart);
+                window.Hide();
+                // The tutorial page's link, read from the server.
+                Pump(() => Descendants(window.Eventbox_Content).OfType<Label>().Any(l => l.Text == "Getting started"));
+                Assert.Contains(Descendants(window.Eventbox_Content).OfType<Label>(), l => l.Text == "Getting started");
+                Assert.True(Tabs(window).tabTitleBoxList[2].IsSelected);
+                Assert.False(Tabs(window).tabTitleBoxList[2].IsHaveRedDot);
 
-            SystemTrayService.Instace.Start();
-            GLib.Signal.Emit(SystemTrayService.Instace.TrayIcon, "activate");
-            Assert.True(window.Visible);
-            window.Hide();
+                SystemTrayService.Instace.Start();
+                GLib.Signal.Emit(SystemTrayService.Instace.TrayIcon, "activate");
+                Assert.True(window.Visible);
+                window.Hide();
+            }
         }
 
         [Fact]

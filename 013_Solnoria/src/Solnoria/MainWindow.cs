@@ -113,9 +113,9 @@ namespace Solnoria
 			this.Build();
 
             DefaultPage = (DataType)pageIndex;
-            // Any page index other than Plugin falls back to GameProject, so out-of-range values
-            // still open a valid page.
-            if (DefaultPage != DataType.Plugin)
+            // Any page index other than Tutorial and Plugin falls back to GameProject, so
+            // out-of-range values still open a valid page.
+            if (DefaultPage != DataType.Tutorial && DefaultPage != DataType.Plugin)
                 DefaultPage = DataType.GameProject;
 
             // The static reference is set before Init runs, because the close and quit handlers
@@ -578,11 +578,6 @@ namespace Solnoria
 		/// </summary>
 		bool RefreshWindow()
 		{
-            // The Plugin page is selected here, after the tab model exists, because the
-            // constructor only records the index.
-            if (DefaultPage == DataType.Plugin)
-                tabModel.tabGroup.SetDefaultSelectedIndex((int)DefaultPage);
- 
 			if (IsNetwork) {
 				MainLoginSolnoria();
 
@@ -593,6 +588,10 @@ namespace Solnoria
 				//没有网络，则不显示公告内容
 				removeLines();
 			}
+            // The start page is selected here, once the network check is done and the red dots
+            // are set, because the constructor only records the index.
+            if (DefaultPage != DataType.GameProject)
+                tabModel.tabGroup.SetDefaultSelectedIndex((int)DefaultPage);
             return false;
 		}
 

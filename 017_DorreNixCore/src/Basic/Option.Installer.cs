@@ -39,10 +39,11 @@ namespace DorreNix.Basic
 		public static class UserConfig
 		{
 			/// <summary>
-			/// Where downloaded tools are kept by default: SolnoriaStore in the user's config folder.
+			/// Where downloaded tools are kept by default: SolnoriaStore in the user's home folder,
+			/// short enough for the installer's 40-character check on a usual home.
 			/// </summary>
 			public static string SolnoriaStorePath {
-				get { return Path.Combine (UserCustomerConfigFolder, "SolnoriaStore"); }
+				get { return Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), "SolnoriaStore"); }
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -121,7 +120,7 @@ namespace Modules.Communal.CocoaChina
 		public static void RedirectSolnoria (string accessToken)
 		{
 			try {
-				using (Process.Start (Login.ServerUrl + "account?access_token=" + Uri.EscapeDataString (accessToken ?? string.Empty))) {
+				using (SystemOpener.Open (Login.ServerUrl + "account?access_token=" + Uri.EscapeDataString (accessToken ?? string.Empty))) {
 				}
 			} catch (Exception ex) {
 				LogConfig.Logger.Error ("Cannot open the account page", ex);

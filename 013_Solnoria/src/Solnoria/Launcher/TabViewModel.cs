@@ -102,11 +102,6 @@ namespace Solnoria.Launcher
 
         void InitValue()
         {
-            // Page 0 is already the initial tab, so only other pages trigger a selection change.
-            if (mainWindow.DefaultPage != 0)
-            {
-                tabGroup.SetDefaultSelectedIndex((int)mainWindow.DefaultPage);
-            }
             webViewModel.WebNavigated += WebViewModel_WebNavigated;
 
         }

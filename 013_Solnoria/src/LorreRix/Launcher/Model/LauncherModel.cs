@@ -88,7 +88,7 @@ namespace LorreRix.Launcher.Model
         {
             try
             {
-                using(Process.Start(url)){
+                using(DorreNix.Basic.SystemOpener.Open(url)){
                 }
             }
             catch (Exception e)

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using DorreNix.Basic;
 
@@ -29,7 +28,7 @@ namespace Solnoria.Launcher.Model
 		public void Run ()
 		{
 			try {
-				using (Process.Start (PluginPath)) {
+				using (SystemOpener.Open (PluginPath)) {
 				}
 			} catch (Exception ex) when (ex is Win32Exception || ex is InvalidOperationException || ex is FileNotFoundException) {
 				LogConfig.Output.Error ("Running the tool " + PluginPath + " failed.", ex);

@@ -65,7 +65,7 @@ namespace Solnoria.Launcher.Services
 					if (complete)
 						Raise (new HttpDownLoadEndInfoEventArgs (true, null, path));
 					return;
-				} catch (Exception ex) when (ex is WebException || ex is IOException) {
+				} catch (Exception ex) when (ex is WebException || ex is IOException || ex is UriFormatException || ex is NotSupportedException) {
 					error = ex.Message;
 				}
 			}

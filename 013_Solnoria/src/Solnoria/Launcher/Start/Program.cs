@@ -93,9 +93,6 @@ namespace Solnoria.Launcher.Start
                 window.Show ();
             }
 
-            // Runs after the window exists whether shown or hidden, so the chosen page is ready
-            // when the window is opened later.
-            Launcher.Core.Services.TabGroupService.SwitchTab (new SwitchTabInfo(pArgs.DefaultPageIndex));
             SystemTrayService.Instace.Start();
             // Blocks until the GTK loop quits; the tray must be started before this call.
             Gtk.Application.Run ();
