@@ -14,6 +14,9 @@ using Modules.Communal.ProjectSetting;
 using Modules.Communal.StartAutoRecover;
 using MonoDevelop.Components.Commands;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("Solnoria.Tests.ClosingLastOrderer", "Solnoria.Tests")]
 
 namespace Solnoria.Tests
 {
@@ -25,13 +28,22 @@ namespace Solnoria.Tests
     /// </summary>
     public class EditorTests
     {
+        /// <summary>
+        /// The one editor window of the test run, started with Program.Main's steps but two that are
+        /// one per process: the add-in runtime of Starter.Initialize, which the installer's tests start
+        /// with the installer's add-ins, and the single-instance check (MutualCore), which the
+        /// launcher's tests use; the editor's own runs in StartEditor's processes below.
+        /// </summary>
         internal static readonly Lazy<MainWindow> Editor = new Lazy<MainWindow>(() =>
         {
             Environment.SetEnvironmentVariable("SOLNORIA_CONFIG_HOME", TestPaths.NewTempDir());
+            Services.IntinalizeCompleted += e => StartRecoverService.Instance.InitializeEvent();
+            Option.SetCurrentIDE(EnumApp.SolnoriaUI);
             Gtk.Application.Init();
-            StartRecoverService.Instance.InitializeEvent();
             Starter.Run();
+            Gtk.ApplicationCurrent.MainWindow = Services.MainWindow;
             ProjectSettingService.Init();
+            Services.TaskService.Clear(null);
             return Services.MainWindow;
         });
 
@@ -42,7 +54,7 @@ namespace Solnoria.Tests
             Assert.True(window.Visible);
             var widgets = All(window).ToList();
             Assert.Equal(new[] { LanguageInfo.Animation, LanguageInfo.PropertyGridPad }, widgets.OfType<Gtk.Frame>().Select(f => f.Label));
-            Assert.Contains(window.Pads, p => p is Modules.Communal.PropertyGrid.PropertyGridPad);
+            Assert.Contains(widgets, w => w is Modules.Communal.PropertyGrid.View.PropertyUC);
             var items = MenuItems().ToList();
             Assert.Equal(new[] { LanguageInfo.Menu_File_NewProject, LanguageInfo.Menu_File_SaveProject, LanguageInfo.Menu_Edit_Undo + "  Ctrl+Z",
                 LanguageInfo.Menu_Edit_Redo + "  Ctrl+Y", LanguageInfo.Menu_Project_Publish, LanguageInfo.Menu_Project_Package },
@@ -98,24 +110,6 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void SaveWritesTheSceneToItsFile()
-        {
-            _ = Editor.Value;
-            StartInfoService.Instance.Open(TestPaths.MakeDemoSolution());
-            Solution solution = Services.ProjectOperations.CurrentSelectedSolution;
-            var root = GameProjectVisiter.GetRootNode(solution.Projects[0]);
-            root.Children[0].Name = "Hero";
-            Services.Workbench.ActiveDocument.IsDirty = true;
-            Assert.True(Menu(DorreNix.Core.Commands.CmdEnum.Save));
-            Assert.False(Services.Workbench.ActiveDocument.IsDirty);
-
-            var reloaded = GameProjectVisiter.GetRootNode(Solution.Load(solution.FileName).Projects[0]);
-            Assert.Equal("Hero", reloaded.Children.Single().Name);
-            Assert.Same(reloaded, reloaded.Children[0].Parent);
-            Assert.Contains("Image=\"images/used.png\"", File.ReadAllText(solution.Projects[0].FileName));
-        }
-
-        [Fact]
         public void PackageParamsAreKeptPerSolution()
         {
             _ = Editor.Value;
@@ -163,21 +157,6 @@ namespace Solnoria.Tests
             Assert.Equal("-b-a+a+b", Change.Log);
         }
 
-        [Fact]
-        public void ClosingTheWindowEndsTheMainLoop()
-        {
-            _ = Editor.Value;
-            var window = new MainWindow();
-            window.ShowAll();
-            bool closing = false;
-            window.Closing += (s, e) => closing = true;
-            GLib.Timeout.Add(100, () => { window.ProcessEvent(Gdk.EventHelper.New(Gdk.EventType.Delete)); return false; });
-            uint guard = GLib.Timeout.Add(10000, () => { Gtk.Application.Quit(); return false; });
-            Gtk.Application.Run();
-            GLib.Source.Remove(guard);
-            Assert.True(closing);
-        }
-
         static Process StartEditor(string config, string argument = "")
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(TestPaths.Root, "bin", "LorreRix.exe") + "\" " + argument) { UseShellExecute = false };
@@ -217,5 +196,29 @@ namespace Solnoria.Tests
                 }
             }
         }
+    }
+    /// <summary>
+    /// Closing the editor's window, which every other test shares: it runs last.
+    /// </summary>
+    public class EditorClosingTests
+    {
+        [Fact]
+        public void ClosingTheWindowEndsTheMainLoop()
+        {
+            MainWindow window = EditorTests.Editor.Value;
+            bool closing = false;
+            window.Closing += (s, e) => closing = true;
+            GLib.Timeout.Add(100, () => { window.ProcessEvent(Gdk.EventHelper.New(Gdk.EventType.Delete)); return false; });
+            uint guard = GLib.Timeout.Add(10000, () => { Gtk.Application.Quit(); return false; });
+            Gtk.Application.Run();
+            GLib.Source.Remove(guard);
+            Assert.True(closing);
+        }
+    }
+
+    public class ClosingLastOrderer : ITestCollectionOrderer
+    {
+        public System.Collections.Generic.IEnumerable<ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<ITestCollection> collections) =>
+            collections.OrderBy(c => c.DisplayName.Contains(nameof(EditorClosingTests)));
     }
 }

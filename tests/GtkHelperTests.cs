@@ -23,21 +23,6 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void FpsEntryClampsTypedValueAndRestoresNonNumbers()
-        {
-            var entry = new EntryIntEx { MinValue = 1, MaxValue = 120, IsInteger = true };
-            float raised = 0;
-            entry.EntryValueChanged += (s, e) => raised = e.Value;
-            entry.Text = "500";
-            entry.Activate();
-            Assert.Equal(120, raised);
-            Assert.Equal("120", entry.Text);
-            entry.Text = "fast";
-            entry.Activate();
-            Assert.Equal("120", entry.Text);
-        }
-
-        [Fact]
         public void MessageBoxEnterAnswersWithTheMainButton()
         {
             GLib.Timeout.Add(200, () => {

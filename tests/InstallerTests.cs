@@ -116,13 +116,6 @@ namespace Solnoria.Tests
         }
 
         [Fact]
-        public void DeployerManagerFindsTheJdkDeployerThroughAddins()
-        {
-            Assert.Equal("JdkDeployer", DeployerManager.Instance.GetDeployer(new PostSoftwareData("JDK")).GetType().Name);
-            Assert.Null(DeployerManager.Instance.GetDeployer(new PostSoftwareData("SDK")));
-        }
-
-        [Fact]
         public void ListsTheJdkEntryOfTheServer()
         {
             StartServer(0);

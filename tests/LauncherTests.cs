@@ -11,7 +11,6 @@ using LorreRix.Launcher.Model;
 using Solnoria;
 using Solnoria.Launcher;
 using Solnoria.Launcher.Control;
-using Solnoria.Launcher.Core;
 using Solnoria.Launcher.Start;
 using Xunit;
 
@@ -75,7 +74,7 @@ namespace Solnoria.Tests
                 Assert.False(Tabs(window).tabTitleBoxList[2].IsHaveRedDot);
 
                 SystemTrayService.Instace.Start();
-                GLib.Signal.Emit(SystemTrayService.Instace.TrayIcon, "activate");
+                GLib.Signal.Emit((GLib.Object)typeof(SystemTrayService).GetField("trayIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SystemTrayService.Instace), "activate");
                 Assert.True(window.Visible);
                 window.Hide();
             }
@@ -144,7 +143,7 @@ namespace Solnoria.Tests
             Pump(() => window.Visible);
             Assert.True(window.Visible);
 
-            Solnoria.Launcher.Core.Services.TabGroupService.SwitchTab(new SwitchTabInfo((int)DataType.Download));
+            Tabs(window).SetDefaultSelectedIndex((int)DataType.Download);
             Descendants(window).OfType<DownloadingItemWidget>().Single().StartDownload();
             string saved = File.ReadAllText(LauncherConsts.PluginListInfoFile);
             string asked = null;

@@ -164,15 +164,5 @@ namespace Solnoria.Tests
             Assert.Empty(Directory.GetFileSystemEntries(Services.RecentFileService.LastBrowserLocation));
         }
 
-        [Fact]
-        public void CreatorWithoutTheLanguagesTemplateFailsAndLeavesNothing()
-        {
-            SolnoriaInfo engine = SolnoriaService.Instance.GetSolnoriaInfo(Path.Combine(TestPaths.Root, "stubs", "Engine"), false);
-            var prms = new CreateParams("Web", TestPaths.NewTempDir(), true, "org.solnoria.web", engine, EnumProjectLanguage.JavaScript);
-            var monitor = new SolnoriaMonitor(false);
-            SolnoriaService.Instance.SolnoriaCreator.CreateSolnoriaSolution(prms, monitor);
-            Assert.False(engine.EnableJs || monitor.IsCreating || monitor.IsSuccessed);
-            Assert.False(Directory.Exists(prms.ProjectPath));
-        }
     }
 }

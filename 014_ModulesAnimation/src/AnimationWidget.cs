@@ -574,12 +574,6 @@ namespace Modules.Animation
             base.OnRealized();
         }
 
-        protected override void OnDestroyed()
-        {
-            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= CurrFrameChange_CheckOnionKey;
-            base.OnDestroyed();
-        }
-
 
         /// <summary>
         /// Called once in each direction, so expand, collapse and selection in either view are

@@ -59,7 +59,6 @@ namespace Modules.Animation.Panel
             _parentBox.ButtonPressEvent -= OnButtonPressEvent;
             _parentBox.ButtonReleaseEvent -= OnButtonReleaseEvent;
             _parentBox.MotionNotifyEvent -= OnMotionNotifyEvent;
-            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= OnCurrentFrameIndexChanged;
              
             base.OnDestroyed();
         }

@@ -11,9 +11,9 @@ namespace DorreNix.Basic
 	{
 		public static Process Open (string target)
 		{
-			if (Platform.IsLinux)
-				return Process.Start (new ProcessStartInfo ("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
-			return Process.Start (target);
+			if (Platform.IsWindows || Platform.IsMac)
+				return Process.Start (target);
+			return Process.Start (new ProcessStartInfo ("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using DorreNix.Core.Commands;
 using DorreNix.Core.View;
 using Gtk;
@@ -74,11 +73,6 @@ namespace DorreNix.Core.Gui
 			UpdateTitle ();
 		}
 
-		/// <summary>
-		/// The pads the window holds.
-		/// </summary>
-		public IList<DefaultPadContent> Pads { get; } = new List<DefaultPadContent> ();
-
 		static MenuItem CreateMenu (string label, params MenuItem[] items)
 		{
 			var menu = new Menu ();
@@ -92,9 +86,7 @@ namespace DorreNix.Core.Gui
 			var frame = new Frame (title);
 			System.Type type = System.Type.GetType (typeName);
 			if (type != null) {
-				var pad = (DefaultPadContent)Activator.CreateInstance (type);
-				Pads.Add (pad);
-				frame.Add (pad.Control);
+				frame.Add (((DefaultPadContent)Activator.CreateInstance (type)).Control);
 			}
 			return frame;
 		}

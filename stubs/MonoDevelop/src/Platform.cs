@@ -13,9 +13,5 @@ namespace MonoDevelop.Core
 		public static bool IsMac {
 			get { return Environment.OSVersion.Platform == PlatformID.Unix && Directory.Exists ("/System/Library/CoreServices"); }
 		}
-
-		public static bool IsLinux {
-			get { return !IsWindows && !IsMac; }
-		}
 	}
 }

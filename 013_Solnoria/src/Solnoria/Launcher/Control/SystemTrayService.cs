@@ -10,15 +10,15 @@ namespace Solnoria.Launcher.Control
 	{
 		public static readonly SystemTrayService Instace = new SystemTrayService ();
 
-		public StatusIcon TrayIcon { get; private set; }
+		StatusIcon trayIcon;
 
 		public void Start ()
 		{
-			if (TrayIcon != null)
+			if (trayIcon != null)
 				return;
-			TrayIcon = new StatusIcon (Gdk.Pixbuf.LoadFromResource ("Solnoria.Launcher.Image.logo.png"));
-			TrayIcon.Tooltip = "Solnoria";
-			TrayIcon.Activate += delegate {
+			trayIcon = new StatusIcon (Gdk.Pixbuf.LoadFromResource ("Solnoria.Launcher.Image.logo.png"));
+			trayIcon.Tooltip = "Solnoria";
+			trayIcon.Activate += delegate {
 				MainWindow.LauncherMainWindow.Show ();
 				MainWindow.LauncherMainWindow.Present ();
 			};

@@ -1,7 +1,6 @@
 #region Using Libraries
 
 using System;
-using Solnoria.Launcher.Core;
 using Solnoria.Launcher.Control;
 using Modules.Communal.MultiLanguage;
 using Modules.Communal.MutualEditor;

@@ -1,5 +1,4 @@
 // Stand-in for MonoDevelop.Components.Commands (MonoDevelop IDE platform): the main command manager and the menu entries the launcher calls.
-using System.Collections.Generic;
 
 namespace MonoDevelop.Components.Commands
 {
@@ -7,14 +6,12 @@ namespace MonoDevelop.Components.Commands
 	{
 		public static readonly CommandManager Main = new CommandManager ();
 
-		readonly List<Gtk.Window> rootWindows = new List<Gtk.Window> ();
-
 		/// <summary>
-		/// Adds a window whose key presses the commands serve.
+		/// Adds a window whose key presses the commands serve; only the Mac's global menu calls it,
+		/// so nothing is kept here.
 		/// </summary>
 		public void SetMultiRootWindow (Gtk.Window window)
 		{
-			rootWindows.Add (window);
 		}
 	}
 
@@ -29,23 +26,17 @@ namespace MonoDevelop.Components.Commands
 	}
 
 	/// <summary>
-	/// A menu: command entries and sub-menus in order.
+	/// A menu of command entries and sub-menus, built only for the Mac's global menu, so its entries
+	/// are not kept here.
 	/// </summary>
 	public class CommandEntrySet : CommandEntry
 	{
-		readonly List<CommandEntry> entries = new List<CommandEntry> ();
-
 		public CommandEntrySet () : base (null)
 		{
 		}
 
-		public IList<CommandEntry> Entries {
-			get { return entries; }
-		}
-
 		public void Add (CommandEntry entry)
 		{
-			entries.Add (entry);
 		}
 	}
 }
