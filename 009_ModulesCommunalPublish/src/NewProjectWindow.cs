@@ -47,8 +47,8 @@ namespace Modules.Communal.Publish
             entry_name.MaxLength = 50;
             DefaultPath = RecentFileService.LastCreatePrjDirectory;
             // Filling entry_name fires OnEntryNameChanged and sets HasNameChanged to true.
-            // SolnoriaSetting is still null here, so that handler skips the package name, and line 58
-            // resets the flag.
+            // SolnoriaSetting is still null here, so that handler skips the package name, and the flag is
+            // reset below.
             entry_name.Text = GetDefaultProjectName (defaultName, DefaultPath);
             entry_path.Text = System.IO.Path.Combine (DefaultPath);
 
@@ -56,7 +56,7 @@ namespace Modules.Communal.Publish
             // SolnoriaSetting is created after the name is filled in, so its package name has to be
             // seeded from the name here.
             SolnoriaSetting.SetPkgNameByProjectName (entry_name.Text);
-            // Undoes the true set by the programmatic Text assignment at line 53. Afterwards only
+            // Undoes the true set by the programmatic Text assignment above. Afterwards only
             // real user edits count as a name change.
             HasNameChanged = false;
 

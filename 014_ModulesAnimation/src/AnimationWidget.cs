@@ -333,10 +333,8 @@ namespace Modules.Animation
             OnionEnable.Active = enabled_;
             panelHeader.OnionSkinEnable = enabled_;
             Onionops.Sensitive = enabled_;
-            // The Toggled handlers are already attached and OnionAddKey_Toggled ignores selfValue.
-            // If this assignment changes the state, it adds or removes the onion key at the
-            // current frame. CurrFrameChange_CheckOnionKey then reloads the state from the
-            // manager.
+            // OnionAddKey_Toggled returns on selfValue, so this adds or removes no onion key;
+            // CurrFrameChange_CheckOnionKey then reloads the state from the manager.
             OnionKeyframe.Active = false;
             CurrFrameChange_CheckOnionKey();
             treeheader1.InitValues();

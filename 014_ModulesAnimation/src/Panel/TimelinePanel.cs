@@ -656,7 +656,7 @@ namespace Modules.Animation.Panel
         {
             // Any composite task still open is closed first, so each press starts its own
             // "TimelinePress" group. A left-button release closes it; after a right-button
-            // release, menu_Hidden ends the task through TimelineUndoManager.
+            // release, menu_Hidden ends the task through TaskService.
             if (Services.TaskService.IsRunningCompositeTask)
             {
                 Services.TaskService.EndCompositeTask();

@@ -50,7 +50,7 @@ namespace LorreRix.Launcher
 		{
 			
 			// Checks only the folder holding the project file, not subfolders; a missing folder
-			// makes GetFiles throw. The name match is exact and case-sensitive.
+			// counts as empty. The name match is exact and case-sensitive.
 			DirectoryInfo dir = new DirectoryInfo (System.IO.Path.GetDirectoryName (Content.LocalPath));
 			FileInfo[] fi = dir.Exists ? dir.GetFiles () : new FileInfo[0];
 			foreach (var item in fi) {    

@@ -25,8 +25,8 @@ namespace Solnoria.Launcher
 		
 		/// <summary>
 		/// On Windows the Xwt web view backend's native widget is returned; elsewhere a native
-		/// WebKit view is added as a subview of the content area's NSView and an empty host widget
-		/// stands in for it, so the Gtk size requests below only reserve space for it.
+		/// WebKit view is added as a subview of the content area's NSView and a host widget holding
+		/// the view's Gtk page stands in for it.
 		/// </summary>
 		public Gtk.Widget CreateWebView (string url)
 		{

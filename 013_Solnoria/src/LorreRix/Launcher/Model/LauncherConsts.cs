@@ -208,7 +208,7 @@ namespace LorreRix.Launcher.Model
         public const int thirdPersonTempltsId = -1;
 
         /// <summary>
-        /// On Windows the editor is looked up next to the launcher's base directory. Elsewhere it
+        /// Off the Mac the editor is looked up next to the launcher's assembly. On the Mac it
         /// is a fixed absolute path inside the application bundle, so an install moved from there
         /// is not found. StartProcedure checks that this file exists before starting it.
         /// </summary>
@@ -269,7 +269,7 @@ namespace LorreRix.Launcher.Model
         }
 
         /// <summary>
-        /// This uses the same fixed bundle location as LorreRixExePath on non-Windows platforms.
+        /// This uses the same fixed bundle location as LorreRixExePath on the Mac.
         /// </summary>
         public static string LauncherInfoPath {
             get {
@@ -309,8 +309,8 @@ namespace LorreRix.Launcher.Model
         }
 
         /// <summary>
-        /// Windows uses the roaming ApplicationData folder. Other platforms use Library under the
-        /// user's home folder. AssetStorePath follows the same rule.
+        /// Windows uses the roaming ApplicationData folder. Other platforms use the user's config
+        /// folder (Option.UserCustomerConfigFolder). AssetStorePath follows the same rule.
         /// </summary>
         public static string SolnoriaStorePath {
             get {

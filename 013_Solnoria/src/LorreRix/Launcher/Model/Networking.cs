@@ -6,7 +6,7 @@ namespace LorreRix.Launcher.Model
     public class Networking
     {
         /// <summary>
-        /// The reachability check depends on this one fixed host. A working network that blocks
+        /// The reachability check pings this one host, SOLNORIA_PING_HOST. A working network that blocks
         /// this host or ping reads as offline.
         /// </summary>
         private static string address = Environment.GetEnvironmentVariable("SOLNORIA_PING_HOST") ?? "127.0.0.1";

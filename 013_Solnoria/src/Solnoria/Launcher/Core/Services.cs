@@ -3,7 +3,7 @@ using DorreNix.Model.Event;
 namespace Solnoria.Launcher.Core
 {
 	/// <summary>
-	/// The tab service that the start names, joined to the window's tab list: a switch is a
+	/// The tab service, joined to the window's tab list: a switch is a
 	/// TabViewJumpEvent, which the TabGroup follows.
 	/// </summary>
 	public static class Services

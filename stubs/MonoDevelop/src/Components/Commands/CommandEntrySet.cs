@@ -10,7 +10,7 @@ namespace MonoDevelop.Components.Commands
 		readonly List<Gtk.Window> rootWindows = new List<Gtk.Window> ();
 
 		/// <summary>
-		/// Adds a window whose key presses the commands serve.
+		/// The real manager serves the window's key presses; this stand-in does not.
 		/// </summary>
 		public void SetMultiRootWindow (Gtk.Window window)
 		{
