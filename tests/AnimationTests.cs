@@ -137,6 +137,23 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void ALockedNodeStaysUnselectableAfterAClickOnAnother()
+        {
+            var tree = OpenScene().AnimationWidget.TreeWidget;
+            AbstractNodeObject sprite1 = Node("Sprite_1"), sprite2 = Node("Sprite_2");
+            var locked = Cell(tree, sprite2, 3);
+            Click(tree, locked.X + 5, locked.Y + 5);
+            tree.Selection.UnselectAll();
+            Gdk.Rectangle name1 = Cell(tree, sprite1, 0), name2 = Cell(tree, sprite2, 0);
+            Click(tree, name1.X + 5, name1.Y + 5);
+            Click(tree, name2.X + 5, name2.Y + 5);
+            Assert.False(tree.Selection.PathIsSelected(StructTreeModel.Instance.GetItemFilteredPath(sprite2)));
+            tree.Selection.UnselectAll();
+            Click(tree, name1.X + 5, name1.Y + 5);
+            Assert.True(tree.Selection.PathIsSelected(StructTreeModel.Instance.GetItemFilteredPath(sprite1)));
+        }
+
+        [Fact]
         public void RenameKeepsAGoodNameAndRefusesABadOne()
         {
             var tree = OpenScene().AnimationWidget.TreeWidget;

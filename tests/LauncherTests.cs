@@ -58,15 +58,30 @@ namespace Solnoria.Tests
             typeof(Networking).GetField("address", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, host);
         }
 
+        /// <summary>The launcher's window as Program.Main starts it with these arguments.</summary>
+        static MainWindow StartWindow(params string[] args)
+        {
+            var start = typeof(ParseArguments).Assembly.GetType("Solnoria.Launcher.Start.Program").GetMethod("StartWindow", BindingFlags.NonPublic | BindingFlags.Static);
+            return (MainWindow)start.Invoke(null, new object[] { new ParseArguments(args) });
+        }
+
+        [Fact]
+        public void StartWithoutPageShowsTheProjectsPage()
+        {
+            SetPingHost("0.0.0.0");
+            var window = StartWindow();
+            Assert.True(Tabs(window).tabTitleBoxList[0].IsSelected);
+            Assert.True(Descendants(window.Eventbox_Content).Single(w => w.Name == "launcherbutton_new").IsMapped);
+            window.Hide();
+        }
+
         [Fact]
         public void PageArgumentOpensTheOnlineTutorialsAndAutoStartWindowComesBackThroughTheTray()
         {
             using (StartContent()) {
                 SetPingHost("127.0.0.1");
-                var args = new ParseArguments(new[] { "-AutoStart", "-page" });
-                var window = new MainWindow(args.DefaultPageIndex);
-                Assert.True(args.IsAutoStart);
-                window.Hide();
+                var window = StartWindow("-AutoStart", "-page");
+                Assert.False(window.Visible);
                 // The tutorial page's link, read from the server.
                 Pump(() => Descendants(window.Eventbox_Content).OfType<Label>().Any(l => l.Text == "Getting started"));
                 Assert.Contains(Descendants(window.Eventbox_Content).OfType<Label>(), l => l.Text == "Getting started");

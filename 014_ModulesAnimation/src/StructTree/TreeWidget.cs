@@ -549,11 +549,9 @@ namespace Modules.Animation.StructTree
 				SelfSelectionChanged = false;
 				return false;
 			}
-			// Every press is followed by a release, which restores an accept-all select function.
-			// This undoes the temporary one installed on press.
-			Selection.SelectFunction = delegate {
-				return true;
-			};
+			// Every press is followed by a release, which restores TreeSelectionFunc, the function
+			// in place before the press. This undoes the temporary one installed on press.
+			Selection.SelectFunction = TreeSelectionFunc;
 			if (selectOnRelease) {
 				TreePath newPath;
 				if ( GetPathAtPos ((int)evnt.X, (int)evnt.Y, out newPath) && buttonPressPath.Compare (newPath) == 0) {

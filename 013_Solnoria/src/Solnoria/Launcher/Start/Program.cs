@@ -1,6 +1,7 @@
 #region Using Libraries
 
 using System;
+using Solnoria.Launcher.Core;
 using Solnoria.Launcher.Control;
 using Modules.Communal.MultiLanguage;
 using Modules.Communal.MutualEditor;
@@ -81,6 +82,14 @@ namespace Solnoria.Launcher.Start
 
             DorreNix.Core.Services.Initialize (); 
 
+            StartWindow (pArgs);
+            SystemTrayService.Instace.Start();
+            // Blocks until the GTK loop quits; the tray must be started before this call.
+            Gtk.Application.Run ();
+        }
+
+        static MainWindow StartWindow (ParseArguments pArgs)
+        {
             MainWindow window = new MainWindow (pArgs.DefaultPageIndex);
 
             if (pArgs.IsAutoStart)
@@ -92,9 +101,11 @@ namespace Solnoria.Launcher.Start
                 window.Show ();
             }
 
-            SystemTrayService.Instace.Start();
-            // Blocks until the GTK loop quits; the tray must be started before this call.
-            Gtk.Application.Run ();
+            // Runs after the window exists whether shown or hidden, so the Projects page is ready
+            // when the window is opened later. A page chosen with -page follows once the network
+            // check is done (MainWindow.RefreshWindow): selected now, it would keep its offline look.
+            Launcher.Core.Services.TabGroupService.SwitchTab (new SwitchTabInfo((int)DataType.GameProject));
+            return window;
         }
 
         static bool PreStartCheck ()
