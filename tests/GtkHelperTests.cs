@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using Gtk;
 using Xunit;
 
@@ -33,6 +35,38 @@ namespace Solnoria.Tests
             });
             var answer = MessageBox.Show("Quit?", new ButtonText("OK", "Cancel"), MessageBoxImage.Question, null, EnumMainButton.No, null);
             Assert.Equal(MessageBoxResult.No, answer);
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        struct NativeButtonEvent
+        {
+            public int Type; public IntPtr Window; public sbyte SendEvent; public uint Time; public double X, Y;
+            public IntPtr Axes; public uint State, Button; public IntPtr Device; public double XRoot, YRoot;
+        }
+
+        static void Send(Widget widget, Gdk.EventType type)
+        {
+            IntPtr raw = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeButtonEvent)));
+            Marshal.StructureToPtr(new NativeButtonEvent { Type = (int)type, Window = widget.GdkWindow.Handle, Button = 1 }, raw, false);
+            widget.ProcessEvent(new Gdk.EventButton(raw));
+            Marshal.FreeHGlobal(raw);
+        }
+
+        [Fact]
+        public void TitleBarButtonDropsThePressedLookOnRelease()
+        {
+            var normal = new Xwt.Drawing.Image(new Gdk.Pixbuf(Gdk.Colorspace.Rgb, false, 8, 4, 4));
+            var button = new TitleBarButton { NormalImage = normal, PressedImage = new Xwt.Drawing.Image(new Gdk.Pixbuf(Gdk.Colorspace.Rgb, false, 8, 4, 4)) };
+            var window = new Window("TitleBarButton");
+            window.Add(button);
+            window.ShowAll();
+            var box = (EventBox)button.Child;
+            Send(box, Gdk.EventType.ButtonPress);
+            Send(box, Gdk.EventType.ButtonRelease);
+            var fixedBase = (Fixed)box.Child;
+            Assert.Same(normal, ((MonoDevelop.Components.ImageView)((Alignment)fixedBase.Children[0]).Child).Image);
+            Assert.Equal(2, ((Fixed.FixedChild)fixedBase[fixedBase.Children[1]]).X);
+            window.Destroy();
         }
     }
 }

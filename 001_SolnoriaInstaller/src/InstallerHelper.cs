@@ -185,8 +185,8 @@ namespace Solnoria.Installer
             }
             try
             {
-                FileStream fileStream = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                System.Security.Cryptography.HashAlgorithm hashAlgorithm = System.Security.Cryptography.MD5.Create();
+                using FileStream fileStream = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                using System.Security.Cryptography.HashAlgorithm hashAlgorithm = System.Security.Cryptography.MD5.Create();
                 byte[] hash = hashAlgorithm.ComputeHash(fileStream);
                 fileStream.Close();
                 return BitConverter.ToString(hash).Replace("-", "");

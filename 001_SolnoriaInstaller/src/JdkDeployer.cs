@@ -118,6 +118,9 @@ namespace Solnoria.Installer
                 startInfo.RedirectStandardError = true;
                 process.StartInfo = startInfo;
                 process.Start();
+                // Both streams are drained while the child runs, so it never blocks on a full pipe.
+                var errRead = process.StandardError.ReadToEndAsync();
+                string stdOutput = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 int exitCode = process.ExitCode;
 
@@ -141,14 +144,11 @@ namespace Solnoria.Installer
                 else
                 {
                     LogConfig.Logger.Info(string.Format("ExitCode: {0}", process.ExitCode), true);
-                    // Output is read only after exit; a child writing a lot to a redirected stream
-                    // before exit can block on a full pipe.
-                    string stdOutput = process.StandardOutput.ReadToEnd();
                     if (!string.IsNullOrEmpty(stdOutput))
                     {
                         LogConfig.Logger.Info(string.Format("Output: {0}", stdOutput), true);
                     }
-                    string errOutput = process.StandardError.ReadToEnd();
+                    string errOutput = errRead.Result;
                     if (!string.IsNullOrEmpty(errOutput))
                     {
                         LogConfig.Logger.Info(string.Format("Error: {0}", errOutput), true);
@@ -179,6 +179,8 @@ namespace Solnoria.Installer
                 startInfo.RedirectStandardError = true;
                 process.StartInfo = startInfo;
                 process.Start();
+                var errRead = process.StandardError.ReadToEndAsync();
+                string stdOutput = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 if (process.ExitCode == 0)
                 {
@@ -187,12 +189,11 @@ namespace Solnoria.Installer
                 else
                 {
                     LogConfig.Logger.Info(string.Format("ExitCode: {0}", process.ExitCode), true);
-                    string stdOutput = process.StandardOutput.ReadToEnd();
                     if (!string.IsNullOrEmpty(stdOutput))
                     {
                         LogConfig.Logger.Info(string.Format("Output: {0}", stdOutput), true);
                     }
-                    string errOutput = process.StandardError.ReadToEnd();
+                    string errOutput = errRead.Result;
                     if (!string.IsNullOrEmpty(errOutput))
                     {
                         LogConfig.Logger.Info(string.Format("Error: {0}", errOutput), true);
@@ -230,7 +231,9 @@ namespace Solnoria.Installer
                         registryKeyMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
                     }
 
-                    RegistryKey jdkSubKey = registryKeyMachine.OpenSubKey(registryKey);
+                    // The base key and the subkeys opened from it are released when this block ends.
+                    using RegistryKey baseKey = registryKeyMachine;
+                    using RegistryKey jdkSubKey = registryKeyMachine.OpenSubKey(registryKey);
                     if (jdkSubKey == null)
                     {
                         return string.Empty;
@@ -238,7 +241,7 @@ namespace Solnoria.Installer
                     // A missing CurrentVersion value throws here and falls through to the catch,
                     // returning empty.
                     string version = jdkSubKey.GetValue("CurrentVersion").ToString();
-                    RegistryKey versionSubKey =
+                    using RegistryKey versionSubKey =
                         registryKeyMachine.OpenSubKey(string.Format("{0}\\{1}", registryKey, version));
                     if (versionSubKey == null)
                     {

@@ -57,8 +57,8 @@ namespace Solnoria.Tool
 		}
 
 		/// <summary>
-		/// Pads the header to headerWidth columns; if the command is as long as or longer than
-		/// that, the body starts on the next line instead.
+		/// Pads the indented header to headerWidth columns; if the indent and command fill that or
+		/// more, the body starts on the next line instead.
 		/// </summary>
 		protected void WriteCommandHeader(string command,int headerWidth = 25,int indent = 2)
 		{
@@ -67,7 +67,7 @@ namespace Solnoria.Tool
 			for (int i = 0; i < indent; i++) {
 				sb.Insert (0," ");
 			}
-			int length = headerWidth - command.Length;
+			int length = headerWidth - indent - command.Length;
 			if (length > 0) {
 				for (int i = 0; i < length; i++) {
 					sb.Append (" ");

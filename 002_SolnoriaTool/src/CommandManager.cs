@@ -35,13 +35,14 @@ namespace Solnoria.Tool
 
 		void LoadCommandType()
 		{
+			commandCollection = new Dictionary<string, CommandExtensionNode>();
 			try {
 				var nodeList = AddinManager.GetExtensionNodes<CommandExtensionNode>(typeof(ICommand));
-				commandCollection = new Dictionary<string, CommandExtensionNode>();
 				foreach (var item in nodeList) {
-					// Keys are lower-cased; a duplicate key makes Add throw, and the catch leaves
-					// the commands added so far.
-					commandCollection.Add (item.Data.CommandKey.ToLower(), item);
+					// Keys are lower-cased; a command without a key is skipped, and of two with the
+					// same key the first one stays.
+					if (!string.IsNullOrEmpty (item.Data.CommandKey) && !commandCollection.ContainsKey (item.Data.CommandKey.ToLower()))
+						commandCollection.Add (item.Data.CommandKey.ToLower(), item);
 				}
 			} catch(Exception e) {
 				LogConfig.Logger.Error ("Load command type failed.", e);
@@ -51,7 +52,6 @@ namespace Solnoria.Tool
 		public ICommand CreateObject(string commandKey)
 		{
 			CommandExtensionNode node;
-			// If loading threw before the dictionary was created, this throws on null.
 			commandCollection.TryGetValue (commandKey.ToLower(), out node);
 			if (node == null)
 				return null;

@@ -102,7 +102,7 @@ namespace Solnoria.Tool
 		void PrintHelp()
 		{
 			ConsoleAdapter.WriteLine ("\nAvailable commands:");
-			// The list can be null when loading the add-in commands failed.
+			// The list is empty when loading the add-in commands failed.
 			if (CommandManager.Instance.CommandList == null || CommandManager.Instance.CommandList.Count () == 0) {
 				ConsoleAdapter.WriteLine("No available command",8);
 			} 
