@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
 using Gtk;
 using Xunit;
 
@@ -37,21 +35,6 @@ namespace Solnoria.Tests
             Assert.Equal(MessageBoxResult.No, answer);
         }
 
-        [StructLayout(LayoutKind.Sequential)]
-        struct NativeButtonEvent
-        {
-            public int Type; public IntPtr Window; public sbyte SendEvent; public uint Time; public double X, Y;
-            public IntPtr Axes; public uint State, Button; public IntPtr Device; public double XRoot, YRoot;
-        }
-
-        static void Send(Widget widget, Gdk.EventType type)
-        {
-            IntPtr raw = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeButtonEvent)));
-            Marshal.StructureToPtr(new NativeButtonEvent { Type = (int)type, Window = widget.GdkWindow.Handle, Button = 1 }, raw, false);
-            widget.ProcessEvent(new Gdk.EventButton(raw));
-            Marshal.FreeHGlobal(raw);
-        }
-
         [Fact]
         public void TitleBarButtonDropsThePressedLookOnRelease()
         {
@@ -61,8 +44,8 @@ namespace Solnoria.Tests
             window.Add(button);
             window.ShowAll();
             var box = (EventBox)button.Child;
-            Send(box, Gdk.EventType.ButtonPress);
-            Send(box, Gdk.EventType.ButtonRelease);
+            TestPaths.Click(box, Gdk.EventType.ButtonPress);
+            TestPaths.Click(box);
             var fixedBase = (Fixed)box.Child;
             Assert.Same(normal, ((MonoDevelop.Components.ImageView)((Alignment)fixedBase.Children[0]).Child).Image);
             Assert.Equal(2, ((Fixed.FixedChild)fixedBase[fixedBase.Children[1]]).X);

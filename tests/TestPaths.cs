@@ -61,11 +61,11 @@ namespace Solnoria.Tests
             return taken;
         }
 
-        /// <summary>A left-button release on the widget, as a click ends.</summary>
-        public static void Click(Gtk.Widget widget)
+        /// <summary>A left-button release on the widget, as a click ends (or another button event of the left button).</summary>
+        public static void Click(Gtk.Widget widget, Gdk.EventType type = Gdk.EventType.ButtonRelease)
         {
             IntPtr raw = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NativeButtonEvent)));
-            Marshal.StructureToPtr(new NativeButtonEvent { Type = (int)Gdk.EventType.ButtonRelease, Window = widget.GdkWindow.Handle, Button = 1 }, raw, false);
+            Marshal.StructureToPtr(new NativeButtonEvent { Type = (int)type, Window = widget.GdkWindow.Handle, Button = 1 }, raw, false);
             widget.ProcessEvent(new Gdk.EventButton(raw));
             Marshal.FreeHGlobal(raw);
         }
