@@ -92,6 +92,17 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void OneNodeOfASelectionChosenAgainIsShownAlone()
+        {
+            var nodes = Scene("<Node Type=\"Node3D\" Position3D=\"1,2,3\" /><Node Type=\"Node3D\" Position3D=\"4,5,3\" />");
+            Select(nodes[0]);
+            Select(nodes.ToArray());
+            Select(nodes[0]);
+            Assert.False(Numbers(LanguageInfo.Display_Position3D).EntryX.IsWhip);
+            Assert.Equal(1, Numbers(LanguageInfo.Display_Position3D).EntryX.Value);
+        }
+
+        [Fact]
         public void DifferingAxesOf2DPointsAreMarked()
         {
             Select(Scene("<Node Position=\"1,2\" /><Node Position=\"4,2\" />").ToArray());

@@ -146,6 +146,17 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void ClosingTheProgressWindowCancelsThePackaging()
+        {
+            var monitor = new SolnoriaMonitor(false);
+            monitor.Start();
+            var window = new ProcessWindow(monitor);
+            window.ProcessEvent(Gdk.EventHelper.New(Gdk.EventType.Delete));
+            Assert.True(monitor.IsCancelled);
+            Assert.False(window.Visible);
+        }
+
+        [Fact]
         public void SettingsDialogsKeepTheirChoicesAfterClosingAndReopeningTheProject()
         {
             string ccs = TestPaths.MakeDemoSolution();

@@ -139,8 +139,8 @@ namespace DorreNix.Model
 		{
 		}
 		/// <summary>
-		/// Far is pushed to near + 1 before near is clamped to 1. Example: entering near 0 with far
-		/// 0 gives far 1, then near 1, so the stored pair is (1, 1).
+		/// Near is clamped to 1 before far is pushed to near + 1. Example: entering near 0 with far
+		/// 0 gives near 1, then far 2, so the stored pair is (1, 2).
 		/// </summary>
 		protected override void widget_PointX(object sender, EntryIntEventArgs e)
 		{
@@ -148,14 +148,14 @@ namespace DorreNix.Model
 				foreach (var item in _propertyItem.InstanceList) {
 					var nodeValue = (PointF)_propertyItem.PropertyData.GetValue(item, null);
 					nodeValue.X = e.Value;
+					if(nodeValue.X < 1){
+						nodeValue.X = 1;
+						widget.SetX(nodeValue.X);
+					}
 					if(nodeValue.Y<=nodeValue.X){
 						nodeValue.Y =nodeValue.X+1;
 						// Updates the widget so the far entry shows the adjusted value.
 						widget.SetY(nodeValue.Y);
-					}
-					if(nodeValue.X < 1){
-						nodeValue.X = 1;
-						widget.SetX(nodeValue.X);
 					}
 					_propertyItem.PropertyData.SetValue(item,nodeValue, null);
 				}

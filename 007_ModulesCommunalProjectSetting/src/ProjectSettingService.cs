@@ -84,8 +84,8 @@ namespace Modules.Communal.ProjectSetting
             {
                 para = new PackageParams();
                 // Storing the new object in the user data means later edits through PackageParams
-                // land in the saved properties. This throws if Properties is null.
-                userData.Properties.Add(PackageParamsKey, para);
+                // land in the saved properties. Without a property map it is kept here only.
+                userData.Properties?.Add(PackageParamsKey, para);
             }
             
             this.PackageParams = para;            
@@ -102,14 +102,12 @@ namespace Modules.Communal.ProjectSetting
             
             if (string.IsNullOrWhiteSpace(this.PackageParams.FrameworkVersion))
             {
-				// The iOS target default is applied only when the framework version was also
-				// empty, so a project with a saved framework version keeps a blank iOS target.
 				this.PackageParams.FrameworkVersion = ProjectSettingHelper.GetDefaultFrameworkVersion();
-				if (string.IsNullOrWhiteSpace(this.PackageParams.iOS_Target))
-				{
-					this.PackageParams.iOS_Target = ProjectSettingHelper.GetDefaultiOSTarget();
-				}   
             }
+			if (string.IsNullOrWhiteSpace(this.PackageParams.iOS_Target))
+			{
+				this.PackageParams.iOS_Target = ProjectSettingHelper.GetDefaultiOSTarget();
+			}
 			if (string.IsNullOrWhiteSpace(this.PackageParams.iOS_BundleID))
 			{
 				this.PackageParams.iOS_BundleID = ProjectSettingHelper.GetDefaultiOSBundleID();

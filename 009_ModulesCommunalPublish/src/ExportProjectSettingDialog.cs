@@ -59,8 +59,8 @@ namespace Modules.Communal.Publish
 		
 		private void InitRadiobutton()
 		{
-			// A stored value that has no case below leaves the first button of the group, the
-			// resource option, active.
+			// A stored value that has no case below, or names the option InitView removed, leaves
+			// the first button of the group, the resource option, active.
 			enumPublishSetting = ProjectSettingService.Instance.PackageParams.PublishSetting;
 			switch (enumPublishSetting)
 			{
@@ -71,10 +71,10 @@ namespace Modules.Communal.Publish
 				radiobutton_codeIDE.Active = true;
 				break;
 			case EnumPublishSetting.VS:
-				radiobutton_VS.Active = true;
+				radiobutton_VS.Active = !Platform.IsMac;
 				break;
 			case EnumPublishSetting.Xcode:
-				radiobutton_Xcode.Active = true;
+				radiobutton_Xcode.Active = Platform.IsMac;
 				break;
 			default:
 				break;

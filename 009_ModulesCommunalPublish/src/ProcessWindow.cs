@@ -111,8 +111,8 @@ namespace Modules.Communal.Publish
         }
 
         /// <summary>
-        /// Builds the widget tree and shows the window. The cancel handler is attached last, once
-        /// the button exists.
+        /// Builds the widget tree and shows the window. The cancel and close handlers are attached
+        /// last, once the button exists.
         /// </summary>
         protected virtual void Build ()
         {
@@ -215,6 +215,8 @@ namespace Modules.Communal.Publish
             this.Show ();
 
             this.button_cancel.Clicked += new System.EventHandler (this.HandleButtonCancelClicked);
+            // Closing through the window manager cancels as the cancel button does.
+            this.DeleteEvent += (o, args) => { this.HandleButtonCancelClicked (o, args); args.RetVal = true; };
         }
     }
 }

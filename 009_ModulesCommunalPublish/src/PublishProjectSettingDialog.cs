@@ -49,7 +49,8 @@ namespace Modules.Communal.Publish
 		}
 		
 		/// <summary>
-		/// A stored None, or any value with no case here, leaves both boxes clear.
+		/// A stored None, or any value with no case here, leaves both boxes clear. On Windows, where
+		/// InitView removed the iOS row, iOS stays clear.
 		/// </summary>
 		private void InitCheckBox()
 		{
@@ -60,13 +61,14 @@ namespace Modules.Communal.Publish
 				checkbutton_android.Active = true;
 				break;
 			case EnumPlatform.IOS:
-				checkbutton_ios.Active = true;
+				checkbutton_ios.Active = !Platform.IsWindows;
 				break;
 			case EnumPlatform.All:
 				checkbutton_android.Active = true;
-				checkbutton_ios.Active = true;
+				checkbutton_ios.Active = !Platform.IsWindows;
 				break;
 			}
+			checkbuttonClicked(this, EventArgs.Empty);
 		}
 		
 		private void InitMultiLanuage()
@@ -117,8 +119,7 @@ namespace Modules.Communal.Publish
 		#region events call back
 		/// <summary>
 		/// OK stays disabled while no target is checked, so the save has at least one platform.
-		/// This only runs on a click, so if the dialog opens with both boxes clear, OK stays
-		/// enabled until the user clicks one.
+		/// InitCheckBox runs it once for the stored choice.
 		/// </summary>
 		private void checkbuttonClicked (object sender, EventArgs e)
 		{

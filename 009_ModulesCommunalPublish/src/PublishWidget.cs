@@ -485,6 +485,7 @@ namespace Modules.Communal.Publish
                 this.radiobutton_cpp.Sensitive = EngineInfo.EnableCpp;
                 this.radiobutton_lua.Sensitive = EngineInfo.EnableLua;
                 this.radiobutton_javaScript.Sensitive = EngineInfo.EnableJs;
+                EnumProjectLanguage savedLanguage = ProjectLanguage;
 
                 // Fallbacks for a selected language the engine lacks: JavaScript falls back to
                 // C++, and C++ or Lua fall back to JavaScript. The order matters. If JavaScript
@@ -515,7 +516,7 @@ namespace Modules.Communal.Publish
                 {
                     // A saved language is restored only when this engine supports it. Otherwise
                     // the fallback choice above stays selected.
-                    switch (ProjectLanguage)
+                    switch (savedLanguage)
                     {
                         case EnumProjectLanguage.Lua:
                             if (this.radiobutton_lua.Sensitive)
@@ -748,7 +749,7 @@ namespace Modules.Communal.Publish
                 msfd.TransientFor = this.parentWindow;
                 msfd.Action = FileChooserAction.SelectFolder;
                 msfd.SelectMultiple = false;
-                msfd.CurrentFolder = (FilePath)entry_solnoriaPath.Text;
+                msfd.CurrentFolder = (FilePath)currentLocation;
                 if (msfd.Run())
                 {
                     projectPath = msfd.SelectedFile;

@@ -80,7 +80,7 @@ namespace Modules.Communal.PropertyGrid.View
                 }
                 CurrentObject = objectList.First();
             }
-            if (objectList.Count == 0)
+            if (objectList.Count != 1)
             {
                 CurrentObject = null;
             }
