@@ -152,6 +152,27 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void DownloadedSampleWhoseInfoNamesNoProjectFolderStillShowsItsTile()
+        {
+            string dir = Path.Combine(LauncherConsts.DownloadDemoPath, "HelloSolnoria");
+            if (Directory.Exists(dir))
+                Directory.Delete(dir, true);
+            Directory.CreateDirectory(Path.Combine(dir, "HelloSolnoria"));
+            File.WriteAllText(Path.Combine(dir, "HelloSolnoria", "HelloSolnoria.ccs"), "<Solution Name=\"HelloSolnoria\" />");
+            // Written as the bundled samples' info is, with no ProjectDir.
+            File.WriteAllText(Path.Combine(dir, "SampleInfo.xml"), "<Demo><NAME>HelloSolnoria</NAME><Version>2.0</Version></Demo>");
+            try {
+                using (StartContent()) {
+                    MainWindow window = OnlineWindow();
+                    Tabs(window).SetDefaultSelectedIndex((int)DataType.Sample);
+                    Assert.NotNull(Tile(window, "HelloSolnoria"));
+                }
+            } finally {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void ToolLinkDownloadsWithProgressPausesAsksBeforeDeletingAndResumesAfterARestart()
         {
             string tool = Path.Combine(LauncherConsts.SolnoriaStorePath, "ParticleTool-1.0.sh"), served = null;

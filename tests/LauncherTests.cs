@@ -137,6 +137,23 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void EnglishStartWithoutTheLanguageFileShowsTheBuiltInTexts()
+        {
+            string choice = Option.GetUserConfigFileByName("LanguageDefaultConfig.xml");
+            File.WriteAllText(choice, "<Config><Item Default=\"en\" /></Config>");
+            // No texts read yet, as at a first start.
+            MainWindow.language = null;
+            try {
+                MainWindow window = OfflineWindow();
+                Assert.Equal(LanguageType.English, MainWindow.languageType);
+                Assert.Equal(new LauncherLanguage().Login, HeaderLink(window, "launcherlink_login").GetLableText());
+            } finally {
+                File.WriteAllText(choice, "<Config><Item Default=\"en-CHS\" /></Config>");
+                MainWindow.languageType = LanguageType.Chinese;
+            }
+        }
+
+        [Fact]
         public void SecondLauncherBringsTheFirstToFrontAndCloseAsksWhileDownloading()
         {
             SetPingHost("0.0.0.0");

@@ -473,7 +473,7 @@ namespace Solnoria
 		#region view
 		/// <summary>
 		/// Chinese uses the built-in strings. Other languages load LauncherLanguage.xml. If that
-		/// file is missing, language keeps its previous value and is never assigned here.
+		/// file is missing, the built-in strings are used as well.
 		/// </summary>
 		private void ReadLanguage()
 		{
@@ -483,6 +483,8 @@ namespace Solnoria
                 string languageConfig = System.IO.Path.Combine(LauncherConsts.LauncherInfoPath, "LauncherLanguage.xml");
                 if (File.Exists(languageConfig))
                     language = XmlHelper.XMLAction<LauncherLanguage>.ReadData(languageConfig);
+                else
+                    language = new LauncherLanguage();
             }
             else
                 language = new LauncherLanguage();
@@ -654,8 +656,8 @@ namespace Solnoria
 
 		#region notice
 		/// <summary>
-		/// These paddings replace the ones set in Build. On Mac, InitDefaultValue runs earlier and
-		/// then raises TopPadding to 32.
+		/// These paddings replace the ones set in Build. On Mac the TopPadding of 32 that
+		/// InitDefaultValue set earlier is kept.
 		/// </summary>
 		private void InitNotice()
 		{
@@ -676,7 +678,8 @@ namespace Solnoria
 			link_cocoaChina.SetLabelAlign(0f, 0.5f);
 
 			alignment_notice.LeftPadding = 16;
-			alignment_notice.TopPadding = 14;
+			if (!Platform.IsMac)
+				alignment_notice.TopPadding = 14;
 			alignment_notice.RightPadding = 16;
 			alignment_notice.BottomPadding = 13;
 		}

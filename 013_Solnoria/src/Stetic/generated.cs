@@ -265,6 +265,7 @@ namespace LorreRix.Launcher
 					path = info.Parent.FullName;
 				} catch (Exception ex) {
 					DorreNix.Basic.LogConfig.Output.Error(ex);
+					return null;
 				}
 			} else {
 				path = LorreRix.Launcher.Model.LauncherConsts.TempDirPath;
@@ -374,6 +375,11 @@ namespace LorreRix.Launcher
 					System.IO.Directory.CreateDirectory (localDir);
 				} catch (Exception ex) {
 					DorreNix.Basic.LogConfig.Output.Error ("文件夹" + localDir + ex);
+					deleteFile (e.DownloadPath);
+					DemoItem.CanUpdateDemo = true;
+					IsShowDownloadButton (true);
+					IsShowProgress (false);
+					return;
 				}
 				Solnoria.Launcher.Services.ZipModel zip = new Solnoria.Launcher.Services.ZipModel ();
 				zip.UnZipEndInfoEvent += new EventHandler<Solnoria.Launcher.Services.UnZipEndInfoEventArgs> (unZip_UnZipEndInfoEvent);

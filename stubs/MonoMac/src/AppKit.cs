@@ -84,9 +84,8 @@ namespace MonoMac.AppKit
 
 		public NSResponder FirstResponder { get; private set; }
 
-		public NSEvent CurrentEvent ()
-		{
-			return NSApplication.SharedApplication.CurrentEvent;
+		public NSEvent CurrentEvent {
+			get { return NSApplication.SharedApplication.CurrentEvent; }
 		}
 
 		public bool MakeFirstResponder (NSResponder responder)

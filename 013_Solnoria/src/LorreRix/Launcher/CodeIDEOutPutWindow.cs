@@ -237,10 +237,14 @@ namespace LorreRix.Launcher
 			this.launcherbutton_Cancel.ShowAll ();
 			launcherbutton_Cancel.IsSensitive = true;
 
-			// On success the close path runs at once: the dialog is destroyed and the project
-			// opened. On failure or cancel the log is expanded so the output can be read.
+			// On success the close path is queued behind the label and log updates above: the
+			// dialog is destroyed and the project opened. On failure or cancel the log is
+			// expanded so the output can be read.
 			if (monitor.IsSuccessed) {
-				this.launcherbutton_Cancel_ButtonReleaseEvent (this, new Gtk.ButtonReleaseEventArgs ());
+				GLib.Timeout.Add (0, delegate {
+					this.launcherbutton_Cancel_ButtonReleaseEvent (this, new Gtk.ButtonReleaseEventArgs ());
+					return false;
+				});
 			} else {
 				if (!Checkbox_expander.Active) {
 					Checkbox_expander.Active = true;

@@ -39,7 +39,7 @@ namespace Solnoria.Launcher
         [GLib.ConnectBefore]
         void HandleKeyReleaseEvent(object o, KeyReleaseEventArgs args)
         {
-            NSEvent ev = this.EmbedParent.Window.CurrentEvent();
+            NSEvent ev = this.EmbedParent.Window.CurrentEvent;
             EmbedParent.KeyUp(ev);
         }
 
