@@ -109,9 +109,7 @@ namespace LorreRix.Launcher
 		
 		void InitValue ()
 		{
-			// The name is put inside markup unescaped, so a name with markup characters such as &
-			// or < may not render as written.
-			label_Title.LabelProp = "<b>" + Content.Name + "</b>";
+			label_Title.LabelProp = "<b>" + GLib.Markup.EscapeText (Content.Name) + "</b>";
 			string path = Content.LocalPath;
 			// Paths over 30 characters keep only their last 30, behind an ellipsis: a 45-character
 			// path shows as "..." plus characters 16 to 45.

@@ -156,8 +156,8 @@ namespace LorreRix.Launcher
 
 		/// <summary>
 		/// Scans each subfolder. It skips folders with no SampleInfo.xml, an empty Name, a version
-		/// above the editor, or no &lt;Name&gt;/&lt;Name&gt;.ccs. Returns null only when the folder
-		/// itself is missing.
+		/// above the editor, no &lt;Name&gt;/&lt;Name&gt;.ccs, or a Name an earlier folder already
+		/// gave. Returns null only when the folder itself is missing.
 		/// </summary>
 		static List<Demo> LoadSamples (string samplesDirPath, out Dictionary<string, Demo> DownloadDic)
 		{
@@ -200,8 +200,11 @@ namespace LorreRix.Launcher
 						}
 					}
 
+					// A second folder giving the same Name (a copied demo folder) is left out.
+					if (DownloadDic.ContainsKey (model.Name)) {
+						continue;
+					}
 					allSampleModels.Add (model);
-					// Two folders whose info files give the same Name make Add throw.
 					DownloadDic.Add (model.Name, model);
 				}
                 

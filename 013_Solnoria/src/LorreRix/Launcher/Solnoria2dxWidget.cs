@@ -200,8 +200,8 @@ namespace LorreRix.Launcher
             
         /// <summary>
         /// Syncs which controls are enabled with the current EngineInfo and language. With
-        /// needSetValue true it also pushes the stored ProjectLanguage and CompilerType into the
-        /// controls. Without an engine every option is disabled.
+        /// needSetValue true it also pushes the stored ProjectLanguage, IsX86 and CompilerType
+        /// into the controls. Without an engine every option is disabled.
         /// </summary>
         private void RefreshControls(bool needSetValue = false)
         {
@@ -224,6 +224,7 @@ namespace LorreRix.Launcher
                     // The enum is cast straight to a radio index, so EnumProjectLanguage values
                     // must follow the list order built in InitView (0 = C++, 1 = Lua).
                     this.radioButtonGroup.SetActiveIndex((int)ProjectLanguage);
+                    this.checkbutton_x86.Active = this.IsX86;
                 }
                 if (!this.checkbutton_x86.Active)
                 {

@@ -397,6 +397,7 @@ namespace Solnoria.Launcher
                 if (keyValue.Value == item)
                 {
                     RemoveDownloadingItem(keyValue.Key);
+                    SaveDownloadInfo();
                     return;
                 }
             }

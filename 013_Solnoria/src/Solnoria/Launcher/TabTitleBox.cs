@@ -152,15 +152,15 @@ namespace Solnoria.Launcher
                 image.ShowAll();
             }
             // The red dot and the plugin badge share slot 3, and only one child is added at a
-            // time, so one can block the other.
+            // time, so one can block the other. Hiding removes the dot only, never the badge.
             Alignment align = ((this.Children[0] as HBox).Children[3] as Alignment);
             if (isShow && align.Children.Length == 0)
             {
                 align.Add(image);
             }
-            else if (isShow != true && align.Children.Length != 0)
+            else if (isShow != true && align.Child == image)
             {
-                align.Remove(align.Children[0]);
+                align.Remove(image);
             }
         }
 

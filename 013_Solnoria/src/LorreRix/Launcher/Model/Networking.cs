@@ -54,6 +54,11 @@ namespace LorreRix.Launcher.Model
                 System.Console.WriteLine("Ping Working 失败");
                 return false;
             }
+            finally
+            {
+                if (pingSender != null)
+                    pingSender.Dispose();
+            }
             return false;
         }
     }

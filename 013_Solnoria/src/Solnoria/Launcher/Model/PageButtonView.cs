@@ -40,16 +40,16 @@ namespace Solnoria.Launcher.Model
             }
             this.pageCount = pageCount;
             // Up to seven pages all fit. Beyond that, only a five-page window is shown, and it is
-            // rebuilt on every selection.
+            // rebuilt on every selection; CreateGreaterThanSeven adds its strip itself.
             if (pageCount <= 7)
             {
                 CreateLessThanSeven();
+                Add(hbox);
             }
             else
             {
                 CreateGreaterThanSeven(1);
             }
-            Add(hbox);
             ShowAll();
 
         }
@@ -287,9 +287,10 @@ namespace Solnoria.Launcher.Model
                 nextButton.IsSensitive = false;
             }
             // Back/next sensitivity is set before this return, so reselecting the current page
-            // still updates them.
+            // still updates them; a long strip was rebuilt, so its highlight is set again too.
             if (selectedIndex == index)
             {
+                GetSelectedIndexToLauncherButton(index).IsSelected = true;
                 return;
             }
             if (selectedIndex == 1)

@@ -41,6 +41,7 @@ namespace Solnoria.Launcher.Services
 		/// </param>
 		public void UnZip (string zipFilePath, string unZipDir = "")
 		{
+			this.zipFilePath = zipFilePath;
 			if (!File.Exists (zipFilePath)) {
 				error = "压缩文件不存在！";
 				isSucceed = false;
@@ -49,7 +50,6 @@ namespace Solnoria.Launcher.Services
 				UnZipCallback (null);
 				return;
 			}
-			this.zipFilePath = zipFilePath;
 			if (unZipDir == string.Empty) {
 				unZipDir = Path.GetDirectoryName (zipFilePath);
 			}
@@ -125,6 +125,10 @@ namespace Solnoria.Launcher.Services
 		/// </param>
 		void UnZipCallback (IAsyncResult ar)
 		{
+			// Ends the background call (null for a missing archive), releasing its async result.
+			if (ar != null) {
+				((Action)((System.Runtime.Remoting.Messaging.AsyncResult)ar).AsyncDelegate).EndInvoke (ar);
+			}
 			// 如果存在有事件订阅，那么触发这个事件
 			if (UnZipEndInfoEvent != null) {
 				// Interval 0 queues the handler on the GLib main loop. Returning false removes it
