@@ -65,7 +65,7 @@ namespace Solnoria.Launcher.Services
 					if (complete)
 						Raise (new HttpDownLoadEndInfoEventArgs (true, null, path));
 					return;
-				} catch (Exception ex) when (ex is WebException || ex is IOException || ex is UriFormatException || ex is NotSupportedException) {
+				} catch (Exception ex) when (ex is WebException || ex is IOException || ex is UriFormatException || ex is NotSupportedException || ex is ArgumentNullException) {
 					error = ex.Message;
 				}
 			}
