@@ -154,6 +154,30 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void ANodeDroppedIntoItsOwnChildStaysInItsPlace()
+        {
+            var tree = OpenScene().AnimationWidget.TreeWidget;
+            AbstractNodeObject layer = Node("Layer_1");
+            tree.Selection.UnselectAll();
+            tree.SelectNode(layer);
+            var row = Cell(tree, Node("Sprite_1"), 0);
+            typeof(Modules.Animation.StructTree.TreeWidget).GetMethod("OnInnerDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(tree, new object[] { null, row.X + 5, row.Y + row.Height / 2, 0u });
+            Assert.Equal(new[] { "Layer_1", "Node_1" }, Root.Children.Select(n => n.Name));
+        }
+
+        [Fact]
+        public void AReplacedTimelineLeavesTheTree()
+        {
+            OpenScene();
+            var node = Node("Node_1");
+            Timeline old = node.Timelines[0];
+            node.Timelines[0] = new Timeline(node, old.PropertyInfo);
+            Assert.Null(StructTreeModel.Instance.GetItemPath(old));
+            Assert.NotNull(StructTreeModel.Instance.GetItemPath(node.Timelines[0]));
+        }
+
+        [Fact]
         public void RenameKeepsAGoodNameAndRefusesABadOne()
         {
             var tree = OpenScene().AnimationWidget.TreeWidget;
@@ -269,6 +293,19 @@ namespace Solnoria.Tests
             y1.Activate();
             Manager.RefreshCurrentFrame();
             Assert.Equal(87.5f, node.Position.X, 1);
+        }
+
+        [Fact]
+        public void UndoBringsBackTheEasingAPresetReplaced()
+        {
+            var panel = OpenScene().AnimationWidget.TimelinePanel;
+            Timeline timeline = Node("Node_1").Timelines[0];
+            Click(panel, 16, Cell(panel, timeline.Node, 0).Y + 5);
+            var presets = Find<Gtk.TreeView>(panel.EasingWidget);
+            presets.Model.Foreach((m, p, i) => { if ((string)m.GetValue(i, 1) == "Quad_EaseIn") presets.Selection.SelectIter(i); return false; });
+            Assert.Equal(TweenType.Quad_EaseIn, timeline.Frames[0].EasingData.TweenType);
+            Assert.True(EditorTests.Menu(CmdEnum.Undo));
+            Assert.Equal(TweenType.Liner, timeline.Frames[0].EasingData.TweenType);
         }
 
         [Theory]
@@ -461,6 +498,27 @@ namespace Solnoria.Tests
         }
 
         [Fact]
+        public void AClearedFrameCellStepsUpOnTheScrollWheel()
+        {
+            _ = EditorTests.Editor.Value;
+            var dialog = new ManageAnimationListDialog(new System.Collections.ObjectModel.ObservableCollection<AnimationInfo> { new AnimationInfo("run", 0, 10) }, 20);
+            Pump(100);
+            var view = Find<ActionTreeView>(dialog);
+            view.treePath = new Gtk.TreePath("0");
+            ((Gtk.CellRendererText)view.Columns[2].CellRenderers[0]).Editable = true;
+            view.SetCursor(view.treePath, view.Columns[2], true);
+            var entry = Find<Gtk.Entry>(view);
+            entry.Text = "";
+            GLib.UnhandledExceptionHandler keep = a => a.ExitApplication = false;
+            GLib.ExceptionManager.UnhandledException += keep;
+            Send(entry, Gdk.EventType.Scroll, 1, 1, 0); // state and direction fall on Axes: 0 is up
+            GLib.ExceptionManager.UnhandledException -= keep;
+            string text = entry.Text;
+            dialog.Destroy();
+            Assert.Equal("1", text);
+        }
+
+        [Fact]
         public void PlaybackRunsToTheLastFrameAfterItIsDraggedLater()
         {
             var panel = OpenScene().AnimationWidget.TimelinePanel;
@@ -474,6 +532,32 @@ namespace Solnoria.Tests
             for (int i = 0; i < 200 && Manager.IsPlaying; i++)
                 Pump(10);
             Assert.Equal(24, Manager.CurrentFrameIndex);
+        }
+
+        [Fact]
+        public void AJumpPastTheTimelinesWidthScrollsThePlayheadIntoView()
+        {
+            var panel = OpenScene().AnimationWidget.TimelinePanel;
+            Manager.CurrentFrameIndex = 700;
+            Pump(100);
+            double value = panel.Hadjustment.Value, width = panel.Hadjustment.PageSize;
+            Manager.CurrentFrameIndex = 0;
+            Assert.InRange(TimelineHelper.GetPositionAtIndex(700), value, value + width);
+        }
+
+        [Fact]
+        public void ARulerReleasePastTheEdgeKeepsTheAutoScrolledFrame()
+        {
+            var header = OpenScene().AnimationWidget.PanelHeader;
+            var box = (Gtk.Widget)header.Parent;
+            int right = header.GdkWindow.VisibleRegion.Clipbox.Right;
+            Send(box, Gdk.EventType.ButtonPress, 20, 10);
+            Send(box, Gdk.EventType.MotionNotify, right + 40, 10);
+            Pump(350);
+            int scrolled = Manager.CurrentFrameIndex;
+            Send(box, Gdk.EventType.ButtonRelease, right + 40, 10);
+            Assert.True(scrolled > 0);
+            Assert.Equal(scrolled, Manager.CurrentFrameIndex);
         }
 
         [Fact]

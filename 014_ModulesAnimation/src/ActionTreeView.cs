@@ -231,7 +231,7 @@ namespace Modules.Animation
 			int value;
 			if(args.Event.Direction == ScrollDirection.Up)
 			{
-				value = int.Parse(entry.Text);
+				int.TryParse(entry.Text, out value);
 				if (value < MAXVALUE)
 				{
 					value++;
@@ -240,7 +240,7 @@ namespace Modules.Animation
 			}
 			else
 			{
-				value = int.Parse(entry.Text);
+				int.TryParse(entry.Text, out value);
 				if (value > 0)
 				{
 					value--;

@@ -146,7 +146,7 @@ namespace Modules.Animation
             // open, the active document change rebuilds the panel instead.
             if (DorreNix.Core.Services.ProjectOperations.CurrentSelectedProject == null)
             {
-                rootNode = null;
+                ClearDatas();
                 TimelineActionManager.Instance.Clear();
             }
         }
@@ -576,8 +576,8 @@ namespace Modules.Animation
 
         void OnTimlineCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Only one branch runs, and additions take precedence: a change carrying both new and
-            // old timelines never removes the old ones here.
+            // A Replace change carries both new and old timelines, so both branches can run for
+            // one event.
             if (e.NewItems != null && e.NewItems.Count > 0)
             {
                 for (int i = 0; i < e.NewItems.Count; i++)
@@ -586,7 +586,7 @@ namespace Modules.Animation
                     AddTimelineToModel(childItem);
                 }
             }
-            else if (e.OldItems != null && e.OldItems.Count > 0)
+            if (e.OldItems != null && e.OldItems.Count > 0)
             {
                 for (int i = 0; i < e.OldItems.Count; i++)
                 {

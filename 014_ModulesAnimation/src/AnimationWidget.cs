@@ -420,6 +420,7 @@ namespace Modules.Animation
             OnionSuffNum.EntryValueChanged += OnionSuffNum_ValueChanged;
             OnionKeyframe.Toggled += OnionAddKey_Toggled;
             TimelineActionManager.Instance.CurrentFrameIndexChangedEvent += CurrFrameChange_CheckOnionKey;
+            Destroyed += delegate { TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= CurrFrameChange_CheckOnionKey; };
             OnionPreNum.FocusInEvent += OnionPreNum_FocusInEvent;
             OnionPreNum.FocusOutEvent += OnionPreNum_FocusOutEvent;
             OnionSuffNum.FocusInEvent += OnionSuffNum_FocusInEvent;

@@ -296,7 +296,7 @@ namespace Modules.Animation
                 if (count == 1)
                 {
                     if (frame0.Tween)
-                        EasingData = frame0.EasingData;
+                        EasingData = frame0.EasingData.Clone() as EasingValue;
                     else ClearInCustom();
                 }
                 else{
@@ -318,7 +318,7 @@ namespace Modules.Animation
                     
                     if (isTween)
                     {
-                        EasingData = fireData;
+                        EasingData = fireData.Clone() as EasingValue;
                     }
                     else ClearValuesInPreset();
                 }

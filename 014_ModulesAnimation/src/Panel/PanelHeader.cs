@@ -59,6 +59,7 @@ namespace Modules.Animation.Panel
             _parentBox.ButtonPressEvent -= OnButtonPressEvent;
             _parentBox.ButtonReleaseEvent -= OnButtonReleaseEvent;
             _parentBox.MotionNotifyEvent -= OnMotionNotifyEvent;
+            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= OnCurrentFrameIndexChanged;
              
             base.OnDestroyed();
         }
@@ -208,6 +209,9 @@ namespace Modules.Animation.Panel
 
         private void OnButtonPressEvent(object o, Gtk.ButtonPressEventArgs args)
         {
+            // The extra press of a double or triple click has no release of its own.
+            if (args.Event.Type != Gdk.EventType.ButtonPress)
+                return;
             // Records which marker, if any, the press landed on. Motion events then move that
             // marker until the next press.
             this.animationSigalPressedType = this.GetAnimationPressedSigal(args.Event.X, args.Event.Y);
@@ -234,10 +238,12 @@ namespace Modules.Animation.Panel
 
         private void OnButtonReleaseEvent(object o, Gtk.ButtonReleaseEventArgs args)
         {
-            // Clearing this flag ends the auto-scroll timeout on its next tick.
+            // Clearing this flag ends the auto-scroll timeout on its next tick. A release past an
+            // edge keeps the frame that auto-scroll reached.
             mousePressed = false;
             int index = TimelineHelper.GetIndexAtPosition((int)args.Event.X);
-            TimelineActionManager.Instance.CurrentFrameIndex = index;
+            if (autoScrollStep == 0)
+                TimelineActionManager.Instance.CurrentFrameIndex = index;
             TimelineUndoManager.Instance.EndCompositeTask();
         }
 		

@@ -125,7 +125,8 @@ namespace Modules.Animation.Panel
                 // If scrolling would pass the adjustment's upper bound, the renderer is widened
                 // first. It grows to just past the playhead when the playhead is beyond the
                 // current width, otherwise by 1000px, and MinWidth follows so the column really
-                // grows.
+                // grows. In the first case the adjustment grows too, so the view reaches the
+                // playhead at once.
                 if (Hadjustment.Value + distance > (Hadjustment.Upper - VisibleRect.Width))
                 {
                     //已经移动到临界点，如果超过可以显示的宽度则扩展宽度,当然也可以在前面设置为大于0后置为minWidth，反正中间没用，后者不会。
@@ -134,7 +135,8 @@ namespace Modules.Animation.Panel
                     {
                         cellRendererTimeline.Width = (int)positionAtIndex + 1;
                         timelineColumn.MinWidth = cellRendererTimeline.Width;
-                        Hadjustment.Value = Hadjustment.PageSize;
+                        Hadjustment.Upper = cellRendererTimeline.Width;
+                        Hadjustment.Value += distance;
                     }
                     else
                     {
@@ -674,7 +676,11 @@ namespace Modules.Animation.Panel
         protected override bool OnButtonReleaseEvent(Gdk.EventButton evnt)
         {
             if (Services.Workbench.ActiveDocument == null)
+            {
+                mousePressed = false;
+                Services.TaskService.EndCompositeTask();
                 return base.OnButtonReleaseEvent(evnt);
+            }
             // A press and release with less than 8px of travel is a click, and it moves the
             // playhead to the clicked index.
             if (mouseMoved == false)

@@ -191,7 +191,7 @@ namespace Modules.Animation.StructTree
 
                     // A node about to become locked is removed from the selection first, while
                     // CanEdit is still true.
-                    if (item.CanEdit)
+                    if (item.CanEdit && (autoCheck || !toCheckState))
                         tree.UnselectNode(item);
 
                     if (autoCheck)

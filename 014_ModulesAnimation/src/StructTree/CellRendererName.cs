@@ -38,13 +38,13 @@ namespace Modules.Animation.StructTree
                 var timeline = r.item as DorreNix.Model.ViewModel.Timeline;
                 object[] atts = timeline.PropertyInfo.GetCustomAttributes(typeof(DisplayNameAttribute), false);
 
-                // When the property has no DisplayName the Text and alignment from the previously
-                // rendered row are left as they were.
+                // When the property has no DisplayName its own name is shown.
+                r.Text = timeline.PropertyInfo.Name;
+                r.Xalign = 1f;
                 if (atts.Length > 0)
                 {
                     string key = (atts[0] as DisplayNameAttribute).DisplayName;
                     r.Text = LanguageOption.GetValueBykey(key);
-                    r.Xalign = 1f;
                 }
             }
         }

@@ -610,12 +610,14 @@ namespace Modules.Animation.StructTree
 		}
 
 		/// <summary>
-		/// Returns null when the row is not a node object, for example a timeline row.
+		/// Returns null when no row or a row that is not a node object, for example a timeline
+		/// row, lies at the point.
 		/// </summary>
 		public AbstractNodeObject GetNodeAtPoint (int x, int y)
 		{
 			TreePath path;
-			GetPathAtPos (x, y, out path);
+			if (!GetPathAtPos (x, y, out path))
+				return null;
 			TreeIter cNodeIter;
 			Model.GetIter (out cNodeIter, path);
 			AbstractNodeObject cNode = Model.GetValue (cNodeIter, 0) as AbstractNodeObject;
@@ -970,10 +972,13 @@ namespace Modules.Animation.StructTree
 				}
 
 				// Detaches the node before CanDrop is asked, so the target judges it without its
-				// old parent.
+				// old parent; a refused node goes back to its place.
+				var oldParent = newNode.Parent;
+				var oldIndex = oldParent.Children.IndexOf (newNode);
 				newNode.Parent.Children.Remove (newNode);
 
 				if (!targetNode.CanDrop (newNode, dropPosition, false)) {
+					oldParent.Children.Insert (oldIndex, newNode);
 					continue;
 				}
 
@@ -1196,7 +1201,8 @@ namespace Modules.Animation.StructTree
 
 			if (evnt.State == Gdk.ModifierType.None)
 				ModifierIsNone = false;
-			Services.TaskService.EndCompositeTask ();
+			if (keyPressed)
+				Services.TaskService.EndCompositeTask ();
 			keyPressed = false;
 			SelfSelectionChanged = false;
 			return base.OnKeyReleaseEvent (evnt);
