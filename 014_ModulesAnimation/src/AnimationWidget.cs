@@ -420,7 +420,6 @@ namespace Modules.Animation
             OnionSuffNum.EntryValueChanged += OnionSuffNum_ValueChanged;
             OnionKeyframe.Toggled += OnionAddKey_Toggled;
             TimelineActionManager.Instance.CurrentFrameIndexChangedEvent += CurrFrameChange_CheckOnionKey;
-            Destroyed += delegate { TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= CurrFrameChange_CheckOnionKey; };
             OnionPreNum.FocusInEvent += OnionPreNum_FocusInEvent;
             OnionPreNum.FocusOutEvent += OnionPreNum_FocusOutEvent;
             OnionSuffNum.FocusInEvent += OnionSuffNum_FocusInEvent;
@@ -571,6 +570,12 @@ namespace Modules.Animation
         protected override void OnRealized()
         {
             base.OnRealized();
+        }
+
+        protected override void OnDestroyed()
+        {
+            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= CurrFrameChange_CheckOnionKey;
+            base.OnDestroyed();
         }
 
 

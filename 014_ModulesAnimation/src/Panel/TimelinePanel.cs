@@ -165,6 +165,13 @@ namespace Modules.Animation.Panel
             base.OnRealized();
         }
 
+        protected override void OnDestroyed()
+        {
+            TimelineActionManager.Instance.CurrentFrameIndexChangedEvent -= OnCurrentFrameIndexChanged;
+            Services.EventsService.GetEvent<AddFrameEvent>().Unsubscribe(AddFrame);
+            base.OnDestroyed();
+        }
+
         protected override bool OnScrollEvent(Gdk.EventScroll evnt)
         {
             QueueDraw();

@@ -75,6 +75,12 @@ namespace Modules.Animation.StructTree
 			TimelineActionManager.Instance.AnimationPlayEvent += OnAnimationPlayEvent;
 		}
 
+		protected override void OnDestroyed ()
+		{
+			TimelineActionManager.Instance.AnimationPlayEvent -= OnAnimationPlayEvent;
+			base.OnDestroyed ();
+		}
+
 		internal void InitValues()
 		{
 			// The loop toggle's checked state is kept as the inverse of Loop.

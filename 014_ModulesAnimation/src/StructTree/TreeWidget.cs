@@ -409,6 +409,16 @@ namespace Modules.Animation.StructTree
 			base.OnRealized ();
 		}
 
+		protected override void OnDestroyed ()
+		{
+			EventsService.GetEvent<CreateSerialFrameEvent> ().Unsubscribe (CreateSerialFrameEventHandled);
+			Modules.Animation.Model.StructTreeModel.Instance.BeforeAddItem -= Instance_BeforeChangeItem;
+			Modules.Animation.Model.StructTreeModel.Instance.BeforeRemoveItem -= Instance_BeforeChangeItem;
+			Modules.Animation.Model.StructTreeModel.Instance.EndAddItem -= Instance_EndChangeItem;
+			Modules.Animation.Model.StructTreeModel.Instance.EndRemoveItem -= Instance_EndChangeItem;
+			base.OnDestroyed ();
+		}
+
 		public TreePath SelectNode (VisualObject node)
 		{
 			var path = Modules.Animation.Model.StructTreeModel.Instance.GetItemFilteredPath (node);
