@@ -453,11 +453,7 @@ namespace Solnoria.Tests
 
             OnDialog<ManageAnimationListDialog>(d =>
             {
-                var view = Find<ActionTreeView>(d);
-                view.treePath = new Gtk.TreePath("0");
-                ((Gtk.CellRendererText)view.Columns[2].CellRenderers[0]).Editable = true;
-                view.SetCursor(view.treePath, view.Columns[2], true);
-                var entry = Find<Gtk.Entry>(view);
+                var entry = EditFirstEndCell(d);
                 entry.Text = "12";
                 entry.Activate();
                 Find<Gtk.Button>(d, "MainButton").Click();
@@ -497,17 +493,23 @@ namespace Solnoria.Tests
             Assert.Equal(new[] { "animation0", "run" }, Manager.GetAnimationInfoList().Select(i => i.Name));
         }
 
+        /// <summary>Starts editing the end frame of the range list's first row; the cell's entry.</summary>
+        static Gtk.Entry EditFirstEndCell(Gtk.Widget dialog)
+        {
+            var view = Find<ActionTreeView>(dialog);
+            view.treePath = new Gtk.TreePath("0");
+            ((Gtk.CellRendererText)view.Columns[2].CellRenderers[0]).Editable = true;
+            view.SetCursor(view.treePath, view.Columns[2], true);
+            return Find<Gtk.Entry>(view);
+        }
+
         [Fact]
         public void AClearedFrameCellStepsUpOnTheScrollWheel()
         {
             _ = EditorTests.Editor.Value;
             var dialog = new ManageAnimationListDialog(new System.Collections.ObjectModel.ObservableCollection<AnimationInfo> { new AnimationInfo("run", 0, 10) }, 20);
             Pump(100);
-            var view = Find<ActionTreeView>(dialog);
-            view.treePath = new Gtk.TreePath("0");
-            ((Gtk.CellRendererText)view.Columns[2].CellRenderers[0]).Editable = true;
-            view.SetCursor(view.treePath, view.Columns[2], true);
-            var entry = Find<Gtk.Entry>(view);
+            var entry = EditFirstEndCell(dialog);
             entry.Text = "";
             GLib.UnhandledExceptionHandler keep = a => a.ExitApplication = false;
             GLib.ExceptionManager.UnhandledException += keep;
