@@ -55,7 +55,6 @@ namespace DorreNix.Model
 				widget.SetX(widgetValue);
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue;
 				});
 			}
@@ -67,7 +66,7 @@ namespace DorreNix.Model
 			// notifications are handled as part of this edit.
 			using (GetLock (true)) {
 				foreach (var item in _propertyItem.InstanceList) {
-					_propertyItem.PropertyData.SetValue(item,(float)e.Value, null);
+					_propertyItem.PropertyData.SetValue(item,e.Value, null);
 				}
 			}
 		}
@@ -107,7 +106,6 @@ namespace DorreNix.Model
 				}
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue;
 				});
 			}
@@ -138,7 +136,6 @@ namespace DorreNix.Model
 				}
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue;
 				});
 			}

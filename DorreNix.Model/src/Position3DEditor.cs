@@ -31,13 +31,13 @@ namespace DorreNix.Model
             using (GetLock(true))
             {  
                 // Every selected object gets the same new X, while each keeps its own Y and Z.
-                foreach (object target in _propertyItem.InstanceList as List<object>)
+                foreach (object target in _propertyItem.InstanceList)
                 {
                     // Read the whole current point so the two untouched axes go back unchanged
                     // with the edited one.
                     Point3F oldData = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
                     
-                    oldData.X = (float)e.Value;
+                    oldData.X = e.Value;
                     // Clamp into range, e.g. 25000 becomes 20000 and -30000 becomes -20000.
                     if (oldData.X > MAXVALUE)
                     {
@@ -59,11 +59,11 @@ namespace DorreNix.Model
         {
             using (GetLock(true))
             {  
-                foreach (object target in _propertyItem.InstanceList as List<object>)
+                foreach (object target in _propertyItem.InstanceList)
                 {
                     Point3F oldData = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
                     
-                    oldData.Y = (float)e.Value;
+                    oldData.Y = e.Value;
                     if (oldData.Y > MAXVALUE)
                     {
                         oldData.Y  = MAXVALUE;
@@ -82,11 +82,11 @@ namespace DorreNix.Model
         {
             using (GetLock(true))
             {  
-                foreach (object target in _propertyItem.InstanceList as List<object>)
+                foreach (object target in _propertyItem.InstanceList)
                 {
                     Point3F oldData = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
                     
-                    oldData.Z = (float)e.Value;
+                    oldData.Z = e.Value;
                     if (oldData.Z > MAXVALUE)
                     {
                         oldData.Z  = MAXVALUE;

@@ -61,7 +61,6 @@ namespace DorreNix.Model
 				widget.SetZ(widgetValue.Z);
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue.X;
 					widget.EntryY.Value = widgetValue.Y;
 					widget.EntryZ.Value = widgetValue.Z;
@@ -132,7 +131,6 @@ namespace DorreNix.Model
 				}
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue.X;
 					widget.EntryY.Value = widgetValue.Y;
 					widget.EntryZ.Value = widgetValue.Z;

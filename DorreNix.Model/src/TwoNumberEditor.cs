@@ -53,7 +53,6 @@ namespace DorreNix.Model
 				widget.SetY(widgetValue.Y);
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue.X;
 					widget.EntryY.Value = widgetValue.Y;
 				});
@@ -110,7 +109,6 @@ namespace DorreNix.Model
 				}
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue.X;
 					widget.EntryY.Value = widgetValue.Y;
 				});
@@ -200,7 +198,6 @@ namespace DorreNix.Model
 				}
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue.X;
 					widget.EntryY.Value = widgetValue.Y;
 				});
@@ -237,7 +234,6 @@ namespace DorreNix.Model
 				}
 			}else{
 				widget.SetValue(()=>{
-					var instance =_propertyItem.Instance;
 					widget.EntryX.Value = widgetValue.X;
 					widget.EntryY.Value = widgetValue.Y;
 				});
