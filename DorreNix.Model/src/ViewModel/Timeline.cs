@@ -43,7 +43,7 @@ namespace DorreNix.Model.ViewModel
 		public AbstractNodeObject Node { get; private set; }
 		public PropertyInfo PropertyInfo { get; private set; }
 		public FrameCollection Frames { get; private set; }
-		public SearchState InnerClass { get; } = new SearchState ();
+		public SearchState LastSearch { get; } = new SearchState ();
 
 		/// <summary>
 		/// Raised when undo or redo has changed a frame, for the views to redraw.
@@ -76,12 +76,12 @@ namespace DorreNix.Model.ViewModel
 		{
 			if (Frames.Count == 0)
 				return null;
-			int i = InnerClass.Position < Frames.Count && Frames [InnerClass.Position].FrameIndex <= index ? InnerClass.Position : 0;
+			int i = LastSearch.Position < Frames.Count && Frames [LastSearch.Position].FrameIndex <= index ? LastSearch.Position : 0;
 			if (Frames [i].FrameIndex > index)
 				return FrameTypeManager.CloneValue (Frames [0].Value);
 			while (i + 1 < Frames.Count && Frames [i + 1].FrameIndex <= index)
 				i++;
-			InnerClass.Position = i;
+			LastSearch.Position = i;
 			Frame frame = Frames [i];
 			if (!frame.Tween || i + 1 == Frames.Count || frame.FrameIndex == index)
 				return FrameTypeManager.CloneValue (frame.Value);
@@ -129,7 +129,7 @@ namespace DorreNix.Model.ViewModel
 			if (timeline != null) {
 				index = this.Count (f => f.FrameIndex <= item.FrameIndex);
 				item.Timeline = timeline;
-				timeline.InnerClass.ClearSearchState ();
+				timeline.LastSearch.ClearSearchState ();
 				TimelineUndoManager.Instance.Record (timeline.Node, () => Remove (item), () => Add (item), timeline);
 			}
 			base.InsertItem (index, item);
@@ -139,7 +139,7 @@ namespace DorreNix.Model.ViewModel
 		{
 			Frame item = this [index];
 			if (timeline != null) {
-				timeline.InnerClass.ClearSearchState ();
+				timeline.LastSearch.ClearSearchState ();
 				TimelineUndoManager.Instance.Record (timeline.Node, () => Add (item), () => Remove (item), timeline);
 			}
 			base.RemoveItem (index);
@@ -156,7 +156,7 @@ namespace DorreNix.Model.ViewModel
 				return;
 			int to = this.Count (f => f != item && (f.FrameIndex < item.FrameIndex || f.FrameIndex == item.FrameIndex && IndexOf (f) < from));
 			MoveItem (from, to);
-			timeline.InnerClass.ClearSearchState ();
+			timeline.LastSearch.ClearSearchState ();
 		}
 	}
 }

@@ -290,7 +290,7 @@ namespace Modules.Animation.StructTree
 
 			// Frames were added and removed directly, so the timeline's cached search state is
 			// reset.
-			timeline.InnerClass.ClearSearchState ();
+			timeline.LastSearch.ClearSearchState ();
 
 			TimelineActionManager.Instance.CurrentFrameIndex = index;
 		}
