@@ -35,22 +35,22 @@ namespace DorreNix.Model
                 {
                     // Read the whole current point so the two untouched axes go back unchanged
                     // with the edited one.
-                    Point3F oldData = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
+                    Point3F nodeValue = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
                     
-                    oldData.X = e.Value;
+                    nodeValue.X = e.Value;
                     // Clamp into range, e.g. 25000 becomes 20000 and -30000 becomes -20000.
-                    if (oldData.X > MAXVALUE)
+                    if (nodeValue.X > MAXVALUE)
                     {
-                        oldData.X  = MAXVALUE;
+                        nodeValue.X  = MAXVALUE;
                     }
-                    else if (oldData.X < MINVALUE)
+                    else if (nodeValue.X < MINVALUE)
                     {
-                        oldData.X = MINVALUE;
+                        nodeValue.X = MINVALUE;
                     }
                     // Put the clamped value back into the field so it shows what is stored, not
                     // what was typed.
-                    widget.SetX(oldData.X);
-                    _propertyItem.PropertyData.SetValue(target, oldData, null);
+                    widget.SetX(nodeValue.X);
+                    _propertyItem.PropertyData.SetValue(target, nodeValue, null);
                 }
             }
         }
@@ -61,19 +61,19 @@ namespace DorreNix.Model
             {  
                 foreach (object target in _propertyItem.InstanceList)
                 {
-                    Point3F oldData = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
+                    Point3F nodeValue = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
                     
-                    oldData.Y = e.Value;
-                    if (oldData.Y > MAXVALUE)
+                    nodeValue.Y = e.Value;
+                    if (nodeValue.Y > MAXVALUE)
                     {
-                        oldData.Y  = MAXVALUE;
+                        nodeValue.Y  = MAXVALUE;
                     }
-                    else if (oldData.Y < MINVALUE)
+                    else if (nodeValue.Y < MINVALUE)
                     {
-                        oldData.Y = MINVALUE;
+                        nodeValue.Y = MINVALUE;
                     }
-                    widget.SetY(oldData.Y);
-                    _propertyItem.PropertyData.SetValue(target, oldData, null);
+                    widget.SetY(nodeValue.Y);
+                    _propertyItem.PropertyData.SetValue(target, nodeValue, null);
                 }
             }
         }
@@ -84,19 +84,19 @@ namespace DorreNix.Model
             {  
                 foreach (object target in _propertyItem.InstanceList)
                 {
-                    Point3F oldData = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
+                    Point3F nodeValue = (Point3F)_propertyItem.PropertyData.GetValue(target, null);
                     
-                    oldData.Z = e.Value;
-                    if (oldData.Z > MAXVALUE)
+                    nodeValue.Z = e.Value;
+                    if (nodeValue.Z > MAXVALUE)
                     {
-                        oldData.Z  = MAXVALUE;
+                        nodeValue.Z  = MAXVALUE;
                     }
-                    else if (oldData.Z < MINVALUE)
+                    else if (nodeValue.Z < MINVALUE)
                     {
-                        oldData.Z = MINVALUE;
+                        nodeValue.Z = MINVALUE;
                     }
-                    widget.SetZ(oldData.Z );
-                    _propertyItem.PropertyData.SetValue(target, oldData, null);
+                    widget.SetZ(nodeValue.Z );
+                    _propertyItem.PropertyData.SetValue(target, nodeValue, null);
                 }
             }
         }
