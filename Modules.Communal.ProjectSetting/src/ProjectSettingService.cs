@@ -43,11 +43,11 @@ namespace Modules.Communal.ProjectSetting
             {
                 // Lazily created on first use; there is no locking, so this expects to be called
                 // from one thread.
-                if (startRecoverService == null)
+                if (instance == null)
                 {
-                    startRecoverService = new ProjectSettingService();
+                    instance = new ProjectSettingService();
                 }
-                return startRecoverService; 
+                return instance; 
             }
         }
 
@@ -55,7 +55,7 @@ namespace Modules.Communal.ProjectSetting
         {                
             // Dropping the cached instance makes the next Instance call rebuild it, so settings
             // are reloaded from the newly selected solution's user data.
-            startRecoverService = null;
+            instance = null;
         }
 
         /// <summary>
@@ -69,14 +69,12 @@ namespace Modules.Communal.ProjectSetting
             
             if (userData.Properties != null)
             {                
-                DorreNix.Projects.IUserData o = null;
+                DorreNix.Projects.IUserData stored = null;
 
-                var re = userData.Properties.TryGetValue(PackageParamsKey, out o);
-
-                if (re)
+                if (userData.Properties.TryGetValue(PackageParamsKey, out stored))
                 {
                     // A stored value of another type is treated as absent and replaced below.
-                    para = o as SolnoriaAdapter.PackageParams;
+                    para = stored as SolnoriaAdapter.PackageParams;
                 }
             }
             
@@ -116,6 +114,6 @@ namespace Modules.Communal.ProjectSetting
         
         public SolnoriaAdapter.PackageParams PackageParams { get; private set; }
 
-        static ProjectSettingService startRecoverService = null;
+        static ProjectSettingService instance = null;
     }
 }
