@@ -43,12 +43,13 @@ namespace Modules.Communal.PropertyGrid.View
         void ProjectOperations_CurrentProjectChanged(object sender, ProjectEventArgs e)
         {
             this.CurrentObject = null;
-            // Clears the grid with no page-view flag and no file title.
+            // Clears the grid, with no file title; with no objects the page-view flag has no
+            // effect.
             propertyGrid.SetCurrentObject(null, true, false, string.Empty);
             propertyGrid.Show();
         }
 
-        void PropertyViewRefresh(PropertyViewRefreshArgs obj)
+        void PropertyViewRefresh(PropertyViewRefreshArgs args)
         {
             propertyGrid.RefreshData();
         }
@@ -113,18 +114,15 @@ namespace Modules.Communal.PropertyGrid.View
                     // gives the layer file title. An unmatched type leaves the title empty while
                     // the item is still treated as a file.
                     string typeStr = GameProjectVisiter.GetProjectType(Services.ProjectOperations.CurrentSelectedProject);
-                    NodeType type = NodeType.Scene;
-                    if (type.ToString() == typeStr)
+                    if (NodeType.Scene.ToString() == typeStr)
                         fileName = LanguageInfo.NewFile_Scene + LanguageInfo.Display_File;
                     else
                     {
-                        NodeType layerType = NodeType.Layer;
-                        if (layerType.ToString() == typeStr)
+                        if (NodeType.Layer.ToString() == typeStr)
                             fileName = LanguageInfo.NewFile_Layer + LanguageInfo.Display_File;
                         else
                         {
-                            NodeType componentEntityType = NodeType.Entity;
-                            if (componentEntityType.ToString() == typeStr)
+                            if (NodeType.Entity.ToString() == typeStr)
                                 fileName = LanguageInfo.Display_Component_Entity + LanguageInfo.Display_File;
                         }
                     }
