@@ -21,7 +21,7 @@ namespace Modules.Communal.ResourcePanel
 		/// The cache is static, so it is shared by all instances and holds one image per content
 		/// type, loaded the first time that type is seen.
 		/// </summary>
-		static Dictionary<string, Image> iconDir = new Dictionary<string, Image> ();
+		static Dictionary<string, Image> iconCache = new Dictionary<string, Image> ();
 
 		protected override IconInfo GetIcon (object dataObject)
 		{
@@ -35,11 +35,10 @@ namespace Modules.Communal.ResourcePanel
 			// the Scene icon.
 			string key = string.IsNullOrWhiteSpace (project.ContentType) ? "Scene" : project.ContentType;
 			string path = StaticVariable.GetResourceID (key + ".png");
-			if (!iconDir.ContainsKey (key)) {
-				Image img = ImageIcon.GetIcon (path);
-				iconDir.Add (key, img);
+			if (!iconCache.ContainsKey (key)) {
+				iconCache.Add (key, ImageIcon.GetIcon (path));
 			}
-			iconInfo.ExpandIcon = iconDir [key];
+			iconInfo.ExpandIcon = iconCache [key];
 			return iconInfo;
 		}
 	}
