@@ -30,7 +30,7 @@ namespace DorreNix.UI
             // Shared editing resources are released when the main window closes.
             Services.MainWindow.Closing += (s, e) => MutualCore.Instance.Dispose();
 
-            // Runs once a second after startup; returning false removes the timeout.
+            // Runs once, a second after startup; returning false removes the timeout.
             GLib.Timeout.Add(1000, () =>
             {
                 StartInfoService.Instance.OpenArgsProjSln();
