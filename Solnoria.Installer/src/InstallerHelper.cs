@@ -49,15 +49,13 @@ namespace Solnoria.Installer
 
             // The body is form-encoded as a single "json" field holding the serialized
             // PostSystemData.
-            string json = string.Format("json={0}", JsonHelper.Stringify(formData));
-            return json;
+            return string.Format("json={0}", JsonHelper.Stringify(formData));
         }
 
         //获取提权工具完整路径
         public static string GetSudoToolPath()
         {
-            string sudoToolPath = System.IO.Path.Combine(Option.AssemblyDir, sudoFileName);
-            return sudoToolPath;
+            return System.IO.Path.Combine(Option.AssemblyDir, sudoFileName);
         }
 
         public static string GetDownloadSizeText(float curSize,float sumSize)
@@ -112,12 +110,12 @@ namespace Solnoria.Installer
             }
             else if (speed < 1024 * 1000)
             {
-                speed = (float)speed / 1024;
+                speed = speed / 1024;
                 return string.Format("{0:0.00} MB/s", speed);
             }
             else
             {
-                speed = (float)speed / 1024 / 1024;
+                speed = speed / 1024 / 1024;
                 return string.Format("{0:0.00} GB/s", speed);
             }
         }
@@ -128,7 +126,7 @@ namespace Solnoria.Installer
         /// </summary>
         public static string GetTimeText(long time)
         {
-            TimeSpan t = new TimeSpan(time*10000000);
+            TimeSpan t = new TimeSpan(time*TimeSpan.TicksPerSecond);
             return t.ToString();
         }
 

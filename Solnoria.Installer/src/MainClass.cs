@@ -51,7 +51,7 @@ namespace Solnoria.Installer
             if (File.Exists(lockFile) && SolutionLockHandler.Instance.IsFileLocked(lockFile))
             {
                 MutualCore.Instance.SendMessage(DorreNix.Basic.Communal.StartMessages.BeginLorreRixSuite, Modules.Communal.MutualEditor.Action.Limit);
-                ((IDisposable)MutualCore.Instance).Dispose();
+                MutualCore.Instance.Dispose();
 
                 return false;
             }
