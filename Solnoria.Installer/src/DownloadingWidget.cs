@@ -229,16 +229,16 @@ namespace Solnoria.Installer
 			}
 		}
 
-		private void OutputRecivedHandler(string obj)
+		private void OutputRecivedHandler(string message)
 		{
 			// Null messages are dropped; an empty string still appends a blank line.
-			if (null == obj) {
+			if (null == message) {
 				return;
 			}
 			GLib.Timeout.Add (0, delegate {
 				TextIter ti = textview_output.Buffer.EndIter;
 
-				textview_output.Buffer.Insert (ref ti, obj + "\n");
+				textview_output.Buffer.Insert (ref ti, message + "\n");
 				// Scrolls to the end after each insert so the newest line stays in view.
 				textview_output.ScrollToIter (textview_output.Buffer.EndIter, 0, false, 0, 0);
 				return false;
