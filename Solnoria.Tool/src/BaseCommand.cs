@@ -88,37 +88,37 @@ namespace Solnoria.Tool
 				_isNewLine = false;
 			}
 			long length = body.Length;
-			int cursorLeft;
+			int chunkLength;
 			// Wraps the body into chunks of bodyWidth; a 120-char body at width 50 prints 50, 50
 			// and 20 characters.
 			for (int i = 0; length > 0;) {
 				if (length >= bodyWidth) {
-					cursorLeft = bodyWidth;
+					chunkLength = bodyWidth;
 					length = length - bodyWidth;
 				} 
 				else
 				{
-					cursorLeft = (int)length;
+					chunkLength = (int)length;
 					length = 0;
 				}
-				string temp = body.Substring (i, cursorLeft);
+				string chunk = body.Substring (i, chunkLength);
 				// Adds a hyphen only when the cut falls between two ASCII letters, i.e. inside a
 				// word.
 				if (length > 0) {
-					char tempChar = body[i + cursorLeft - 1];
-					char tempNextChar = body[i + cursorLeft];
-					if (!string.IsNullOrEmpty(tempChar.ToString())
-						&& !string.IsNullOrEmpty(tempNextChar.ToString())
-						&& (tempChar >= 'a' && tempChar <= 'z' || tempChar >= 'A' && tempChar <= 'Z')
-						&& ((tempNextChar >= 'a' && tempNextChar <= 'z') || (tempNextChar >= 'A' && tempNextChar <= 'Z')) ) 
+					char lastChar = body[i + chunkLength - 1];
+					char nextChar = body[i + chunkLength];
+					if (!string.IsNullOrEmpty(lastChar.ToString())
+						&& !string.IsNullOrEmpty(nextChar.ToString())
+						&& (lastChar >= 'a' && lastChar <= 'z' || lastChar >= 'A' && lastChar <= 'Z')
+						&& ((nextChar >= 'a' && nextChar <= 'z') || (nextChar >= 'A' && nextChar <= 'Z')) ) 
 					{
-						temp = temp + "-";
+						chunk = chunk + "-";
 					}
 				}
 
 				// Each chunk starts at column indent, under the header's padding.
 				Console.SetCursorPosition (indent, Console.CursorTop);
-				Console.WriteLine (temp);
+				Console.WriteLine (chunk);
 				i = i + bodyWidth;
 			}
 		}

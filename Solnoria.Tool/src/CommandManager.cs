@@ -17,10 +17,10 @@ namespace Solnoria.Tool
 		/// <summary>
 		/// Built once by the static constructor, which loads every command node on first use.
 		/// </summary>
-		static CommandManager g;
+		static CommandManager instance;
 		public static CommandManager Instance {
-			get { return g; } 
-			private set { g = value; }
+			get { return instance; } 
+			private set { instance = value; }
 		}
 
 		static CommandManager ()
@@ -55,8 +55,7 @@ namespace Solnoria.Tool
 			commandCollection.TryGetValue (commandKey.ToLower(), out node);
 			if (node == null)
 				return null;
-			var command = node.CreateInstance () as ICommand;
-			return command;
+			return node.CreateInstance () as ICommand;
 		}
 	}
 }

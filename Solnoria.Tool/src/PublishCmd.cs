@@ -87,9 +87,9 @@ namespace Solnoria.Tool
 				WriteCommandBody (index + ". " + serializer.ID + ":", 50, 25);
 				index++;
 				string desc = serializer.Label + ".";
-				BaseSolnoriaFileSerializer bCFS = serializer as BaseSolnoriaFileSerializer;
-				if (null != bCFS) {
-					desc = desc + " " + bCFS.Description;
+				BaseSolnoriaFileSerializer solnoriaSerializer = serializer as BaseSolnoriaFileSerializer;
+				if (null != solnoriaSerializer) {
+					desc = desc + " " + solnoriaSerializer.Description;
 				}
 				WriteCommandBody (desc, 50, 28);
 			}
@@ -270,7 +270,7 @@ namespace Solnoria.Tool
 			} 
 			else
 			{
-				returnPath = ((FilePath)path).ToAbsolute ((FilePath)baseDirectory);
+				returnPath = ((FilePath)path).ToAbsolute (baseDirectory);
 			}
 			return returnPath;
 		}

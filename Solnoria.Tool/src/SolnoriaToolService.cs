@@ -57,8 +57,7 @@ namespace Solnoria.Tool
 			switch (param) {
 			case "-v":
 			case "--version":
-				string text = string.Format ("solnoria tool version({0})", "2.3.3.0");
-				ConsoleAdapter.WriteLine (text);
+				ConsoleAdapter.WriteLine (string.Format ("solnoria tool version({0})", "2.3.3.0"));
 				return 0;
 			case "-h":
 			case "--help":
@@ -84,9 +83,9 @@ namespace Solnoria.Tool
 
 			// Anything not handled above is looked up as a plug-in command key,
 			// case-insensitively.
-			ICommand tempICommand = CommandManager.Instance.CreateObject (param);
-			if (tempICommand != null) {
-				return tempICommand.Command_Execute (args);
+			ICommand command = CommandManager.Instance.CreateObject (param);
+			if (command != null) {
+				return command.Command_Execute (args);
 			} 
 			ConsoleAdapter.WriteLine ("command unrecognized, Run 'solnoria.tool --help' to display the help index",0,0,ConsoleColor.Red);
 			return 1;
