@@ -108,7 +108,7 @@ namespace Solnoria.Installer
             Sign = JsonHelper.EncryptMD5(signSource);
             Res = Info =  string.Empty;
             this.Tools = tools;
-            Version = "2.3.3.0";
+            Version = DorreNix.Basic.Option.EditorVersion;
             // Language is sent as the enum's name text.
             Language = LanguageOption.CurrentLanguage.ToString();
         }

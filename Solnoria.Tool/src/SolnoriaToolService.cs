@@ -57,7 +57,7 @@ namespace Solnoria.Tool
 			switch (param) {
 			case "-v":
 			case "--version":
-				ConsoleAdapter.WriteLine (string.Format ("solnoria tool version({0})", "2.3.3.0"));
+				ConsoleAdapter.WriteLine (string.Format ("solnoria tool version({0})", Option.EditorVersion));
 				return 0;
 			case "-h":
 			case "--help":
@@ -94,7 +94,7 @@ namespace Solnoria.Tool
 
 		void PrintWelcome()
 		{
-			string versionInfo = string.Format ("\nsolnoria tool({0}) - solnoria console:A command line tool for solnoria", "2.3.3.0");
+			string versionInfo = string.Format ("\nsolnoria tool({0}) - solnoria console:A command line tool for solnoria", Option.EditorVersion);
 			ConsoleAdapter.WriteLine (versionInfo, 0, 0, ConsoleColor.DarkYellow);
 		}
 
