@@ -24,21 +24,21 @@ namespace Solnoria.Installer
 			this.checkbutton.DrawIndicator = true;
 			this.checkbutton.UseUnderline = true;
 			this.hbox_main.Add (this.checkbutton);
-			global::Gtk.Box.BoxChild w1 = ((global::Gtk.Box.BoxChild)(this.hbox_main [this.checkbutton]));
-			w1.Position = 0;
+			global::Gtk.Box.BoxChild checkChild = ((global::Gtk.Box.BoxChild)(this.hbox_main [this.checkbutton]));
+			checkChild.Position = 0;
 			// The size label is packed at the end, so it stays at the right edge while the check
 			// button takes the left.
-			w1.Expand = false;
+			checkChild.Expand = false;
 
 			this.label_size = new global::Gtk.Label ();
 			this.label_size.Name = "label_size";
 			this.label_size.LabelProp = global::Mono.Unix.Catalog.GetString ("154M");
 			this.hbox_main.Add (this.label_size);
-			global::Gtk.Box.BoxChild w2 = ((global::Gtk.Box.BoxChild)(this.hbox_main [this.label_size]));
-			w2.PackType = global::Gtk.PackType.End;
-			w2.Position = 1;
-			w2.Expand = false;
-			w2.Fill = false;
+			global::Gtk.Box.BoxChild sizeChild = ((global::Gtk.Box.BoxChild)(this.hbox_main [this.label_size]));
+			sizeChild.PackType = global::Gtk.PackType.End;
+			sizeChild.Position = 1;
+			sizeChild.Expand = false;
+			sizeChild.Fill = false;
 			this.Add (this.hbox_main);
 			if ((this.Child != null)) {
 				this.Child.ShowAll ();
