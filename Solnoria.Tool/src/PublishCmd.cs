@@ -17,7 +17,7 @@ namespace Solnoria.Tool
 		PublishType publishType = PublishType.ReferenceResources;
 		const string format = "publish [options] <-f --file> <css file path> <-o --out> <out dir>";
 		string _publishDir;
-		string _templateSolutionDir;
+		string _solutionFile;
 		string _serializerId;
 		IGameFileSerializer _serializer;
 
@@ -105,7 +105,7 @@ namespace Solnoria.Tool
 
 			// The solution path must exist and end in ".ccs"; the extension check is
 			// case-sensitive.
-			if (!File.Exists (_templateSolutionDir) || Path.GetExtension(_templateSolutionDir) != ".ccs") {
+			if (!File.Exists (_solutionFile) || Path.GetExtension(_solutionFile) != ".ccs") {
 				Console.WriteLine ("The solution file(.ccs) does not exist");
 				return 1;
 			}
@@ -113,7 +113,7 @@ namespace Solnoria.Tool
 			try {
 				// A relative output path is resolved against the solution's folder, not the
 				// working directory; e.g. "out" with "/p/a.ccs" gives "/p/out".
-				_publishDir = PathToAbsolute(_publishDir,GetBaseDirectory(_templateSolutionDir));
+				_publishDir = PathToAbsolute(_publishDir,GetBaseDirectory(_solutionFile));
 				Directory.CreateDirectory (_publishDir);
 			} catch {
 				Console.WriteLine ("Cannot publish to '{0}';, please set the publish directory again.",_publishDir);
@@ -185,7 +185,7 @@ namespace Solnoria.Tool
 				case "--file":
 				case "-f":
 					if (i + 1 < args.Length) {
-						_templateSolutionDir = args [++i];
+						_solutionFile = args [++i];
 						hasFile = true;
 					}
 					break;
@@ -212,7 +212,7 @@ namespace Solnoria.Tool
 
 		bool OpenSolution(IProgressMonitor monitor)
 		{
-			Solution solution = Services.ProjectOperations.OpenSolution (monitor, _templateSolutionDir);
+			Solution solution = Services.ProjectOperations.OpenSolution (monitor, _solutionFile);
 			if (!monitor.AsyncOperation.Success) {
 				Console.WriteLine ("Failed to open solution!");
 				return false;
