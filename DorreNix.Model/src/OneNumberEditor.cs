@@ -38,8 +38,8 @@ namespace DorreNix.Model
 			// Handler is attached after the initial SetControl, so filling the entry does not
 			// write the value back to the objects.
 			widget.NumberX += widget_PointX;
-			// The widget is made insensitive when IsEnable is true.
-			if(_propertyItem.IsEnable){
+			// The widget is made insensitive when IsReadOnly is true.
+			if(_propertyItem.IsReadOnly){
 				widget.Sensitive=false;
 			}
 			return widget;

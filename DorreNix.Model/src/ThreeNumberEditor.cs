@@ -46,7 +46,7 @@ namespace DorreNix.Model
 			widget.NumberX += widget_PointX;
 			widget.NumberY += widget_PointY;
 			widget.NumberZ += widget_PointZ;
-			if(_propertyItem.IsEnable){
+			if(_propertyItem.IsReadOnly){
 				widget.Sensitive=false;
 			}
 			return widget;

@@ -39,7 +39,7 @@ namespace DorreNix.Model
 			SetControl();
 			widget.NumberX += widget_PointX;
 			widget.NumberY += widget_PointY;
-			if(_propertyItem.IsEnable){
+			if(_propertyItem.IsReadOnly){
 				widget.Sensitive=false;
 			}
 			return widget;

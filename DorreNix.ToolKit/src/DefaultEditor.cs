@@ -48,7 +48,7 @@ namespace DorreNix.ToolKit
 			} else
 				widget = new Label { Xalign = 0 };
 			SetControl ();
-			widget.Sensitive = !_propertyItem.IsEnable;
+			widget.Sensitive = !_propertyItem.IsReadOnly;
 			return widget;
 		}
 

@@ -48,9 +48,9 @@ namespace DorreNix.ToolKit
 				return;
 			var names = new SizeGroup (SizeGroupMode.Horizontal);
 			foreach (PropertyInfo property in GetProperties (instances)) {
-				bool isEnable = property.GetSetMethod () == null || property.GetCustomAttribute<ReadOnlyAttribute> () is ReadOnlyAttribute readOnly && readOnly.IsReadOnly
+				bool isReadOnly = property.GetSetMethod () == null || property.GetCustomAttribute<ReadOnlyAttribute> () is ReadOnlyAttribute readOnly && readOnly.IsReadOnly
 					|| isInPageView && property.Name == "Position";
-				var item = new PropertyItem (property, instances, isEnable);
+				var item = new PropertyItem (property, instances, isReadOnly);
 				ITypeEditor editor = CreateEditor (item);
 				if (editor is IDisposable disposable)
 					editors.Add (disposable);

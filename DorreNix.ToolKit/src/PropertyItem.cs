@@ -8,11 +8,11 @@ namespace DorreNix.ToolKit
 	/// </summary>
 	public class PropertyItem
 	{
-		public PropertyItem (PropertyInfo propertyData, List<object> instanceList, bool isEnable)
+		public PropertyItem (PropertyInfo propertyData, List<object> instanceList, bool isReadOnly)
 		{
 			PropertyData = propertyData;
 			InstanceList = instanceList;
-			IsEnable = isEnable;
+			IsReadOnly = isReadOnly;
 		}
 
 		public PropertyInfo PropertyData { get; private set; }
@@ -34,6 +34,6 @@ namespace DorreNix.ToolKit
 		/// True when editing is switched off for this row: the editors then make their widget
 		/// insensitive.
 		/// </summary>
-		public bool IsEnable { get; private set; }
+		public bool IsReadOnly { get; private set; }
 	}
 }
