@@ -161,7 +161,7 @@ namespace DorreNix.Core.Gui
 		protected override bool OnKeyPressEvent (Gdk.EventKey evnt)
 		{
 			foreach (CommandProxy command in CommandProxy.GetByKey (evnt))
-				if (Services.CommandService.DispatchCommand (command.Id, (object)Focus ?? this))
+				if (Services.CommandService.DispatchCommand (command.Id, Focus ?? this))
 					return true;
 			return base.OnKeyPressEvent (evnt);
 		}
