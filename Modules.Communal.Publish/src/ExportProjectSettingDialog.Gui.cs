@@ -42,8 +42,7 @@ namespace Modules.Communal.Publish
             Stetic.Gui.Initialize(this);
             // Widget Modules.Communal.Publish.ExportProjectSettingDialog
             this.Name = "Modules.Communal.Publish.ExportProjectSettingDialog";
-            // The value 4 is cast straight to the enum, with no name given for it here.
-            this.WindowPosition = ((Gtk.WindowPosition)(4));
+            this.WindowPosition = Gtk.WindowPosition.CenterOnParent;
             // Internal child Modules.Communal.Publish.ExportProjectSettingDialog.VBox
             Gtk.VBox w1 = this.VBox;
             w1.Name = "dialog1_VBox";

@@ -36,8 +36,8 @@ namespace Modules.Communal.Publish
             Stetic.Gui.Initialize(this);
             // Widget Modules.Communal.Publish.PublishProjectSettingDialog
             this.Name = "Modules.Communal.Publish.PublishProjectSettingDialog";
-            // This uses the same numeric window position as the export dialog.
-            this.WindowPosition = ((Gtk.WindowPosition)(4));
+            // This uses the same window position as the export dialog.
+            this.WindowPosition = Gtk.WindowPosition.CenterOnParent;
             // Internal child Modules.Communal.Publish.PublishProjectSettingDialog.VBox
             Gtk.VBox w1 = this.VBox;
             w1.Name = "dialog1_VBox";
@@ -144,8 +144,7 @@ namespace Modules.Communal.Publish
             w12.Name = "dialog1_ActionArea";
             w12.Spacing = 10;
             w12.BorderWidth = ((uint)(5));
-            // Style 4 is cast straight to the enum, with no name given for it here.
-            w12.LayoutStyle = ((Gtk.ButtonBoxStyle)(4));
+            w12.LayoutStyle = Gtk.ButtonBoxStyle.End;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonCancel = new Gtk.Button();
             this.buttonCancel.CanDefault = true;

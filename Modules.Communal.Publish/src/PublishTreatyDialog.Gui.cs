@@ -106,9 +106,8 @@ namespace Modules.Communal.Publish
             this.buttonCancel.UseStock = true;
             this.buttonCancel.UseUnderline = true;
             this.buttonCancel.Label = "gtk-cancel";
-            // Response -6 is Gtk.ResponseType.Cancel, so clicking cancel ends Run without changing
-            // IsOK.
-            this.AddActionWidget(this.buttonCancel, -6);
+            // Clicking cancel ends Run without changing IsOK.
+            this.AddActionWidget(this.buttonCancel, Gtk.ResponseType.Cancel);
             Gtk.ButtonBox.ButtonBoxChild w9 = ((Gtk.ButtonBox.ButtonBoxChild)(w8[this.buttonCancel]));
             w9.Expand = false;
             w9.Fill = false;
@@ -120,9 +119,8 @@ namespace Modules.Communal.Publish
             this.buttonAccept.UseStock = true;
             this.buttonAccept.UseUnderline = true;
             this.buttonAccept.Label = "gtk-ok";
-            // Response -5 is Gtk.ResponseType.Ok, and OnBtnAcceptClicked also destroys the dialog
-            // after setting IsOK.
-            this.AddActionWidget(this.buttonAccept, -5);
+            // OnBtnAcceptClicked also destroys the dialog after setting IsOK.
+            this.AddActionWidget(this.buttonAccept, Gtk.ResponseType.Ok);
             Gtk.ButtonBox.ButtonBoxChild w10 = ((Gtk.ButtonBox.ButtonBoxChild)(w8[this.buttonAccept]));
             // Cancel takes the first slot and accept takes slot 1; ChangeButtonPosition reverses
             // this order on Windows.
