@@ -46,15 +46,15 @@ namespace Modules.Communal.Publish
             // Internal child Modules.Communal.Publish.ExportProjectSettingDialog.VBox
             Gtk.VBox w1 = this.VBox;
             w1.Name = "dialog1_VBox";
-            w1.BorderWidth = ((uint)(2));
+            w1.BorderWidth = 2;
             // Container child dialog1_VBox.Gtk.Box+BoxChild
             this.alignment1 = new Gtk.Alignment(0.5F, 0.5F, 1F, 1F);
             this.alignment1.Name = "alignment1";
             // The right padding is 19 while the left is 20, so the frame is not centred exactly.
-            this.alignment1.LeftPadding = ((uint)(20));
-            this.alignment1.TopPadding = ((uint)(20));
-            this.alignment1.RightPadding = ((uint)(19));
-            this.alignment1.BottomPadding = ((uint)(10));
+            this.alignment1.LeftPadding = 20;
+            this.alignment1.TopPadding = 20;
+            this.alignment1.RightPadding = 19;
+            this.alignment1.BottomPadding = 10;
             // Container child alignment1.Gtk.Container+ContainerChild
             this.frame1 = new Gtk.Frame();
             this.frame1.Name = "frame1";
@@ -63,8 +63,8 @@ namespace Modules.Communal.Publish
             // Container child frame1.Gtk.Container+ContainerChild
             this.GtkAlignment2 = new Gtk.Alignment(0F, 0F, 1F, 1F);
             this.GtkAlignment2.Name = "GtkAlignment2";
-            this.GtkAlignment2.LeftPadding = ((uint)(12));
-            this.GtkAlignment2.BorderWidth = ((uint)(20));
+            this.GtkAlignment2.LeftPadding = 12;
+            this.GtkAlignment2.BorderWidth = 20;
             // Container child GtkAlignment2.Gtk.Container+ContainerChild
             this.vbox_radio = new Gtk.VBox();
             this.vbox_radio.Name = "vbox_radio";

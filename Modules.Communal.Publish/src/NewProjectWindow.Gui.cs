@@ -35,17 +35,17 @@ namespace Modules.Communal.Publish
 			this.vbox_main = new global::Gtk.VBox ();
 			this.vbox_main.Name = "vbox_main";
 			this.vbox_main.Spacing = 6;
-			this.vbox_main.BorderWidth = ((uint)(18));
+			this.vbox_main.BorderWidth = 18;
 			// Container child vbox_main.Gtk.Box+BoxChild
 			this.alignment_base = new global::Gtk.Alignment (0.5F, 0.5F, 1F, 1F);
 			this.alignment_base.Name = "alignment_base";
-			this.alignment_base.BottomPadding = ((uint)(10));
+			this.alignment_base.BottomPadding = 10;
 			// Container child alignment_base.Gtk.Container+ContainerChild
-			this.table_base = new global::Gtk.Table (((uint)(2)), ((uint)(2)), false);
+			this.table_base = new global::Gtk.Table (2, 2, false);
 			this.table_base.WidthRequest = 450;
 			this.table_base.Name = "table_base";
-			this.table_base.RowSpacing = ((uint)(6));
-			this.table_base.ColumnSpacing = ((uint)(25));
+			this.table_base.RowSpacing = 6;
+			this.table_base.ColumnSpacing = 25;
 			// Container child table_base.Gtk.Table+TableChild
 			this.entry_name = new global::Gtk.Entry ();
 			this.entry_name.HeightRequest = 26;
@@ -55,9 +55,9 @@ namespace Modules.Communal.Publish
 			this.entry_name.InvisibleChar = '●';
 			this.table_base.Add (this.entry_name);
 			global::Gtk.Table.TableChild nameEntryChild = ((global::Gtk.Table.TableChild)(this.table_base [this.entry_name]));
-			nameEntryChild.LeftAttach = ((uint)(1));
-			nameEntryChild.RightAttach = ((uint)(2));
-			nameEntryChild.YOptions = ((global::Gtk.AttachOptions)(global::Gtk.AttachOptions.Fill));
+			nameEntryChild.LeftAttach = 1;
+			nameEntryChild.RightAttach = 2;
+			nameEntryChild.YOptions = global::Gtk.AttachOptions.Fill;
 			// Container child table_base.Gtk.Table+TableChild
 			this.hbox_path = new global::Gtk.HBox ();
 			this.hbox_path.Name = "hbox_path";
@@ -91,11 +91,11 @@ namespace Modules.Communal.Publish
 			browseButtonChild.Fill = false;
 			this.table_base.Add (this.hbox_path);
 			global::Gtk.Table.TableChild pathBoxChild = ((global::Gtk.Table.TableChild)(this.table_base [this.hbox_path]));
-			pathBoxChild.TopAttach = ((uint)(1));
-			pathBoxChild.BottomAttach = ((uint)(2));
-			pathBoxChild.LeftAttach = ((uint)(1));
-			pathBoxChild.RightAttach = ((uint)(2));
-			pathBoxChild.YOptions = ((global::Gtk.AttachOptions)(global::Gtk.AttachOptions.Fill));
+			pathBoxChild.TopAttach = 1;
+			pathBoxChild.BottomAttach = 2;
+			pathBoxChild.LeftAttach = 1;
+			pathBoxChild.RightAttach = 2;
+			pathBoxChild.YOptions = global::Gtk.AttachOptions.Fill;
 			// Container child table_base.Gtk.Table+TableChild
 			this.label_name = new global::Gtk.Label ();
 			this.label_name.Name = "label_name";
@@ -103,8 +103,8 @@ namespace Modules.Communal.Publish
 			this.label_name.LabelProp = global::Mono.Unix.Catalog.GetString ("项目名称");
 			this.table_base.Add (this.label_name);
 			global::Gtk.Table.TableChild nameLabelChild = ((global::Gtk.Table.TableChild)(this.table_base [this.label_name]));
-			nameLabelChild.XOptions = ((global::Gtk.AttachOptions)(global::Gtk.AttachOptions.Fill));
-			nameLabelChild.YOptions = ((global::Gtk.AttachOptions)(global::Gtk.AttachOptions.Fill));
+			nameLabelChild.XOptions = global::Gtk.AttachOptions.Fill;
+			nameLabelChild.YOptions = global::Gtk.AttachOptions.Fill;
 			// Container child table_base.Gtk.Table+TableChild
 			this.label_path = new global::Gtk.Label ();
 			this.label_path.Name = "label_path";
@@ -112,10 +112,10 @@ namespace Modules.Communal.Publish
 			this.label_path.LabelProp = global::Mono.Unix.Catalog.GetString ("项目路径");
 			this.table_base.Add (this.label_path);
 			global::Gtk.Table.TableChild pathLabelChild = ((global::Gtk.Table.TableChild)(this.table_base [this.label_path]));
-			pathLabelChild.TopAttach = ((uint)(1));
-			pathLabelChild.BottomAttach = ((uint)(2));
-			pathLabelChild.XOptions = ((global::Gtk.AttachOptions)(global::Gtk.AttachOptions.Fill));
-			pathLabelChild.YOptions = ((global::Gtk.AttachOptions)(global::Gtk.AttachOptions.Fill));
+			pathLabelChild.TopAttach = 1;
+			pathLabelChild.BottomAttach = 2;
+			pathLabelChild.XOptions = global::Gtk.AttachOptions.Fill;
+			pathLabelChild.YOptions = global::Gtk.AttachOptions.Fill;
 			this.alignment_base.Add (this.table_base);
 			this.vbox_main.Add (this.alignment_base);
 			global::Gtk.Box.BoxChild alignmentChild = ((global::Gtk.Box.BoxChild)(this.vbox_main [this.alignment_base]));
@@ -161,7 +161,7 @@ namespace Modules.Communal.Publish
 			global::Gtk.Box.BoxChild okButtonChild = ((global::Gtk.Box.BoxChild)(this.hbox_OKCancel [this.buttonOk]));
 			// Both buttons are packed at End, so Position 0 is the rightmost. By default OK sits
 			// at the right and Cancel to its left, and ChangeButtonsPositon swaps this on Windows.
-			okButtonChild.PackType = ((global::Gtk.PackType)(global::Gtk.PackType.End));
+			okButtonChild.PackType = global::Gtk.PackType.End;
 			okButtonChild.Position = 0;
 			okButtonChild.Expand = false;
 			okButtonChild.Fill = false;
@@ -177,7 +177,7 @@ namespace Modules.Communal.Publish
 			this.buttonCancel.Label = "gtk-cancel";
 			this.hbox_OKCancel.Add (this.buttonCancel);
 			global::Gtk.Box.BoxChild cancelButtonChild = ((global::Gtk.Box.BoxChild)(this.hbox_OKCancel [this.buttonCancel]));
-			cancelButtonChild.PackType = ((global::Gtk.PackType)(global::Gtk.PackType.End));
+			cancelButtonChild.PackType = global::Gtk.PackType.End;
 			cancelButtonChild.Position = 1;
 			cancelButtonChild.Expand = false;
 			cancelButtonChild.Fill = false;
@@ -189,7 +189,7 @@ namespace Modules.Communal.Publish
 			this.hbox_useSolnoria.Add (this.hbox_buttonsTop);
 			global::Gtk.Box.BoxChild buttonsTopChild = ((global::Gtk.Box.BoxChild)(this.hbox_useSolnoria [this.hbox_buttonsTop]));
 			// Packing at End keeps the button group right-aligned in the checkbox row.
-			buttonsTopChild.PackType = ((global::Gtk.PackType)(global::Gtk.PackType.End));
+			buttonsTopChild.PackType = global::Gtk.PackType.End;
 			buttonsTopChild.Position = 1;
 			buttonsTopChild.Expand = false;
 			buttonsTopChild.Fill = false;

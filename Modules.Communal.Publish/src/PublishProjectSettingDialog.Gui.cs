@@ -41,14 +41,14 @@ namespace Modules.Communal.Publish
             // Internal child Modules.Communal.Publish.PublishProjectSettingDialog.VBox
             Gtk.VBox w1 = this.VBox;
             w1.Name = "dialog1_VBox";
-            w1.BorderWidth = ((uint)(2));
+            w1.BorderWidth = 2;
             // Container child dialog1_VBox.Gtk.Box+BoxChild
             this.alignment1 = new Gtk.Alignment(0.5F, 0.5F, 1F, 1F);
             this.alignment1.Name = "alignment1";
-            this.alignment1.LeftPadding = ((uint)(20));
-            this.alignment1.TopPadding = ((uint)(20));
-            this.alignment1.RightPadding = ((uint)(19));
-            this.alignment1.BottomPadding = ((uint)(10));
+            this.alignment1.LeftPadding = 20;
+            this.alignment1.TopPadding = 20;
+            this.alignment1.RightPadding = 19;
+            this.alignment1.BottomPadding = 10;
             // Container child alignment1.Gtk.Container+ContainerChild
             this.frame1 = new Gtk.Frame();
             this.frame1.Name = "frame1";
@@ -56,8 +56,8 @@ namespace Modules.Communal.Publish
             // Container child frame1.Gtk.Container+ContainerChild
             this.GtkAlignment2 = new Gtk.Alignment(0F, 0F, 1F, 1F);
             this.GtkAlignment2.Name = "GtkAlignment2";
-            this.GtkAlignment2.LeftPadding = ((uint)(12));
-            this.GtkAlignment2.BorderWidth = ((uint)(20));
+            this.GtkAlignment2.LeftPadding = 12;
+            this.GtkAlignment2.BorderWidth = 20;
             // Container child GtkAlignment2.Gtk.Container+ContainerChild
             this.vbox2 = new Gtk.VBox();
             this.vbox2.Name = "vbox2";
@@ -143,7 +143,7 @@ namespace Modules.Communal.Publish
             Gtk.HButtonBox w12 = this.ActionArea;
             w12.Name = "dialog1_ActionArea";
             w12.Spacing = 10;
-            w12.BorderWidth = ((uint)(5));
+            w12.BorderWidth = 5;
             w12.LayoutStyle = Gtk.ButtonBoxStyle.End;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonCancel = new Gtk.Button();

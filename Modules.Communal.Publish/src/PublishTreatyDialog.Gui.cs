@@ -31,12 +31,12 @@ namespace Modules.Communal.Publish
             // Container child Modules.Communal.Publish.PublishTreatyDialog.VBox
             Gtk.VBox w1 = this.VBox;
             w1.Name = "dialog1_VBox";
-            w1.BorderWidth = ((uint)(2));
+            w1.BorderWidth = 2;
             // Container child dialog1_VBox.Gtk.Box+BoxChild
             this.vbox_main = new Gtk.VBox();
             this.vbox_main.Name = "vbox_main";
             this.vbox_main.Spacing = 6;
-            this.vbox_main.BorderWidth = ((uint)(12));
+            this.vbox_main.BorderWidth = 12;
             // Container child vbox_main.Gtk.Box+BoxChild
             this.label_treaty = new Gtk.Label();
             this.label_treaty.Name = "label_treaty";
@@ -56,7 +56,7 @@ namespace Modules.Communal.Publish
             this.GtkScrolledWindow.HeightRequest = 400;
             this.GtkScrolledWindow.Name = "GtkScrolledWindow";
             this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
-            this.GtkScrolledWindow.BorderWidth = ((uint)(3));
+            this.GtkScrolledWindow.BorderWidth = 3;
             // Container child GtkScrolledWindow.Gtk.Container+ContainerChild
             this.textview_treaty = new Gtk.TextView();
             this.textview_treaty.CanFocus = true;
@@ -96,7 +96,7 @@ namespace Modules.Communal.Publish
             Gtk.HButtonBox w8 = this.ActionArea;
             w8.Name = "dialog1_ActionArea";
             w8.Spacing = 10;
-            w8.BorderWidth = ((uint)(5));
+            w8.BorderWidth = 5;
             w8.LayoutStyle = Gtk.ButtonBoxStyle.End;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonCancel = new Gtk.Button();

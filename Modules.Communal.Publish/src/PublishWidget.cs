@@ -749,7 +749,7 @@ namespace Modules.Communal.Publish
                 msfd.TransientFor = this.parentWindow;
                 msfd.Action = FileChooserAction.SelectFolder;
                 msfd.SelectMultiple = false;
-                msfd.CurrentFolder = (FilePath)currentLocation;
+                msfd.CurrentFolder = currentLocation;
                 if (msfd.Run())
                 {
                     projectPath = msfd.SelectedFile;
