@@ -68,15 +68,14 @@ namespace Modules.Communal.Publish
 			if (MonoDevelop.Core.Platform.IsWindows)
 			{
 				// 按钮位置与windows上的相反，借此做个调换
-				ButtonBox ActionArea = this.ActionArea;
 				// Each button is looked up through the action area's child wrapper so its slot can
 				// be changed without removing it.
-				ButtonBox.ButtonBoxChild agreeChild = ActionArea[this.buttonAccept] as ButtonBox.ButtonBoxChild;
-				ButtonBox.ButtonBoxChild discargreeeChild = ActionArea[this.buttonCancel] as ButtonBox.ButtonBoxChild;
+				ButtonBox.ButtonBoxChild agreeChild = this.ActionArea[this.buttonAccept] as ButtonBox.ButtonBoxChild;
+				ButtonBox.ButtonBoxChild disagreeChild = this.ActionArea[this.buttonCancel] as ButtonBox.ButtonBoxChild;
 				// On Windows the agree button goes to slot 0 and the cancel button to slot 1, the
 				// reverse of the order Build sets.
 				agreeChild.Position = 0;
-				discargreeeChild.Position = 1;
+				disagreeChild.Position = 1;
 			}
 		}
 

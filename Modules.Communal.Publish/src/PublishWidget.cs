@@ -123,9 +123,9 @@ namespace Modules.Communal.Publish
         /// </summary>
         void InitStyle()
         {
-            var chd = (VBox.BoxChild)this.vbox_topSeperator[this.eventbox_topSeperator];
-            chd.Expand = false;
-            chd.Fill = false;
+            var lineChild = (VBox.BoxChild)this.vbox_topSeperator[this.eventbox_topSeperator];
+            lineChild.Expand = false;
+            lineChild.Fill = false;
 
             eventbox_topSeperator.ModifyBg(StateType.Normal, Gtk.WindowStyle.WindowLineColor);
             eventbox_bottom.ModifyBg(StateType.Normal, Gtk.WindowStyle.WindowLineColor);
@@ -239,7 +239,7 @@ namespace Modules.Communal.Publish
             RecentFileService.NewCompilerType = CompilerType;
             RecentFileService.SaveRecord();
 
-            CreateParams createInfo = new CreateParams(projectName, directory, true, PackageName, EngineInfo, ProjectLanguage)
+            return new CreateParams(projectName, directory, true, PackageName, EngineInfo, ProjectLanguage)
             {
                 UseSource = IsSource,
                 UseCodeIDE = IsCodeIDE,
@@ -247,8 +247,6 @@ namespace Modules.Communal.Publish
                 UseX86 = IsX86,
                 X86Type = CompilerType
             };
-
-            return createInfo;
         }
 
         /// <summary>
@@ -312,8 +310,8 @@ namespace Modules.Communal.Publish
 
             // Three or more dot-separated parts are required: "org.solnoria" gives 2 parts and is
             // rejected, while "org.solnoria.game" gives 3 parts and passes.
-            string[] strPkg = pkg.Split('.');
-            if (strPkg.Length <= 2)
+            string[] pkgParts = pkg.Split('.');
+            if (pkgParts.Length <= 2)
             {
                 Gtk.MessageBox.Show(LanguageInfo.MessageBox221_Solnoria2dNameDetection3, Gtk.MessageBoxImage.Warning);
                 entry_package.HasFocus = true;
@@ -745,14 +743,14 @@ namespace Modules.Communal.Publish
             }
             else
             {
-                SelectFolderDialog msfd = new SelectFolderDialog();
-                msfd.TransientFor = this.parentWindow;
-                msfd.Action = FileChooserAction.SelectFolder;
-                msfd.SelectMultiple = false;
-                msfd.CurrentFolder = currentLocation;
-                if (msfd.Run())
+                SelectFolderDialog dialog = new SelectFolderDialog();
+                dialog.TransientFor = this.parentWindow;
+                dialog.Action = FileChooserAction.SelectFolder;
+                dialog.SelectMultiple = false;
+                dialog.CurrentFolder = currentLocation;
+                if (dialog.Run())
                 {
-                    projectPath = msfd.SelectedFile;
+                    projectPath = dialog.SelectedFile;
                 }
             }
 
