@@ -29,10 +29,10 @@ namespace Modules.Communal.Publish
 			
 			InitView();
 			InitRadiobutton();
-			IniEvent();
+			InitEvent();
 			// Labels are assigned last, so they replace the placeholder text Build put on every
 			// widget.
-			InitMultiLanuage();
+			InitMultiLanguage();
 		}
 		
 		private void InitView()//初始化界面显示
@@ -82,7 +82,7 @@ namespace Modules.Communal.Publish
 		}
 		
 		
-		private void InitMultiLanuage()
+		private void InitMultiLanguage()
 		{
 			button_OK.Label = MultiLanguage.LanguageInfo.Dialog_ButtonOK;
 			button_Cancel.Label = MultiLanguage.LanguageInfo.Dialog_ButtonCancel;
@@ -96,7 +96,7 @@ namespace Modules.Communal.Publish
 			button_setting.Label = MultiLanguage.LanguageInfo.Dialog_Publish_Setting;
 		}
 		
-		private void IniEvent()
+		private void InitEvent()
 		{
 			button_Cancel.Clicked += button_Cancel_Clicked;
 			button_OK.Clicked += button_OK_Clicked;

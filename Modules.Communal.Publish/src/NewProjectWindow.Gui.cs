@@ -160,7 +160,7 @@ namespace Modules.Communal.Publish
 			this.hbox_OKCancel.Add (this.buttonOk);
 			global::Gtk.Box.BoxChild okButtonChild = ((global::Gtk.Box.BoxChild)(this.hbox_OKCancel [this.buttonOk]));
 			// Both buttons are packed at End, so Position 0 is the rightmost. By default OK sits
-			// at the right and Cancel to its left, and ChangeButtonsPositon swaps this on Windows.
+			// at the right and Cancel to its left, and ChangeButtonsPosition swaps this on Windows.
 			okButtonChild.PackType = global::Gtk.PackType.End;
 			okButtonChild.Position = 0;
 			okButtonChild.Expand = false;

@@ -69,7 +69,7 @@ namespace Modules.Communal.Publish
 
             SetMultiLanguage ();
 
-            ChangeButtonsPositon ();
+            ChangeButtonsPosition ();
 
             // Without this call the OK button would start out enabled no matter what the entries
             // hold.
@@ -79,7 +79,7 @@ namespace Modules.Communal.Publish
         /// <summary>
         /// 反转Windows下的OK与Cancel按钮位置
         /// </summary>
-        void ChangeButtonsPositon()
+        void ChangeButtonsPosition()
         {
             if (Platform.IsWindows)
             {

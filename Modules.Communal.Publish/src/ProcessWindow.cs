@@ -30,8 +30,8 @@ namespace Modules.Communal.Publish
             // widgets already exist.
             Gtk.SetNSWindowStyle.SetToDialogStyle (this, Gtk.ApplicationCurrent.MainWindow, false, true, true);
 
-            //InitMultyLanugae
-            this.InitMultyLanugae ();
+            //InitMultiLanguage
+            this.InitMultiLanguage ();
 
             // Assigned after Build, which already calls Show; the timer added next is the first
             // code that reads the monitor.
@@ -40,7 +40,7 @@ namespace Modules.Communal.Publish
             GLib.Timeout.Add (10, RefreshUI);
         }
 
-        private void InitMultyLanugae ()
+        private void InitMultiLanguage ()
         {
             this.Title          = LanguageInfo.Dialog_PackageProject;
             this.label_info.Text = LanguageInfo.Package_NowPackaging;

@@ -29,8 +29,8 @@ namespace Modules.Communal.Publish
 			
 			InitView();
 			InitCheckBox();
-			IniEvent();
-			InitMultiLanuage();
+			InitEvent();
+			InitMultiLanguage();
 		}
 		
 		private void InitView()//初始化界面显示
@@ -71,7 +71,7 @@ namespace Modules.Communal.Publish
 			checkbuttonClicked(this, EventArgs.Empty);
 		}
 		
-		private void InitMultiLanuage()
+		private void InitMultiLanguage()
 		{
 			buttonOk.Label = MultiLanguage.LanguageInfo.Dialog_ButtonOK;
 			buttonCancel.Label = MultiLanguage.LanguageInfo.Dialog_ButtonCancel;
@@ -84,7 +84,7 @@ namespace Modules.Communal.Publish
 			button_ios.Label = MultiLanguage.LanguageInfo.Dialog_Publish_Setting;
 		}
 		
-		private void IniEvent()
+		private void InitEvent()
 		{
 			buttonCancel.Clicked += button_Cancel_Clicked;
 			buttonOk.Clicked += button_OK_Clicked;

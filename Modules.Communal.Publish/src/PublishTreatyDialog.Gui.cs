@@ -41,7 +41,7 @@ namespace Modules.Communal.Publish
             this.label_treaty = new Gtk.Label();
             this.label_treaty.Name = "label_treaty";
             this.label_treaty.Xalign = 0F;
-            // This is only the default label text; SetMultyLanguage replaces it with the text for
+            // This is only the default label text; SetMultiLanguage replaces it with the text for
             // the chosen interface language.
             this.label_treaty.LabelProp = Mono.Unix.Catalog.GetString("CCF协议");
             this.vbox_main.Add(this.label_treaty);

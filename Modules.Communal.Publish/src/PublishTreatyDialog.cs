@@ -42,7 +42,7 @@ namespace Modules.Communal.Publish
 			// 交换按钮的位置，以符合习惯
 			ChangeButtonPosition();
 			// 多语言
-			SetMultyLanguage();
+			SetMultiLanguage();
 
             textview_treaty.WrapMode = Gtk.WrapMode.WordChar;
 
@@ -54,7 +54,7 @@ namespace Modules.Communal.Publish
             sr.Close();
 		}
 
-		void SetMultyLanguage()
+		void SetMultiLanguage()
 		{
 			this.Title = LanguageInfo.Dialog_CCF_Treaty;
 			this.label_treaty.Text = LanguageInfo.Dialog_CCF_FullTreaty;
