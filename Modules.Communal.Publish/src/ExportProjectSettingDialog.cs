@@ -21,7 +21,7 @@ namespace Modules.Communal.Publish
 		public ExportProjectSettingDialog()
 		{
 			this.Build();
-			// The flags are Stetic's dialog-style options and are not spelled out here.
+			// The flags are SetToDialogStyle's closable, modal and skipTaskbar.
 			this.SetToDialogStyle(Services.MainWindow,true,true,true);
 			this.AllowGrow  = false;
 			// Set after Build, so it replaces the 392x296 default the designer code sets.
