@@ -44,9 +44,9 @@ namespace Modules.Communal.Publish
             this.Name = "Modules.Communal.Publish.ExportProjectSettingDialog";
             this.WindowPosition = Gtk.WindowPosition.CenterOnParent;
             // Internal child Modules.Communal.Publish.ExportProjectSettingDialog.VBox
-            Gtk.VBox w1 = this.VBox;
-            w1.Name = "dialog1_VBox";
-            w1.BorderWidth = 2;
+            Gtk.VBox dialogBox = this.VBox;
+            dialogBox.Name = "dialog1_VBox";
+            dialogBox.BorderWidth = 2;
             // Container child dialog1_VBox.Gtk.Box+BoxChild
             this.alignment1 = new Gtk.Alignment(0.5F, 0.5F, 1F, 1F);
             this.alignment1.Name = "alignment1";
@@ -79,12 +79,12 @@ namespace Modules.Communal.Publish
             // only one of the four can ever be active.
             this.radiobutton_resource.Group = new GLib.SList(System.IntPtr.Zero);
             this.vbox_radio.Add(this.radiobutton_resource);
-            Gtk.Box.BoxChild w2 = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_resource]));
+            Gtk.Box.BoxChild resourceChild = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_resource]));
             // These positions set the order the options are shown in; InitView later removes
             // either the VS or the Xcode button from this box.
-            w2.Position = 0;
-            w2.Expand = false;
-            w2.Fill = false;
+            resourceChild.Position = 0;
+            resourceChild.Expand = false;
+            resourceChild.Fill = false;
             // Container child vbox_radio.Gtk.Box+BoxChild
             this.radiobutton_codeIDE = new Gtk.RadioButton(Mono.Unix.Catalog.GetString("radiobutton2"));
             this.radiobutton_codeIDE.CanFocus = true;
@@ -94,10 +94,10 @@ namespace Modules.Communal.Publish
             // Joining this group only works because the resource button's group is set first.
             this.radiobutton_codeIDE.Group = this.radiobutton_resource.Group;
             this.vbox_radio.Add(this.radiobutton_codeIDE);
-            Gtk.Box.BoxChild w3 = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_codeIDE]));
-            w3.Position = 1;
-            w3.Expand = false;
-            w3.Fill = false;
+            Gtk.Box.BoxChild codeIDEChild = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_codeIDE]));
+            codeIDEChild.Position = 1;
+            codeIDEChild.Expand = false;
+            codeIDEChild.Fill = false;
             // Container child vbox_radio.Gtk.Box+BoxChild
             this.radiobutton_VS = new Gtk.RadioButton(Mono.Unix.Catalog.GetString("radiobutton3"));
             this.radiobutton_VS.CanFocus = true;
@@ -106,10 +106,10 @@ namespace Modules.Communal.Publish
             this.radiobutton_VS.UseUnderline = true;
             this.radiobutton_VS.Group = this.radiobutton_resource.Group;
             this.vbox_radio.Add(this.radiobutton_VS);
-            Gtk.Box.BoxChild w4 = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_VS]));
-            w4.Position = 2;
-            w4.Expand = false;
-            w4.Fill = false;
+            Gtk.Box.BoxChild vsChild = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_VS]));
+            vsChild.Position = 2;
+            vsChild.Expand = false;
+            vsChild.Fill = false;
             // Container child vbox_radio.Gtk.Box+BoxChild
             this.radiobutton_Xcode = new Gtk.RadioButton(Mono.Unix.Catalog.GetString("radiobutton4"));
             this.radiobutton_Xcode.CanFocus = true;
@@ -118,10 +118,10 @@ namespace Modules.Communal.Publish
             this.radiobutton_Xcode.UseUnderline = true;
             this.radiobutton_Xcode.Group = this.radiobutton_resource.Group;
             this.vbox_radio.Add(this.radiobutton_Xcode);
-            Gtk.Box.BoxChild w5 = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_Xcode]));
-            w5.Position = 3;
-            w5.Expand = false;
-            w5.Fill = false;
+            Gtk.Box.BoxChild xcodeChild = ((Gtk.Box.BoxChild)(this.vbox_radio[this.radiobutton_Xcode]));
+            xcodeChild.Position = 3;
+            xcodeChild.Expand = false;
+            xcodeChild.Fill = false;
             this.GtkAlignment2.Add(this.vbox_radio);
             this.frame1.Add(this.GtkAlignment2);
             this.GtkLabel6 = new Gtk.Label();
@@ -131,14 +131,14 @@ namespace Modules.Communal.Publish
             this.GtkLabel6.UseMarkup = true;
             this.frame1.LabelWidget = this.GtkLabel6;
             this.alignment1.Add(this.frame1);
-            w1.Add(this.alignment1);
-            Gtk.Box.BoxChild w9 = ((Gtk.Box.BoxChild)(w1[this.alignment1]));
-            w9.Position = 0;
-            w9.Expand = false;
-            w9.Fill = false;
+            dialogBox.Add(this.alignment1);
+            Gtk.Box.BoxChild alignmentChild = ((Gtk.Box.BoxChild)(dialogBox[this.alignment1]));
+            alignmentChild.Position = 0;
+            alignmentChild.Expand = false;
+            alignmentChild.Fill = false;
             // Internal child Modules.Communal.Publish.ExportProjectSettingDialog.ActionArea
-            Gtk.HButtonBox w10 = this.ActionArea;
-            w10.Name = "dialog1_ActionArea";
+            Gtk.HButtonBox actionArea = this.ActionArea;
+            actionArea.Name = "dialog1_ActionArea";
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.hbox1 = new Gtk.HBox();
             this.hbox1.Name = "hbox1";
@@ -149,10 +149,10 @@ namespace Modules.Communal.Publish
             this.alignment3.WidthRequest = 10;
             this.alignment3.Name = "alignment3";
             this.hbox1.Add(this.alignment3);
-            Gtk.Box.BoxChild w11 = ((Gtk.Box.BoxChild)(this.hbox1[this.alignment3]));
-            w11.Position = 0;
-            w11.Expand = false;
-            w11.Fill = false;
+            Gtk.Box.BoxChild spacerChild = ((Gtk.Box.BoxChild)(this.hbox1[this.alignment3]));
+            spacerChild.Position = 0;
+            spacerChild.Expand = false;
+            spacerChild.Fill = false;
             // Container child hbox1.Gtk.Box+BoxChild
             this.button_setting = new Gtk.Button();
             this.button_setting.CanFocus = true;
@@ -160,22 +160,22 @@ namespace Modules.Communal.Publish
             this.button_setting.UseUnderline = true;
             this.button_setting.Label = Mono.Unix.Catalog.GetString("GtkButton");
             this.hbox1.Add(this.button_setting);
-            Gtk.Box.BoxChild w12 = ((Gtk.Box.BoxChild)(this.hbox1[this.button_setting]));
-            w12.Position = 1;
-            w12.Expand = false;
-            w12.Fill = false;
+            Gtk.Box.BoxChild settingChild = ((Gtk.Box.BoxChild)(this.hbox1[this.button_setting]));
+            settingChild.Position = 1;
+            settingChild.Expand = false;
+            settingChild.Fill = false;
             // Container child hbox1.Gtk.Box+BoxChild
             this.alignment2 = new Gtk.Alignment(0.5F, 0.5F, 1F, 1F);
             this.alignment2.Name = "alignment2";
             this.hbox1.Add(this.alignment2);
-            Gtk.Box.BoxChild w13 = ((Gtk.Box.BoxChild)(this.hbox1[this.alignment2]));
-            w13.Position = 2;
+            Gtk.Box.BoxChild fillerChild = ((Gtk.Box.BoxChild)(this.hbox1[this.alignment2]));
+            fillerChild.Position = 2;
             // The settings button sits in its own box in the action area, next to the OK and
             // Cancel box.
-            w10.Add(this.hbox1);
-            Gtk.ButtonBox.ButtonBoxChild w14 = ((Gtk.ButtonBox.ButtonBoxChild)(w10[this.hbox1]));
-            w14.Expand = false;
-            w14.Fill = false;
+            actionArea.Add(this.hbox1);
+            Gtk.ButtonBox.ButtonBoxChild settingBoxChild = ((Gtk.ButtonBox.ButtonBoxChild)(actionArea[this.hbox1]));
+            settingBoxChild.Expand = false;
+            settingBoxChild.Fill = false;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.hbox2 = new Gtk.HBox();
             this.hbox2.Name = "hbox2";
@@ -187,11 +187,11 @@ namespace Modules.Communal.Publish
             this.button_OK.UseUnderline = true;
             this.button_OK.Label = Mono.Unix.Catalog.GetString("GtkButton");
             this.hbox2.Add(this.button_OK);
-            Gtk.Box.BoxChild w15 = ((Gtk.Box.BoxChild)(this.hbox2[this.button_OK]));
+            Gtk.Box.BoxChild okChild = ((Gtk.Box.BoxChild)(this.hbox2[this.button_OK]));
             // OK comes before Cancel here; on Mac, InitView swaps the two.
-            w15.Position = 0;
-            w15.Expand = false;
-            w15.Fill = false;
+            okChild.Position = 0;
+            okChild.Expand = false;
+            okChild.Fill = false;
             // Container child hbox2.Gtk.Box+BoxChild
             this.button_Cancel = new Gtk.Button();
             this.button_Cancel.CanFocus = true;
@@ -199,15 +199,15 @@ namespace Modules.Communal.Publish
             this.button_Cancel.UseUnderline = true;
             this.button_Cancel.Label = Mono.Unix.Catalog.GetString("GtkButton");
             this.hbox2.Add(this.button_Cancel);
-            Gtk.Box.BoxChild w16 = ((Gtk.Box.BoxChild)(this.hbox2[this.button_Cancel]));
-            w16.Position = 1;
-            w16.Expand = false;
-            w16.Fill = false;
-            w10.Add(this.hbox2);
-            Gtk.ButtonBox.ButtonBoxChild w17 = ((Gtk.ButtonBox.ButtonBoxChild)(w10[this.hbox2]));
-            w17.Position = 1;
-            w17.Expand = false;
-            w17.Fill = false;
+            Gtk.Box.BoxChild cancelChild = ((Gtk.Box.BoxChild)(this.hbox2[this.button_Cancel]));
+            cancelChild.Position = 1;
+            cancelChild.Expand = false;
+            cancelChild.Fill = false;
+            actionArea.Add(this.hbox2);
+            Gtk.ButtonBox.ButtonBoxChild okCancelChild = ((Gtk.ButtonBox.ButtonBoxChild)(actionArea[this.hbox2]));
+            okCancelChild.Position = 1;
+            okCancelChild.Expand = false;
+            okCancelChild.Fill = false;
             // ShowAll is run before the Show below, so every child widget is visible once the
             // dialog appears.
             if ((this.Child != null))

@@ -39,9 +39,9 @@ namespace Modules.Communal.Publish
             // This uses the same window position as the export dialog.
             this.WindowPosition = Gtk.WindowPosition.CenterOnParent;
             // Internal child Modules.Communal.Publish.PublishProjectSettingDialog.VBox
-            Gtk.VBox w1 = this.VBox;
-            w1.Name = "dialog1_VBox";
-            w1.BorderWidth = 2;
+            Gtk.VBox dialogBox = this.VBox;
+            dialogBox.Name = "dialog1_VBox";
+            dialogBox.BorderWidth = 2;
             // Container child dialog1_VBox.Gtk.Box+BoxChild
             this.alignment1 = new Gtk.Alignment(0.5F, 0.5F, 1F, 1F);
             this.alignment1.Name = "alignment1";
@@ -75,9 +75,9 @@ namespace Modules.Communal.Publish
             this.checkbutton_ios.DrawIndicator = true;
             this.checkbutton_ios.UseUnderline = true;
             this.hbox1.Add(this.checkbutton_ios);
-            Gtk.Box.BoxChild w2 = ((Gtk.Box.BoxChild)(this.hbox1[this.checkbutton_ios]));
+            Gtk.Box.BoxChild iosCheckChild = ((Gtk.Box.BoxChild)(this.hbox1[this.checkbutton_ios]));
             // Only the check box is allowed to expand, so the settings button stays on the right.
-            w2.Position = 0;
+            iosCheckChild.Position = 0;
             // Container child hbox1.Gtk.Box+BoxChild
             this.button_ios = new Gtk.Button();
             this.button_ios.CanFocus = true;
@@ -85,17 +85,17 @@ namespace Modules.Communal.Publish
             this.button_ios.UseUnderline = true;
             this.button_ios.Label = Mono.Unix.Catalog.GetString("GtkButton");
             this.hbox1.Add(this.button_ios);
-            Gtk.Box.BoxChild w3 = ((Gtk.Box.BoxChild)(this.hbox1[this.button_ios]));
-            w3.Position = 1;
-            w3.Expand = false;
-            w3.Fill = false;
+            Gtk.Box.BoxChild iosButtonChild = ((Gtk.Box.BoxChild)(this.hbox1[this.button_ios]));
+            iosButtonChild.Position = 1;
+            iosButtonChild.Expand = false;
+            iosButtonChild.Fill = false;
             // The iOS row is the first child of vbox2, and on Windows InitView removes this whole
             // row.
             this.vbox2.Add(this.hbox1);
-            Gtk.Box.BoxChild w4 = ((Gtk.Box.BoxChild)(this.vbox2[this.hbox1]));
-            w4.Position = 0;
-            w4.Expand = false;
-            w4.Fill = false;
+            Gtk.Box.BoxChild iosRowChild = ((Gtk.Box.BoxChild)(this.vbox2[this.hbox1]));
+            iosRowChild.Position = 0;
+            iosRowChild.Expand = false;
+            iosRowChild.Fill = false;
             // Container child vbox2.Gtk.Box+BoxChild
             this.hbox2 = new Gtk.HBox();
             this.hbox2.Name = "hbox2";
@@ -108,8 +108,8 @@ namespace Modules.Communal.Publish
             this.checkbutton_android.DrawIndicator = true;
             this.checkbutton_android.UseUnderline = true;
             this.hbox2.Add(this.checkbutton_android);
-            Gtk.Box.BoxChild w5 = ((Gtk.Box.BoxChild)(this.hbox2[this.checkbutton_android]));
-            w5.Position = 0;
+            Gtk.Box.BoxChild androidCheckChild = ((Gtk.Box.BoxChild)(this.hbox2[this.checkbutton_android]));
+            androidCheckChild.Position = 0;
             // Container child hbox2.Gtk.Box+BoxChild
             this.button_android = new Gtk.Button();
             this.button_android.CanFocus = true;
@@ -117,15 +117,15 @@ namespace Modules.Communal.Publish
             this.button_android.UseUnderline = true;
             this.button_android.Label = Mono.Unix.Catalog.GetString("GtkButton");
             this.hbox2.Add(this.button_android);
-            Gtk.Box.BoxChild w6 = ((Gtk.Box.BoxChild)(this.hbox2[this.button_android]));
-            w6.Position = 1;
-            w6.Expand = false;
-            w6.Fill = false;
+            Gtk.Box.BoxChild androidButtonChild = ((Gtk.Box.BoxChild)(this.hbox2[this.button_android]));
+            androidButtonChild.Position = 1;
+            androidButtonChild.Expand = false;
+            androidButtonChild.Fill = false;
             this.vbox2.Add(this.hbox2);
-            Gtk.Box.BoxChild w7 = ((Gtk.Box.BoxChild)(this.vbox2[this.hbox2]));
-            w7.Position = 1;
-            w7.Expand = false;
-            w7.Fill = false;
+            Gtk.Box.BoxChild androidRowChild = ((Gtk.Box.BoxChild)(this.vbox2[this.hbox2]));
+            androidRowChild.Position = 1;
+            androidRowChild.Expand = false;
+            androidRowChild.Fill = false;
             this.GtkAlignment2.Add(this.vbox2);
             this.frame1.Add(this.GtkAlignment2);
             this.GtkLabel6 = new Gtk.Label();
@@ -134,17 +134,17 @@ namespace Modules.Communal.Publish
             this.GtkLabel6.UseMarkup = true;
             this.frame1.LabelWidget = this.GtkLabel6;
             this.alignment1.Add(this.frame1);
-            w1.Add(this.alignment1);
-            Gtk.Box.BoxChild w11 = ((Gtk.Box.BoxChild)(w1[this.alignment1]));
-            w11.Position = 0;
-            w11.Expand = false;
-            w11.Fill = false;
+            dialogBox.Add(this.alignment1);
+            Gtk.Box.BoxChild alignmentChild = ((Gtk.Box.BoxChild)(dialogBox[this.alignment1]));
+            alignmentChild.Position = 0;
+            alignmentChild.Expand = false;
+            alignmentChild.Fill = false;
             // Internal child Modules.Communal.Publish.PublishProjectSettingDialog.ActionArea
-            Gtk.HButtonBox w12 = this.ActionArea;
-            w12.Name = "dialog1_ActionArea";
-            w12.Spacing = 10;
-            w12.BorderWidth = 5;
-            w12.LayoutStyle = Gtk.ButtonBoxStyle.End;
+            Gtk.HButtonBox actionArea = this.ActionArea;
+            actionArea.Name = "dialog1_ActionArea";
+            actionArea.Spacing = 10;
+            actionArea.BorderWidth = 5;
+            actionArea.LayoutStyle = Gtk.ButtonBoxStyle.End;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonCancel = new Gtk.Button();
             this.buttonCancel.CanDefault = true;
@@ -155,10 +155,10 @@ namespace Modules.Communal.Publish
             this.buttonCancel.Label = "gtk-cancel";
             // A plain button, not an action widget: the constructor's click handler responds
             // Cancel, so a click sends that response once.
-            w12.Add(this.buttonCancel);
-            Gtk.ButtonBox.ButtonBoxChild w13 = ((Gtk.ButtonBox.ButtonBoxChild)(w12[this.buttonCancel]));
-            w13.Expand = false;
-            w13.Fill = false;
+            actionArea.Add(this.buttonCancel);
+            Gtk.ButtonBox.ButtonBoxChild cancelChild = ((Gtk.ButtonBox.ButtonBoxChild)(actionArea[this.buttonCancel]));
+            cancelChild.Expand = false;
+            cancelChild.Fill = false;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonOk = new Gtk.Button();
             this.buttonOk.CanDefault = true;
@@ -168,12 +168,12 @@ namespace Modules.Communal.Publish
             this.buttonOk.UseUnderline = true;
             this.buttonOk.Label = "gtk-ok";
             // A plain button as well: its click handler saves and then responds OK once.
-            w12.Add(this.buttonOk);
-            Gtk.ButtonBox.ButtonBoxChild w14 = ((Gtk.ButtonBox.ButtonBoxChild)(w12[this.buttonOk]));
+            actionArea.Add(this.buttonOk);
+            Gtk.ButtonBox.ButtonBoxChild okChild = ((Gtk.ButtonBox.ButtonBoxChild)(actionArea[this.buttonOk]));
             // OK is placed after Cancel, but on Windows InitView puts OK first.
-            w14.Position = 1;
-            w14.Expand = false;
-            w14.Fill = false;
+            okChild.Position = 1;
+            okChild.Expand = false;
+            okChild.Fill = false;
             if ((this.Child != null))
             {
                 this.Child.ShowAll();

@@ -29,9 +29,9 @@ namespace Modules.Communal.Publish
             this.Name = "Modules.Communal.Publish.PublishTreatyDialog";
             this.WindowPosition = Gtk.WindowPosition.CenterOnParent;
             // Container child Modules.Communal.Publish.PublishTreatyDialog.VBox
-            Gtk.VBox w1 = this.VBox;
-            w1.Name = "dialog1_VBox";
-            w1.BorderWidth = 2;
+            Gtk.VBox dialogBox = this.VBox;
+            dialogBox.Name = "dialog1_VBox";
+            dialogBox.BorderWidth = 2;
             // Container child dialog1_VBox.Gtk.Box+BoxChild
             this.vbox_main = new Gtk.VBox();
             this.vbox_main.Name = "vbox_main";
@@ -45,10 +45,10 @@ namespace Modules.Communal.Publish
             // the chosen interface language.
             this.label_treaty.LabelProp = Mono.Unix.Catalog.GetString("CCF协议");
             this.vbox_main.Add(this.label_treaty);
-            Gtk.Box.BoxChild w2 = ((Gtk.Box.BoxChild)(this.vbox_main[this.label_treaty]));
-            w2.Position = 0;
-            w2.Expand = false;
-            w2.Fill = false;
+            Gtk.Box.BoxChild treatyLabelChild = ((Gtk.Box.BoxChild)(this.vbox_main[this.label_treaty]));
+            treatyLabelChild.Position = 0;
+            treatyLabelChild.Expand = false;
+            treatyLabelChild.Fill = false;
             // Container child vbox_main.Gtk.Box+BoxChild
             this.GtkScrolledWindow = new Gtk.ScrolledWindow();
             // A fixed 400 pixel height keeps the treaty area tall while the long text scrolls
@@ -66,8 +66,8 @@ namespace Modules.Communal.Publish
             this.textview_treaty.Editable = false;
             this.GtkScrolledWindow.Add(this.textview_treaty);
             this.vbox_main.Add(this.GtkScrolledWindow);
-            Gtk.Box.BoxChild w4 = ((Gtk.Box.BoxChild)(this.vbox_main[this.GtkScrolledWindow]));
-            w4.Position = 1;
+            Gtk.Box.BoxChild scrolledChild = ((Gtk.Box.BoxChild)(this.vbox_main[this.GtkScrolledWindow]));
+            scrolledChild.Position = 1;
             // Container child vbox_main.Gtk.Box+BoxChild
             this.hbox1 = new Gtk.HBox();
             this.hbox1.Name = "hbox1";
@@ -82,22 +82,22 @@ namespace Modules.Communal.Publish
             this.label_info.LabelProp = Mono.Unix.Catalog.GetString("如果您接受协议中的条款，请点击“我同意”继续生成。如果您选择“取消”将终止生成。");
             this.label_info.Wrap = true;
             this.hbox1.Add(this.label_info);
-            Gtk.Box.BoxChild w5 = ((Gtk.Box.BoxChild)(this.hbox1[this.label_info]));
-            w5.Position = 0;
+            Gtk.Box.BoxChild infoChild = ((Gtk.Box.BoxChild)(this.hbox1[this.label_info]));
+            infoChild.Position = 0;
             this.vbox_main.Add(this.hbox1);
-            Gtk.Box.BoxChild w6 = ((Gtk.Box.BoxChild)(this.vbox_main[this.hbox1]));
-            w6.Position = 2;
-            w6.Expand = false;
-            w6.Fill = false;
-            w1.Add(this.vbox_main);
-            Gtk.Box.BoxChild w7 = ((Gtk.Box.BoxChild)(w1[this.vbox_main]));
-            w7.Position = 0;
+            Gtk.Box.BoxChild infoBoxChild = ((Gtk.Box.BoxChild)(this.vbox_main[this.hbox1]));
+            infoBoxChild.Position = 2;
+            infoBoxChild.Expand = false;
+            infoBoxChild.Fill = false;
+            dialogBox.Add(this.vbox_main);
+            Gtk.Box.BoxChild mainBoxChild = ((Gtk.Box.BoxChild)(dialogBox[this.vbox_main]));
+            mainBoxChild.Position = 0;
             // Internal child Modules.Communal.Publish.PublishTreatyDialog.ActionArea
-            Gtk.HButtonBox w8 = this.ActionArea;
-            w8.Name = "dialog1_ActionArea";
-            w8.Spacing = 10;
-            w8.BorderWidth = 5;
-            w8.LayoutStyle = Gtk.ButtonBoxStyle.End;
+            Gtk.HButtonBox actionArea = this.ActionArea;
+            actionArea.Name = "dialog1_ActionArea";
+            actionArea.Spacing = 10;
+            actionArea.BorderWidth = 5;
+            actionArea.LayoutStyle = Gtk.ButtonBoxStyle.End;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonCancel = new Gtk.Button();
             this.buttonCancel.CanDefault = true;
@@ -108,9 +108,9 @@ namespace Modules.Communal.Publish
             this.buttonCancel.Label = "gtk-cancel";
             // Clicking cancel ends Run without changing IsOK.
             this.AddActionWidget(this.buttonCancel, Gtk.ResponseType.Cancel);
-            Gtk.ButtonBox.ButtonBoxChild w9 = ((Gtk.ButtonBox.ButtonBoxChild)(w8[this.buttonCancel]));
-            w9.Expand = false;
-            w9.Fill = false;
+            Gtk.ButtonBox.ButtonBoxChild cancelChild = ((Gtk.ButtonBox.ButtonBoxChild)(actionArea[this.buttonCancel]));
+            cancelChild.Expand = false;
+            cancelChild.Fill = false;
             // Container child dialog1_ActionArea.Gtk.ButtonBox+ButtonBoxChild
             this.buttonAccept = new Gtk.Button();
             this.buttonAccept.CanDefault = true;
@@ -121,12 +121,12 @@ namespace Modules.Communal.Publish
             this.buttonAccept.Label = "gtk-ok";
             // OnBtnAcceptClicked also destroys the dialog after setting IsOK.
             this.AddActionWidget(this.buttonAccept, Gtk.ResponseType.Ok);
-            Gtk.ButtonBox.ButtonBoxChild w10 = ((Gtk.ButtonBox.ButtonBoxChild)(w8[this.buttonAccept]));
+            Gtk.ButtonBox.ButtonBoxChild acceptChild = ((Gtk.ButtonBox.ButtonBoxChild)(actionArea[this.buttonAccept]));
             // Cancel takes the first slot and accept takes slot 1; ChangeButtonPosition reverses
             // this order on Windows.
-            w10.Position = 1;
-            w10.Expand = false;
-            w10.Fill = false;
+            acceptChild.Position = 1;
+            acceptChild.Expand = false;
+            acceptChild.Fill = false;
             if ((this.Child != null))
             {
                 this.Child.ShowAll();
