@@ -13,7 +13,7 @@ namespace Modules.Communal.Publish
 	{
 		/// <summary>
 		/// The treaty text is read from this file under the "Publish" folder beside the assembly; a
-		/// missing file makes File.OpenText throw and the dialog is never built.
+		/// missing file makes File.OpenText throw out of the constructor, after Build has shown the dialog.
 		/// </summary>
 		const string TreatyTextFileName = "CCF_Treaty.dat";
 		/// <summary>
