@@ -2,14 +2,12 @@ using Gtk;
 using System;
 using System.IO;
 using DorreNix.Basic;
-using Modules.Communal.Publish;
 using System.Collections.Generic;
 using static DorreNix.Core.Services;
 using DorreNix.Projects;
 using DorreNix.UserStatistics;
 using Modules.Communal.SolnoriaAdapter;
 using System.Text.RegularExpressions;
-using Gtk;
 using Modules.Communal.MultiLanguage;
 using MonoDevelop.Components;
 using MonoDevelop.Core;
@@ -69,7 +67,7 @@ namespace Modules.Communal.Publish
 
             SetMultiLanguage ();
 
-            ChangeButtonsPositon ();
+            ChangeButtonsPosition ();
 
             // Without this call the OK button would start out enabled no matter what the entries
             // hold.
@@ -79,7 +77,7 @@ namespace Modules.Communal.Publish
         /// <summary>
         /// 反转Windows下的OK与Cancel按钮位置
         /// </summary>
-        void ChangeButtonsPositon()
+        void ChangeButtonsPosition()
         {
             if (Platform.IsWindows)
             {

@@ -13,7 +13,7 @@ namespace Modules.Communal.Publish
 	{
 		/// <summary>
 		/// The treaty text is read from this file under the "Publish" folder beside the assembly; a
-		/// missing file makes File.OpenText throw and the dialog is never built.
+		/// missing file makes File.OpenText throw out of the constructor, after Build has shown the dialog.
 		/// </summary>
 		const string TreatyTextFileName = "CCF_Treaty.dat";
 		/// <summary>
@@ -42,7 +42,7 @@ namespace Modules.Communal.Publish
 			// 交换按钮的位置，以符合习惯
 			ChangeButtonPosition();
 			// 多语言
-			SetMultyLanguage();
+			SetMultiLanguage();
 
             textview_treaty.WrapMode = Gtk.WrapMode.WordChar;
 
@@ -54,7 +54,7 @@ namespace Modules.Communal.Publish
             sr.Close();
 		}
 
-		void SetMultyLanguage()
+		void SetMultiLanguage()
 		{
 			this.Title = LanguageInfo.Dialog_CCF_Treaty;
 			this.label_treaty.Text = LanguageInfo.Dialog_CCF_FullTreaty;
@@ -68,15 +68,14 @@ namespace Modules.Communal.Publish
 			if (MonoDevelop.Core.Platform.IsWindows)
 			{
 				// 按钮位置与windows上的相反，借此做个调换
-				ButtonBox ActionArea = this.ActionArea;
 				// Each button is looked up through the action area's child wrapper so its slot can
 				// be changed without removing it.
-				ButtonBox.ButtonBoxChild agreeChild = ActionArea[this.buttonAccept] as ButtonBox.ButtonBoxChild;
-				ButtonBox.ButtonBoxChild discargreeeChild = ActionArea[this.buttonCancel] as ButtonBox.ButtonBoxChild;
+				ButtonBox.ButtonBoxChild agreeChild = this.ActionArea[this.buttonAccept] as ButtonBox.ButtonBoxChild;
+				ButtonBox.ButtonBoxChild disagreeChild = this.ActionArea[this.buttonCancel] as ButtonBox.ButtonBoxChild;
 				// On Windows the agree button goes to slot 0 and the cancel button to slot 1, the
 				// reverse of the order Build sets.
 				agreeChild.Position = 0;
-				discargreeeChild.Position = 1;
+				disagreeChild.Position = 1;
 			}
 		}
 
