@@ -118,7 +118,7 @@ namespace Solnoria.Launcher
         {
             // Tab 4 is this panel's own tab index, the same value AddDownloadingItem publishes.
             // Only the jump to its second child is handled, and it switches to the finished page.
-            if (args.TabNumber != 4)
+            if (args.TabNumber != (int)DataType.Download)
             {
                 return;
             }
@@ -131,7 +131,7 @@ namespace Solnoria.Launcher
         void infoLink_LinkClicked(object sender, LinkClickedEventArgs e)
         {
             // Jumps to tab 3, child One, which is the target behind the empty-list hint link.
-            TabViewJumpEventArgs args = new TabViewJumpEventArgs(3, TabNumberType.One);
+            TabViewJumpEventArgs args = new TabViewJumpEventArgs((int)DataType.Plugin, TabNumberType.One);
             DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(args);
         }
 
@@ -369,7 +369,7 @@ namespace Solnoria.Launcher
             if (DownloadedDic.ContainsKey(model.PluginFullName))//已经下载
             {
                 //转到已经下载页
-                TabViewJumpEventArgs tabArg = new TabViewJumpEventArgs(4, TabNumberType.Two);
+                TabViewJumpEventArgs tabArg = new TabViewJumpEventArgs((int)DataType.Download, TabNumberType.Two);
                 DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(tabArg);
                 return;
             }

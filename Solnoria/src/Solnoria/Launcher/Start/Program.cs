@@ -35,7 +35,7 @@ namespace Solnoria.Launcher.Start
                 // prefix is not read.
                 if (arg.StartsWith ("-page"))
                 {
-                    DefaultPageIndex = 2;
+                    DefaultPageIndex = (int)DataType.Tutorial;
                 }
                 else if(arg.StartsWith("-AutoStart"))
                 {
