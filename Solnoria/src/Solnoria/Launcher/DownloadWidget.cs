@@ -255,7 +255,7 @@ namespace Solnoria.Launcher
         private void Link_LinkClicked(object sender, LinkClickedEventArgs e)
         {
             // Any sender other than link1 is treated as a click on the finished tab.
-            bool one = sender as LauncherLink == link1 ? true : false;
+            bool one = sender as LauncherLink == link1;
             setCurrentPage(one);
         }
 

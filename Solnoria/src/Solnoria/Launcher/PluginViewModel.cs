@@ -76,9 +76,9 @@ namespace Solnoria.Launcher
             {
                 // Moves first responder to the superview before detaching, so the web view is not
                 // left as key responder after it is removed.
-                NSView superView = (webViewModel.view as NSView).Superview;
+                NSView superView = webViewModel.view.Superview;
                 superView.Window.MakeFirstResponder(superView);
-                (webViewModel.view as NSView).RemoveFromSuperview();
+                webViewModel.view.RemoveFromSuperview();
             }
         }
 

@@ -154,7 +154,7 @@ namespace Solnoria.Launcher
             // tabViewType still holds the previous tab here, so that tab's native web view is
             // detached before the switch.
             tabViewModelList[(int)tabViewType].RemoveFromSuperview();
-            (mainWindow.Eventbox_Content as Widget).Show();
+            mainWindow.Eventbox_Content.Show();
             // Set before the red dot is cleared and the widget is fetched, so the calls below go
             // to the new tab.
             tabViewType = (DataType)(e.SelectedIndex);

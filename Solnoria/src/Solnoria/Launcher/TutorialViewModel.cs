@@ -70,9 +70,9 @@ namespace Solnoria.Launcher
                 return;
             if (webViewModel != null && webViewModel.view != null)
             {
-                NSView superView = (webViewModel.view as NSView).Superview;
+                NSView superView = webViewModel.view.Superview;
                 superView.Window.MakeFirstResponder(superView);
-                (webViewModel.view as NSView).RemoveFromSuperview();
+                webViewModel.view.RemoveFromSuperview();
             }
         }
 

@@ -44,8 +44,8 @@ namespace Solnoria.Launcher
 				view = macWebView.CreateMacWebView (url);
 				// Size and origin are fixed in the parent NSView's coordinates and must match the
 				// 560x470 requested below and the place the layout leaves for it.
-				view.SetFrameSize ((new SizeF (560, 470))); 
-				view.SetFrameOrigin ((new PointF (190, 74))); 
+				view.SetFrameSize (new SizeF (560, 470)); 
+				view.SetFrameOrigin (new PointF (190, 74)); 
 				// The content event box's GdkWindow must already be realized here, or there is no
 				// handle to take the NSView from.
 				IntPtr ptr = NativeGdkMac.GetNSViewHandle (mainWindow.Eventbox_Content.GdkWindow.Handle);  

@@ -120,7 +120,7 @@ namespace Solnoria.Launcher.Start
                 // Asks the running copy to come forward, then releases this process's channel
                 // before exiting.
                 MutualCore.Instance.SendMessage ("", Modules.Communal.MutualEditor.Action.Active);        
-                ((IDisposable)MutualCore.Instance).Dispose ();
+                MutualCore.Instance.Dispose ();
                 return false;
             }
 
