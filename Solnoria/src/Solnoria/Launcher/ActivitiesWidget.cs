@@ -88,9 +88,7 @@ namespace Solnoria.Launcher{
 			if(oldstr.Length<=30){
 				return oldstr; 
 			}
-			string newstr= oldstr.Substring (0,30);
-
-			return newstr + "...";
+			return oldstr.Substring (0,30) + "...";
 
 		}
 

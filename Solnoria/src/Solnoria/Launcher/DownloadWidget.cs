@@ -464,13 +464,11 @@ namespace Solnoria.Launcher
             List<Solnoria.Launcher.Model.Plugin> modelList = new List<Solnoria.Launcher.Model.Plugin>();
             foreach (var keyValue in DownloadingDic)
             {
-                Solnoria.Launcher.Model.Plugin item = keyValue.Value.GetModel();
-                modelList.Add(item);
+                modelList.Add(keyValue.Value.GetModel());
             }
             foreach (var keyValue in DownloadedDic)
             {
-                Solnoria.Launcher.Model.Plugin item = keyValue.Value.GetModel();
-                modelList.Add(item);
+                modelList.Add(keyValue.Value.GetModel());
             }
             pluginDownloadModel.SavePluginListInfo(modelList);
         }

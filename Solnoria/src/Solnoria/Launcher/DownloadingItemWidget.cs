@@ -79,8 +79,7 @@ namespace Solnoria.Launcher
 				return string.Empty;
 			}
 			string[] nameArr = imageUrl.Split('/');
-			string path = System.IO.Path.Combine (LauncherConsts.AssetStoreImagePath, nameArr[nameArr.Length-1]);
-			return path;
+			return System.IO.Path.Combine (LauncherConsts.AssetStoreImagePath, nameArr[nameArr.Length-1]);
 		}
 		
 		/// <summary>
@@ -91,8 +90,7 @@ namespace Solnoria.Launcher
 				return string.Empty;
 			}
 			string[] nameArr = downloadUrl.Split('/');
-			string path = System.IO.Path.Combine (LauncherConsts.SolnoriaStorePath, nameArr[nameArr.Length-1]);
-			return path;
+			return System.IO.Path.Combine (LauncherConsts.SolnoriaStorePath, nameArr[nameArr.Length-1]);
 		}
 		
 		void InitWidget()
@@ -281,8 +279,7 @@ namespace Solnoria.Launcher
 		/// becomes 0.45.
 		/// </summary>
 		void updateProgress(float fraction, float totalSize, string speed="0KB/s") {
-			float fractionS = fraction / 100f;
-			this.progressbar3.Fraction = fractionS;
+			this.progressbar3.Fraction = fraction / 100f;
 			label_size.Text = getSizeStr(fraction, totalSize, speed);
 			m_Model.PluginFraction = fraction;
 			m_Model.PluginSize = totalSize;
@@ -292,8 +289,7 @@ namespace Solnoria.Launcher
 		/// </summary>
 		string getSizeStr(float Fraction, float size, string speed) {
 			float downloadSize = Fraction * size / 100f;
-			string result = String.Format("{0:0.00} MB/", downloadSize) + Math.Round(size, 2).ToString()+"MB"+ "   " + speed;
-			return result;
+			return String.Format("{0:0.00} MB/", downloadSize) + Math.Round(size, 2).ToString()+"MB"+ "   " + speed;
 		}
 
 		void download_HttpDownLoadEndInfoEvent (object sender, HttpDownLoadEndInfoEventArgs e)
@@ -328,8 +324,7 @@ namespace Solnoria.Launcher
 			if (oldstr.Length <= 10) {
 				return oldstr;
 			}
-			string showstr = oldstr.Substring(0, 10);
-			return showstr + "...";
+			return oldstr.Substring(0, 10) + "...";
 		}
 
 		public Solnoria.Launcher.Model.Plugin GetModel()

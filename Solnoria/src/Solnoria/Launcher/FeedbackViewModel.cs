@@ -57,8 +57,7 @@ namespace Solnoria.Launcher
         /// </summary>
         public void RefreshWdiget()
         {
-            var widget = this.Widget;
-            widget.ShowAll();
+            this.Widget.ShowAll();
         }
 
         Widget GetFeedbackWidget()

@@ -53,8 +53,7 @@ namespace Solnoria.Launcher
             // Out of range tab numbers are ignored.
             if (index < 0 || index >= tabTitleBoxList.Count)
                 return;
-            var tabTitleBox = tabTitleBoxList[index];
-            SelectedChange(tabTitleBox);
+            SelectedChange(tabTitleBoxList[index]);
         }
 
         void SelectedChange(TabTitleBox tabTitleBox)

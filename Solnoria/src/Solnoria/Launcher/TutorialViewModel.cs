@@ -87,10 +87,9 @@ namespace Solnoria.Launcher
 
         Gtk.Widget GetTutorialWrapper()
         {
-            var eventCache = EventCache.Instance;
             // Logs a tutorial visit every time the widget is built, which happens on every tab
             // switch.
-            eventCache.AddFunctionCall(new FeatureInfo("Launcher", "Tutorial", true));
+            EventCache.Instance.AddFunctionCall(new FeatureInfo("Launcher", "Tutorial", true));
 
             if (MainWindow.IsNetwork == false)
             {

@@ -239,8 +239,7 @@ namespace Solnoria.Launcher.Model
         /// </summary>
         private LauncherButton GetSelectedIndexToLauncherButton(int selectedIndex)
         {
-            LauncherButton button = hbox.Children.Where(a => (a as LauncherButton).SelectedIndex == selectedIndex).ToList()[0] as LauncherButton;
-            return button;
+            return hbox.Children.Where(a => (a as LauncherButton).SelectedIndex == selectedIndex).ToList()[0] as LauncherButton;
         }
         /// <summary>
         /// Resolves the arrow sentinels to a real page, updates the back/next enabled state and the
@@ -307,8 +306,7 @@ namespace Solnoria.Launcher.Model
             {
                 if (pageCount <= 7)
                 {
-                    LauncherButton tempButton = this.GetSelectedIndexToLauncherButton(this.selectedIndex);
-                    tempButton.IsSelected = false;
+                    this.GetSelectedIndexToLauncherButton(this.selectedIndex).IsSelected = false;
                 }
             }
 
