@@ -50,8 +50,8 @@ namespace Solnoria.Launcher{
 			title.SetBackGroundColor (LauncherConsts.MainLeftColor);
 			title.LinkClicked += new EventHandler<LinkClickedEventArgs> (linkButton_LinkClicked);
 			vbox_linkButton.PackStart (title, false, false, 0);
-			Gtk.Box.BoxChild w5 = ((Gtk.Box.BoxChild)(vbox_linkButton [title]));
-			w5.Position = 0;
+			Gtk.Box.BoxChild titleChild = ((Gtk.Box.BoxChild)(vbox_linkButton [title]));
+			titleChild.Position = 0;
 
 			LauncherLink detail = new LauncherLink();
 			detail.SetLableText (newsInfo.Information);
@@ -64,11 +64,11 @@ namespace Solnoria.Launcher{
 			detail.SetForeGroundColor (LauncherConsts.NewsInfoColor);
 			detail.SetBackGroundColor (LauncherConsts.MainLeftColor);
 			vbox_linkButton.PackStart (detail, false, false, 0);
-			Gtk.Box.BoxChild w6 = ((Gtk.Box.BoxChild)(vbox_linkButton [detail]));
-			w6.Position = 1;
+			Gtk.Box.BoxChild detailChild = ((Gtk.Box.BoxChild)(vbox_linkButton [detail]));
+			detailChild.Position = 1;
 			vbox2.Add (vbox_linkButton);
-			Gtk.Box.BoxChild w8 = ((Gtk.Box.BoxChild)(this.vbox2 [vbox_linkButton]));
-			w8.Position = 0;
+			Gtk.Box.BoxChild linkBoxChild = ((Gtk.Box.BoxChild)(this.vbox2 [vbox_linkButton]));
+			linkBoxChild.Position = 0;
 
 			if (!string.IsNullOrEmpty (newsInfo.DownloadUrl)) {
 				CreateButton (MainWindow.language.ClickDownload);
@@ -126,8 +126,8 @@ namespace Solnoria.Launcher{
             imageLink.SetBackGroundColor (LauncherConsts.MainLeftColor);
 			imageLink.LinkClicked += new EventHandler<LinkClickedEventArgs> (linkButton_LinkClicked);
 			this.vbox2.Add (imageLink);
-			Gtk.Box.BoxChild w2 = ((Gtk.Box.BoxChild)(this.vbox2 [imageLink]));
-			w2.Position = 0;
+			Gtk.Box.BoxChild imageLinkChild = ((Gtk.Box.BoxChild)(this.vbox2 [imageLink]));
+			imageLinkChild.Position = 0;
 
 		}
 

@@ -52,7 +52,7 @@ namespace Solnoria.Launcher
         /// </summary>
         public void Init()
         {
-            Widget codeWindow = this.Widget;
+            Widget downloadWidget = this.Widget;
         }
 
         void WebNavigatedClick(WebNavigatedEventArgs args)

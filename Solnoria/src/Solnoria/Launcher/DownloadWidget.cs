@@ -286,14 +286,14 @@ namespace Solnoria.Launcher
         {
             // X is 30 for the first tab and 150 for the second: the 30 px left padding plus one
             // 120 px label width.
-            Gtk.Fixed.FixedChild fl = (Gtk.Fixed.FixedChild)this.fixed3[this.eventbox_line1];
+            Gtk.Fixed.FixedChild lineChild = (Gtk.Fixed.FixedChild)this.fixed3[this.eventbox_line1];
             if (first)
             {
-                fl.X = 30;
+                lineChild.X = 30;
             }
             else
             {
-                fl.X = 150;
+                lineChild.X = 150;
             }
         }
 
@@ -495,9 +495,9 @@ namespace Solnoria.Launcher
         /// </summary>
         public void Refresh()
         {
-            Widget parent = alignment_notebook.Child;
-            alignment_notebook.Remove(parent);
-            alignment_notebook.Add(parent);
+            Widget page = alignment_notebook.Child;
+            alignment_notebook.Remove(page);
+            alignment_notebook.Add(page);
             this.ShowAll();
         }
 

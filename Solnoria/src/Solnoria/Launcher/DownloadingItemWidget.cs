@@ -126,9 +126,9 @@ namespace Solnoria.Launcher
 			
 			alignment_button.TopPadding = 22;
 			alignment_button.BottomPadding = 22;
-			Xwt.Drawing.Image image = Gtk.ImageIcon.GetIcon ("Solnoria.Launcher.Image.delete.png");
+			Xwt.Drawing.Image deleteIcon = Gtk.ImageIcon.GetIcon ("Solnoria.Launcher.Image.delete.png");
 			startCheckbox = new LauncherCheckbox("Solnoria.Launcher.Image.pause.png", "Solnoria.Launcher.Image.start.png");
-			stopButton = new LauncherLink(image);
+			stopButton = new LauncherLink(deleteIcon);
 			
 			this.hbox1.PackStart(startCheckbox, false, false, 0);
 			this.hbox1.PackStart(stopButton, false, false, 0);
@@ -287,8 +287,8 @@ namespace Solnoria.Launcher
 		/// <summary>
 		/// Example: Fraction 45 and size 20 give "9.00 MB/20MB   0KB/s".
 		/// </summary>
-		string getSizeStr(float Fraction, float size, string speed) {
-			float downloadSize = Fraction * size / 100f;
+		string getSizeStr(float fraction, float size, string speed) {
+			float downloadSize = fraction * size / 100f;
 			return String.Format("{0:0.00} MB/", downloadSize) + Math.Round(size, 2).ToString()+"MB"+ "   " + speed;
 		}
 

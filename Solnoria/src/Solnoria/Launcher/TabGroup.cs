@@ -33,8 +33,8 @@ namespace Solnoria.Launcher
                 TabTitleBox tabTitleBox = new TabTitleBox(i, tabTitle);
                 tabTitleBox.ButtonPressEvent += new ButtonPressEventHandler(eventbox_ButtonPressEvent);
                 vbox.PackStart(tabTitleBox, false, false, 0);
-                Box.BoxChild BoxChild1 = ((Box.BoxChild)(vbox[tabTitleBox]));
-                BoxChild1.Position = i;
+                Box.BoxChild boxChild = ((Box.BoxChild)(vbox[tabTitleBox]));
+                boxChild.Position = i;
                 tabTitleBoxList.Add(tabTitleBox);
             }
 

@@ -62,22 +62,22 @@ namespace Solnoria.Launcher
             eventBox.WidthRequest = 4;
             eventBox.ModifyBg(StateType.Normal, LauncherConsts.MainLeftColor);
             hbox.PackStart(eventBox, false, false, 0);
-            Box.BoxChild child21 = ((Box.BoxChild)(hbox[eventBox]));
-            child21.Position = 0;
+            Box.BoxChild stripChild = ((Box.BoxChild)(hbox[eventBox]));
+            stripChild.Position = 0;
 
             Alignment align = new Alignment(0.5F, 0.5F, 1F, 1F);
             align.WidthRequest = 30;
             hbox.PackStart(align, false, false, 0);
-            Box.BoxChild child22 = ((Box.BoxChild)(hbox[align]));
-            child22.Position = 1;
+            Box.BoxChild spacerChild = ((Box.BoxChild)(hbox[align]));
+            spacerChild.Position = 1;
 
             Label label = new Label();
             label.Text = value;
             label.ModifyFg(StateType.Normal, LauncherConsts.TabFontNormalColor);
             label.SetFontSize(16);
             hbox.PackStart(label, false, false, 0);
-            Box.BoxChild child23 = ((Box.BoxChild)(hbox[label]));
-            child23.Position = 2;
+            Box.BoxChild labelChild = ((Box.BoxChild)(hbox[label]));
+            labelChild.Position = 2;
 
             Alignment align2 = new Alignment(0.5F, 0.5F, 1F, 1F);
             align2.TopPadding = 8;
@@ -85,8 +85,8 @@ namespace Solnoria.Launcher
             align2.BottomPadding = 26;
 
             hbox.PackStart(align2, false, false, 0);
-            Box.BoxChild child24 = ((Box.BoxChild)(hbox[align2]));
-            child24.Position = 3;
+            Box.BoxChild badgeChild = ((Box.BoxChild)(hbox[align2]));
+            badgeChild.Position = 3;
 
             this.Add(hbox);
 
@@ -116,24 +116,24 @@ namespace Solnoria.Launcher
 
         void SetSelecetItemStyle(bool isSelected)
         {
-            Color eventBoxColor, hboxColor, labelColor;
+            Color eventBoxColor, stripColor, labelColor;
             if (isSelected)
             {
                 // When selected, the row takes the content color and the strip takes the press
                 // color, so the tab joins the content area.
                 eventBoxColor = LauncherConsts.MainContentColor;
-                hboxColor = LauncherConsts.TabFontPressColor;
+                stripColor = LauncherConsts.TabFontPressColor;
                 labelColor = LauncherConsts.TabFontPressColor;
             }
             else
             {
                 eventBoxColor = LauncherConsts.MainLeftColor;
-                hboxColor = LauncherConsts.MainLeftColor;
+                stripColor = LauncherConsts.MainLeftColor;
                 labelColor = LauncherConsts.TabFontNormalColor;
             }
             this.ModifyBg(StateType.Normal, eventBoxColor);
             EventBox effectiveEventBox = (((this.Children[0] as HBox).Children[0]) as EventBox);
-            effectiveEventBox.ModifyBg(StateType.Normal, hboxColor);
+            effectiveEventBox.ModifyBg(StateType.Normal, stripColor);
 
             // Child 2 of the HBox is the title label.
             Label label = ((this.Children[0] as HBox).Children[2] as Label);

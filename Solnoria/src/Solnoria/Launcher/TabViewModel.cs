@@ -57,11 +57,11 @@ namespace Solnoria.Launcher
             tabGroup.WidthRequest = 190;
 
             this.mainWindow.Vbox_tab.Add(tabGroup);
-            Box.BoxChild child22 = ((Box.BoxChild)(this.mainWindow.Vbox_tab[this.tabGroup]));
+            Box.BoxChild tabGroupChild = ((Box.BoxChild)(this.mainWindow.Vbox_tab[this.tabGroup]));
             // Position 1 places the tab bar second in Vbox_tab.
-            child22.Position = 1;
-            child22.Expand = false;
-            child22.Fill = false;
+            tabGroupChild.Position = 1;
+            tabGroupChild.Expand = false;
+            tabGroupChild.Fill = false;
         }
 
         void InitTabViewModel()

@@ -34,8 +34,8 @@ namespace Solnoria.Launcher
 			if (Platform.IsWindows) {
 				Xwt.WebView webView = new Xwt.WebView (url);
 				widget = Toolkit.CurrentEngine.GetNativeWidget (webView) as Gtk.Widget;
-				IWebNavigated _widget = Toolkit.GetBackend (webView)as IWebNavigated;
-				_widget.WebNavigated += web_WebNavigated;
+				IWebNavigated backend = Toolkit.GetBackend (webView)as IWebNavigated;
+				backend.WebNavigated += web_WebNavigated;
 			}
 			else {
 				nativeWindow = new WidgetWithNativeWindow ();

@@ -78,9 +78,9 @@ namespace Solnoria.Launcher.Model
             // position is the first page number in the window. With pageCount 12: selecting 2
             // shows 1..5, 7 shows 5..9, and 11 shows 8..12.
             int position = 0;
-            // This local selectedIndex is the box slot, not the selected-page field; the page
+            // slot is the box position of the next page button; the page
             // buttons take slots 2..6.
-            int selectedIndex = 2;
+            int slot = 2;
             //当前选中页在首尾附近时中间不往前或后取两个
             if (selectPageNum - 3 <= 0)
             {
@@ -108,8 +108,8 @@ namespace Solnoria.Launcher.Model
                     CreateTwoDigitsButton(i.ToString(), pageButton);
                 }
                 hbox.PackStart(pageButton,false,false,0);
-                (hbox[pageButton] as Box.BoxChild).Position = selectedIndex;
-                selectedIndex++;
+                (hbox[pageButton] as Box.BoxChild).Position = slot;
+                slot++;
             }
 
             LauncherButton nextPageButton = new LauncherButton();

@@ -133,10 +133,10 @@ namespace Solnoria.Launcher.Model
         /// <summary>
         /// 设置插件TabView的上角显示的数量.
         /// </summary>
-        /// <param name="num">Number.</param>
-        public void SetTabViewPluginNumber(int num)
+        /// <param name="count">Number.</param>
+        public void SetTabViewPluginNumber(int count)
         {
-            tabTitleBox.SetPluginNumber(num);
+            tabTitleBox.SetPluginNumber(count);
         }
 
 

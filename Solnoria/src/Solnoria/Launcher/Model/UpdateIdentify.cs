@@ -35,17 +35,17 @@ namespace Solnoria.Launcher.Model
                         this.ToolsTime = (string)element.Element("ToolsTime");
                         // DomainUrl goes both ways: a saved value overrides the constant, and
                         // otherwise the current constant is written into the file.
-                        XElement element2 = element.Element("DomainUrl");
-                        if (element2 != null)
+                        XElement domainUrlElement = element.Element("DomainUrl");
+                        if (domainUrlElement != null)
                         {
                             LauncherConsts.DomainUrl = (string)element.Element("DomainUrl");
-                            LauncherConsts.DomainUrl = element2.Value;
+                            LauncherConsts.DomainUrl = domainUrlElement.Value;
                         }
                         else
                         {
-                            element2 = new XElement("DomainUrl");
-                            element2.SetValue(LauncherConsts.DomainUrl);
-                            element.Add(element2);
+                            domainUrlElement = new XElement("DomainUrl");
+                            domainUrlElement.SetValue(LauncherConsts.DomainUrl);
+                            element.Add(domainUrlElement);
                         }
                     }
                     // Saves after the read stream is disposed, so the file is not open twice; the
