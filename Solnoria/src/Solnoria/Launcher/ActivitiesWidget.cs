@@ -85,10 +85,10 @@ namespace Solnoria.Launcher{
 				return string.Empty;
 			}
 
-			if(oldstr.Length<=30){
+			if(oldstr.Length<=LauncherConsts.DefaultMaxLength){
 				return oldstr; 
 			}
-			return oldstr.Substring (0,30) + "...";
+			return oldstr.Substring (0,LauncherConsts.DefaultMaxLength) + "...";
 
 		}
 
