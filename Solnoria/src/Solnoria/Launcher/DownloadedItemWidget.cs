@@ -67,7 +67,7 @@ namespace Solnoria.Launcher
 			installButton.SetPressBack("Solnoria.Launcher.Image.newsPress.png");
 			installButton.SetLableNormalColor(LauncherConsts.MainLeftColor);
 			installButton.SetSize(64, 22);
-			installButton.ButtonReleaseEvent += this.launcherButton_ButtonReleaseEvent;
+			installButton.ButtonReleaseEvent += this.installButton_ButtonReleaseEvent;
 			installButton.SetLabelText(global::Solnoria.MainWindow.language.Install);
 			installButton.SetLabelAlign(0.5f, 0.5f);
 			this.alignment_button.Add(installButton);
@@ -105,7 +105,7 @@ namespace Solnoria.Launcher
 		/// Runs the plugin on button release, so a press that ends outside the button does not
 		/// trigger install.
 		/// </summary>
-		void launcherButton_ButtonReleaseEvent (object o, ButtonReleaseEventArgs args)
+		void installButton_ButtonReleaseEvent (object o, ButtonReleaseEventArgs args)
 		{
 			m_Model.Run ();
 		}

@@ -20,7 +20,7 @@ namespace Solnoria.Launcher
 	{
 		public HttpDownload download;
 		LorreRix.Launcher.Model.LauncherCheckbox startCheckbox;
-		LorreRix.Launcher.Model.LauncherLink stopButton;
+		LorreRix.Launcher.Model.LauncherLink deleteButton;
 		
 		Plugin m_Model;
 
@@ -128,12 +128,12 @@ namespace Solnoria.Launcher
 			alignment_button.BottomPadding = 22;
 			Xwt.Drawing.Image deleteIcon = Gtk.ImageIcon.GetIcon ("Solnoria.Launcher.Image.delete.png");
 			startCheckbox = new LauncherCheckbox("Solnoria.Launcher.Image.pause.png", "Solnoria.Launcher.Image.start.png");
-			stopButton = new LauncherLink(deleteIcon);
+			deleteButton = new LauncherLink(deleteIcon);
 			
 			this.hbox1.PackStart(startCheckbox, false, false, 0);
-			this.hbox1.PackStart(stopButton, false, false, 0);
+			this.hbox1.PackStart(deleteButton, false, false, 0);
 			
-			stopButton.LinkClicked += this.stopButton_LinkClicked;
+			deleteButton.LinkClicked += this.deleteButton_LinkClicked;
 			startCheckbox.Clicked += this.startCheckbox_Clicked;
 			
 			//插件大小
@@ -200,7 +200,7 @@ namespace Solnoria.Launcher
 		/// The download is paused while the dialog is open. On cancel the previous checkbox state
 		/// is restored, which resumes it if it was running.
 		/// </summary>
-		void stopButton_LinkClicked(object sender, LinkClickedEventArgs e)
+		void deleteButton_LinkClicked(object sender, LinkClickedEventArgs e)
 		{
 			var active = startCheckbox.Active;
 			startCheckbox.Active = false;

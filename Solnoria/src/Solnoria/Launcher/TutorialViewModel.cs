@@ -95,9 +95,9 @@ namespace Solnoria.Launcher
             {
                 // Cleared offline so no old URL is kept next to the placeholder image.
                 tutorialUrl = null;
-                Image imgFeedback = new Image();
-                imgFeedback.Pixbuf = Gdk.Pixbuf.LoadFromResource(LauncherConsts.Tutorial404);
-                courseWidget = imgFeedback;
+                Image imgTutorial = new Image();
+                imgTutorial.Pixbuf = Gdk.Pixbuf.LoadFromResource(LauncherConsts.Tutorial404);
+                courseWidget = imgTutorial;
             }
             else
             {
