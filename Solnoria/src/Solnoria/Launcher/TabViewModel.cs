@@ -67,15 +67,15 @@ namespace Solnoria.Launcher
         void InitTabViewModel()
         {
             tabViewModelList = new List<BaseViewModel>();
-            var projectViewModel = new ProjectViewModel { TabTitle = tabGroup.tabTitleBoxList[0] };
-            var sampleViewModel = new SampleViewModel { TabTitle = tabGroup.tabTitleBoxList[1] };
-            var tutorialViewModel = new TutorialViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[2] };
-            var pluginViewModel = new PluginViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[3] };
-            var downloadViewModel = new DownloadViewModel { TabTitle = tabGroup.tabTitleBoxList[4] };
+            var projectViewModel = new ProjectViewModel { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.GameProject] };
+            var sampleViewModel = new SampleViewModel { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Sample] };
+            var tutorialViewModel = new TutorialViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Tutorial] };
+            var pluginViewModel = new PluginViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Plugin] };
+            var downloadViewModel = new DownloadViewModel { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Download] };
             // Builds the download widget now so it receives navigation events before the tab is
             // opened.
             downloadViewModel.Init();
-            var feedbackViewModel = new FeedbackViewModel() { TabTitle = tabGroup.tabTitleBoxList[5] };
+            var feedbackViewModel = new FeedbackViewModel() { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Feedback] };
 
             tabViewModelList.Add(projectViewModel);
             tabViewModelList.Add(sampleViewModel);
