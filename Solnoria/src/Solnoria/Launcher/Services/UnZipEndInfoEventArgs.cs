@@ -4,12 +4,12 @@ namespace Solnoria.Launcher.Services
 {
 	public class UnZipEndInfoEventArgs: EventArgs
 	{
-		public UnZipEndInfoEventArgs (bool isSucceed, string error, string targetPath)
+		public UnZipEndInfoEventArgs (bool isSucceed, string error, string zipFilePath)
 		{
 			IsSucceed = isSucceed;
 			Error = error;
 			// ZipModel passes the archive path here, not the extraction directory.
-			ZipFilePath = targetPath;
+			ZipFilePath = zipFilePath;
 		}
 
 		/// <summary>
