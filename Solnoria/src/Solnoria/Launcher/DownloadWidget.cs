@@ -118,7 +118,7 @@ namespace Solnoria.Launcher
         {
             // Tab 4 is this panel's own tab index, the same value AddDownloadingItem publishes.
             // Only the jump to its second child is handled, and it switches to the finished page.
-            if (args.TabNumber != 4)
+            if (args.TabNumber != (int)DataType.Download)
             {
                 return;
             }
@@ -131,7 +131,7 @@ namespace Solnoria.Launcher
         void infoLink_LinkClicked(object sender, LinkClickedEventArgs e)
         {
             // Jumps to tab 3, child One, which is the target behind the empty-list hint link.
-            TabViewJumpEventArgs args = new TabViewJumpEventArgs(3, TabNumberType.One);
+            TabViewJumpEventArgs args = new TabViewJumpEventArgs((int)DataType.Plugin, TabNumberType.One);
             DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(args);
         }
 
@@ -255,7 +255,7 @@ namespace Solnoria.Launcher
         private void Link_LinkClicked(object sender, LinkClickedEventArgs e)
         {
             // Any sender other than link1 is treated as a click on the finished tab.
-            bool one = sender as LauncherLink == link1 ? true : false;
+            bool one = sender as LauncherLink == link1;
             setCurrentPage(one);
         }
 
@@ -286,14 +286,14 @@ namespace Solnoria.Launcher
         {
             // X is 30 for the first tab and 150 for the second: the 30 px left padding plus one
             // 120 px label width.
-            Gtk.Fixed.FixedChild fl = (Gtk.Fixed.FixedChild)this.fixed3[this.eventbox_line1];
+            Gtk.Fixed.FixedChild lineChild = (Gtk.Fixed.FixedChild)this.fixed3[this.eventbox_line1];
             if (first)
             {
-                fl.X = 30;
+                lineChild.X = 30;
             }
             else
             {
-                fl.X = 150;
+                lineChild.X = 150;
             }
         }
 
@@ -369,7 +369,7 @@ namespace Solnoria.Launcher
             if (DownloadedDic.ContainsKey(model.PluginFullName))//已经下载
             {
                 //转到已经下载页
-                TabViewJumpEventArgs tabArg = new TabViewJumpEventArgs(4, TabNumberType.Two);
+                TabViewJumpEventArgs tabArg = new TabViewJumpEventArgs((int)DataType.Download, TabNumberType.Two);
                 DorreNix.Core.Services.EventsService.GetEvent<TabViewJumpEvent>().Publish(tabArg);
                 return;
             }
@@ -464,13 +464,11 @@ namespace Solnoria.Launcher
             List<Solnoria.Launcher.Model.Plugin> modelList = new List<Solnoria.Launcher.Model.Plugin>();
             foreach (var keyValue in DownloadingDic)
             {
-                Solnoria.Launcher.Model.Plugin item = keyValue.Value.GetModel();
-                modelList.Add(item);
+                modelList.Add(keyValue.Value.GetModel());
             }
             foreach (var keyValue in DownloadedDic)
             {
-                Solnoria.Launcher.Model.Plugin item = keyValue.Value.GetModel();
-                modelList.Add(item);
+                modelList.Add(keyValue.Value.GetModel());
             }
             pluginDownloadModel.SavePluginListInfo(modelList);
         }
@@ -497,9 +495,9 @@ namespace Solnoria.Launcher
         /// </summary>
         public void Refresh()
         {
-            Widget parent = alignment_notebook.Child;
-            alignment_notebook.Remove(parent);
-            alignment_notebook.Add(parent);
+            Widget page = alignment_notebook.Child;
+            alignment_notebook.Remove(page);
+            alignment_notebook.Add(page);
             this.ShowAll();
         }
 

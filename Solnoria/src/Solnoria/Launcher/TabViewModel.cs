@@ -57,25 +57,25 @@ namespace Solnoria.Launcher
             tabGroup.WidthRequest = 190;
 
             this.mainWindow.Vbox_tab.Add(tabGroup);
-            Box.BoxChild child22 = ((Box.BoxChild)(this.mainWindow.Vbox_tab[this.tabGroup]));
+            Box.BoxChild tabGroupChild = ((Box.BoxChild)(this.mainWindow.Vbox_tab[this.tabGroup]));
             // Position 1 places the tab bar second in Vbox_tab.
-            child22.Position = 1;
-            child22.Expand = false;
-            child22.Fill = false;
+            tabGroupChild.Position = 1;
+            tabGroupChild.Expand = false;
+            tabGroupChild.Fill = false;
         }
 
         void InitTabViewModel()
         {
             tabViewModelList = new List<BaseViewModel>();
-            var projectViewModel = new ProjectViewModel { TabTitle = tabGroup.tabTitleBoxList[0] };
-            var sampleViewModel = new SampleViewModel { TabTitle = tabGroup.tabTitleBoxList[1] };
-            var tutorialViewModel = new TutorialViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[2] };
-            var pluginViewModel = new PluginViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[3] };
-            var downloadViewModel = new DownloadViewModel { TabTitle = tabGroup.tabTitleBoxList[4] };
+            var projectViewModel = new ProjectViewModel { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.GameProject] };
+            var sampleViewModel = new SampleViewModel { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Sample] };
+            var tutorialViewModel = new TutorialViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Tutorial] };
+            var pluginViewModel = new PluginViewModel(webViewModel) { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Plugin] };
+            var downloadViewModel = new DownloadViewModel { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Download] };
             // Builds the download widget now so it receives navigation events before the tab is
             // opened.
             downloadViewModel.Init();
-            var feedbackViewModel = new FeedbackViewModel() { TabTitle = tabGroup.tabTitleBoxList[5] };
+            var feedbackViewModel = new FeedbackViewModel() { TabTitle = tabGroup.tabTitleBoxList[(int)DataType.Feedback] };
 
             tabViewModelList.Add(projectViewModel);
             tabViewModelList.Add(sampleViewModel);
@@ -154,7 +154,7 @@ namespace Solnoria.Launcher
             // tabViewType still holds the previous tab here, so that tab's native web view is
             // detached before the switch.
             tabViewModelList[(int)tabViewType].RemoveFromSuperview();
-            (mainWindow.Eventbox_Content as Widget).Show();
+            mainWindow.Eventbox_Content.Show();
             // Set before the red dot is cleared and the widget is fetched, so the calls below go
             // to the new tab.
             tabViewType = (DataType)(e.SelectedIndex);

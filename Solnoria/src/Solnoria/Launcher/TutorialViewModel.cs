@@ -70,9 +70,9 @@ namespace Solnoria.Launcher
                 return;
             if (webViewModel != null && webViewModel.view != null)
             {
-                NSView superView = (webViewModel.view as NSView).Superview;
+                NSView superView = webViewModel.view.Superview;
                 superView.Window.MakeFirstResponder(superView);
-                (webViewModel.view as NSView).RemoveFromSuperview();
+                webViewModel.view.RemoveFromSuperview();
             }
         }
 
@@ -87,18 +87,17 @@ namespace Solnoria.Launcher
 
         Gtk.Widget GetTutorialWrapper()
         {
-            var eventCache = EventCache.Instance;
             // Logs a tutorial visit every time the widget is built, which happens on every tab
             // switch.
-            eventCache.AddFunctionCall(new FeatureInfo("Launcher", "Tutorial", true));
+            EventCache.Instance.AddFunctionCall(new FeatureInfo("Launcher", "Tutorial", true));
 
             if (MainWindow.IsNetwork == false)
             {
                 // Cleared offline so no old URL is kept next to the placeholder image.
                 tutorialUrl = null;
-                Image imgFeedback = new Image();
-                imgFeedback.Pixbuf = Gdk.Pixbuf.LoadFromResource(LauncherConsts.Tutorial404);
-                courseWidget = imgFeedback;
+                Image imgTutorial = new Image();
+                imgTutorial.Pixbuf = Gdk.Pixbuf.LoadFromResource(LauncherConsts.Tutorial404);
+                courseWidget = imgTutorial;
             }
             else
             {

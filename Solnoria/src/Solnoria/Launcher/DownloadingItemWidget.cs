@@ -20,7 +20,7 @@ namespace Solnoria.Launcher
 	{
 		public HttpDownload download;
 		LorreRix.Launcher.Model.LauncherCheckbox startCheckbox;
-		LorreRix.Launcher.Model.LauncherLink stopButton;
+		LorreRix.Launcher.Model.LauncherLink deleteButton;
 		
 		Plugin m_Model;
 
@@ -79,8 +79,7 @@ namespace Solnoria.Launcher
 				return string.Empty;
 			}
 			string[] nameArr = imageUrl.Split('/');
-			string path = System.IO.Path.Combine (LauncherConsts.AssetStoreImagePath, nameArr[nameArr.Length-1]);
-			return path;
+			return System.IO.Path.Combine (LauncherConsts.AssetStoreImagePath, nameArr[nameArr.Length-1]);
 		}
 		
 		/// <summary>
@@ -91,8 +90,7 @@ namespace Solnoria.Launcher
 				return string.Empty;
 			}
 			string[] nameArr = downloadUrl.Split('/');
-			string path = System.IO.Path.Combine (LauncherConsts.SolnoriaStorePath, nameArr[nameArr.Length-1]);
-			return path;
+			return System.IO.Path.Combine (LauncherConsts.SolnoriaStorePath, nameArr[nameArr.Length-1]);
 		}
 		
 		void InitWidget()
@@ -128,14 +126,14 @@ namespace Solnoria.Launcher
 			
 			alignment_button.TopPadding = 22;
 			alignment_button.BottomPadding = 22;
-			Xwt.Drawing.Image image = Gtk.ImageIcon.GetIcon ("Solnoria.Launcher.Image.delete.png");
+			Xwt.Drawing.Image deleteIcon = Gtk.ImageIcon.GetIcon ("Solnoria.Launcher.Image.delete.png");
 			startCheckbox = new LauncherCheckbox("Solnoria.Launcher.Image.pause.png", "Solnoria.Launcher.Image.start.png");
-			stopButton = new LauncherLink(image);
+			deleteButton = new LauncherLink(deleteIcon);
 			
 			this.hbox1.PackStart(startCheckbox, false, false, 0);
-			this.hbox1.PackStart(stopButton, false, false, 0);
+			this.hbox1.PackStart(deleteButton, false, false, 0);
 			
-			stopButton.LinkClicked += this.stopButton_LinkClicked;
+			deleteButton.LinkClicked += this.deleteButton_LinkClicked;
 			startCheckbox.Clicked += this.startCheckbox_Clicked;
 			
 			//插件大小
@@ -202,7 +200,7 @@ namespace Solnoria.Launcher
 		/// The download is paused while the dialog is open. On cancel the previous checkbox state
 		/// is restored, which resumes it if it was running.
 		/// </summary>
-		void stopButton_LinkClicked(object sender, LinkClickedEventArgs e)
+		void deleteButton_LinkClicked(object sender, LinkClickedEventArgs e)
 		{
 			var active = startCheckbox.Active;
 			startCheckbox.Active = false;
@@ -281,8 +279,7 @@ namespace Solnoria.Launcher
 		/// becomes 0.45.
 		/// </summary>
 		void updateProgress(float fraction, float totalSize, string speed="0KB/s") {
-			float fractionS = fraction / 100f;
-			this.progressbar3.Fraction = fractionS;
+			this.progressbar3.Fraction = fraction / 100f;
 			label_size.Text = getSizeStr(fraction, totalSize, speed);
 			m_Model.PluginFraction = fraction;
 			m_Model.PluginSize = totalSize;
@@ -290,10 +287,9 @@ namespace Solnoria.Launcher
 		/// <summary>
 		/// Example: Fraction 45 and size 20 give "9.00 MB/20MB   0KB/s".
 		/// </summary>
-		string getSizeStr(float Fraction, float size, string speed) {
-			float downloadSize = Fraction * size / 100f;
-			string result = String.Format("{0:0.00} MB/", downloadSize) + Math.Round(size, 2).ToString()+"MB"+ "   " + speed;
-			return result;
+		string getSizeStr(float fraction, float size, string speed) {
+			float downloadSize = fraction * size / 100f;
+			return String.Format("{0:0.00} MB/", downloadSize) + Math.Round(size, 2).ToString()+"MB"+ "   " + speed;
 		}
 
 		void download_HttpDownLoadEndInfoEvent (object sender, HttpDownLoadEndInfoEventArgs e)
@@ -328,8 +324,7 @@ namespace Solnoria.Launcher
 			if (oldstr.Length <= 10) {
 				return oldstr;
 			}
-			string showstr = oldstr.Substring(0, 10);
-			return showstr + "...";
+			return oldstr.Substring(0, 10) + "...";
 		}
 
 		public Solnoria.Launcher.Model.Plugin GetModel()
