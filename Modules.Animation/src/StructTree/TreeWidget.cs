@@ -128,10 +128,9 @@ namespace Modules.Animation.StructTree
 			cellRendererName.EditingCanceled += cellRendererName_EditingCanceled;
 
 			WidgetEvent += TreeWidget_WidgetEvent;
-			// Drives the slow second click that starts a rename. It uses the same 550 ms as
-			// ranameWaitTime.
+			// Drives the slow second click that starts a rename, ranameWaitTime (550 ms) after it.
 			timer = new System.Timers.Timer ();
-			timer.Interval = 550.0;
+			timer.Interval = ranameWaitTime;
 			timer.Elapsed += timer_Elapsed;
 
 
@@ -156,9 +155,9 @@ namespace Modules.Animation.StructTree
 		[GLib.ConnectBefore]
 		void TreeWidget_ButtonPressEvent (object o, ButtonPressEventArgs args)
 		{
-			// ModifierIsNone is set while a key with modifiers is held. A click on empty space
+			// isModifierHeld is set while a key with modifiers is held. A click on empty space
 			// then clears both the selection and the rename target.
-			if (!ModifierIsNone) {
+			if (!isModifierHeld) {
 				TreePath path;
 				int x = (int)args.Event.X;
 				int y = (int)args.Event.Y;
@@ -628,10 +627,9 @@ namespace Modules.Animation.StructTree
 			TreePath path;
 			if (!GetPathAtPos (x, y, out path))
 				return null;
-			TreeIter cNodeIter;
-			Model.GetIter (out cNodeIter, path);
-			AbstractNodeObject cNode = Model.GetValue (cNodeIter, 0) as AbstractNodeObject;
-			return cNode;
+			TreeIter iter;
+			Model.GetIter (out iter, path);
+			return Model.GetValue (iter, 0) as AbstractNodeObject;
 		}
 
 		public void ScrollToPath (TreePath path)
@@ -671,7 +669,7 @@ namespace Modules.Animation.StructTree
 		#endregion
 
 		[CommandHandler (DorreNix.Core.Commands.CmdEnum.InternalRename)]
-		void RenameCmdFramd_Execute ()
+		void RenameCmd_Execute ()
 		{
 			if (SelectedParentObjects.Count != 1)
 				return;
@@ -797,14 +795,14 @@ namespace Modules.Animation.StructTree
 					break;
 				}
 
-				var CurrSelectObject = selectedItems.FirstOrDefault () as VisualObject;
-				if (CurrSelectObject == null)
+				var currSelectObject = selectedItems.FirstOrDefault () as VisualObject;
+				if (currSelectObject == null)
 					return;
 
 				// The first release on an object only records it. A later single click on the name
 				// of the same object starts the rename delay.
-				if (SelectedObject == null || (!SelectedObject.Equals (CurrSelectObject))) {
-					SelectedObject = CurrSelectObject;
+				if (SelectedObject == null || (!SelectedObject.Equals (currSelectObject))) {
+					SelectedObject = currSelectObject;
 				} else if (IsClickCellName(((Gdk.EventButton)args.Event))) {
 					timer.Start ();
 				}
@@ -825,7 +823,7 @@ namespace Modules.Animation.StructTree
 		void timer_Elapsed (object sender, ElapsedEventArgs e)
 		{
 			GLib.Timeout.Add (0, () => {
-				RenameCmdFramd_Execute ();
+				RenameCmd_Execute ();
 				timer.Stop ();
 				return false;
 			});
@@ -922,19 +920,19 @@ namespace Modules.Animation.StructTree
 		protected override bool OnDragDrop (Gdk.DragContext context, int x, int y, uint time_)
 		{
 			using (CompositeTask.Run ("DragDrop", null)) {
-				object obj = context.GetDragData ();
-				var movedDragData = obj as ResourceInfoDragData;
+				object droppedData = context.GetDragData ();
+				var movedDragData = droppedData as ResourceInfoDragData;
 				if (movedDragData != null) {
 					// A resource drop is handled only when it holds at least two items. A single
 					// item returns false without finishing the drag.
 					if (movedDragData.Items.Count <= 1) return false;
 					OnResourceInfoDrop (GetNodeAtPoint (x, y), movedDragData);
 				}
-				var innerDragData = obj as DragData;
+				var innerDragData = droppedData as DragData;
 				if (innerDragData != null) {
 					OnInnerDrop (innerDragData, x, y, time_);
 				}
-				var dragData = obj as ModelDragData;
+				var dragData = droppedData as ModelDragData;
 				if (dragData != null) {
 					using (CompositeTask.Run (AnimationLibInfo.AddNodeHistory, SelectService.Instance)) {
 						OnToolPanelDrop (dragData, x, y, time_);
@@ -1038,7 +1036,7 @@ namespace Modules.Animation.StructTree
 				}
 
 
-				var speriteDragData = context.GetDragData () as ResourceInfoDragData;
+				var spriteDragData = context.GetDragData () as ResourceInfoDragData;
 				var nodeDragData = context.GetDragData () as ModelDragData;
 				#region MyRegion
 				CellRenderHelper.HoverdItem = null;
@@ -1059,7 +1057,7 @@ namespace Modules.Animation.StructTree
 					} else {
 						targetNode.Parent.DragOver (e);
 					}
-				} else if (speriteDragData != null) {
+				} else if (spriteDragData != null) {
 					// An image series may only be dropped into a sprite row, never before or after
 					// one. It must hold at least two items, and all of them must be images or
 					// plist images.
@@ -1068,12 +1066,12 @@ namespace Modules.Animation.StructTree
 						Gdk.Drag.Status (context, 0, time_);
 						return result;
 					}
-					if (speriteDragData.Items.Count <= 1) {
+					if (spriteDragData.Items.Count <= 1) {
 						Gdk.Drag.Status (context, 0, time_);
 						return result;
 					}
 
-					foreach (var item in speriteDragData.Items) {
+					foreach (var item in spriteDragData.Items) {
 						if (item == null || (!(item is ImageFile) && !(item is PlistImageFile))) {
 							Gdk.Drag.Status (context, 0, time_);
 							return result;
@@ -1159,13 +1157,13 @@ namespace Modules.Animation.StructTree
 
 		#region keyAction
 
-		bool ModifierIsNone = false;
+		bool isModifierHeld = false;
 		bool keyPressed = false;
 		protected override bool OnKeyPressEvent (Gdk.EventKey evnt)
 		{
 			// Records that a modifier is held; the flag is cleared on a release with no modifiers.
 			if (!(evnt.State == Gdk.ModifierType.None))
-				ModifierIsNone = true;
+				isModifierHeld = true;
 			// Auto-repeat sends many presses before one release. Only the first opens the
 			// composite task, which the release closes, so repeated presses count as one undo
 			// step.
@@ -1210,7 +1208,7 @@ namespace Modules.Animation.StructTree
 		{
 
 			if (evnt.State == Gdk.ModifierType.None)
-				ModifierIsNone = false;
+				isModifierHeld = false;
 			if (keyPressed)
 				Services.TaskService.EndCompositeTask ();
 			keyPressed = false;
