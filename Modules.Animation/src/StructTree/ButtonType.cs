@@ -9,12 +9,10 @@ namespace Modules.Animation.StructTree
 {
     /// <summary>
     /// 状态按钮类型
+    /// Kinds of per-row state button in the tree: expand, visibility and lock toggles.
     /// </summary>
     public enum ButtonType
     {
-        /// <summary>
-        /// Kinds of per-row state button in the tree: expand, visibility and lock toggles.
-        /// </summary>
         Expanded,
         Visible,
         Locked
