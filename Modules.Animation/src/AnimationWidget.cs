@@ -329,10 +329,10 @@ namespace Modules.Animation
             autoKeyBtn_Toggled(autoKeyBtn, null);
             OnionPreNum.Value = TimelineActionManager.Instance.OnionPreSkinNum;
             OnionSuffNum.Value = TimelineActionManager.Instance.OnionSuffSkinNum;
-            bool enabled_ = TimelineActionManager.Instance.OnionSkinEnable;
-            OnionEnable.Active = enabled_;
-            panelHeader.OnionSkinEnable = enabled_;
-            Onionops.Sensitive = enabled_;
+            bool enabled = TimelineActionManager.Instance.OnionSkinEnable;
+            OnionEnable.Active = enabled;
+            panelHeader.OnionSkinEnable = enabled;
+            Onionops.Sensitive = enabled;
             // OnionAddKey_Toggled returns on selfValue, so this adds or removes no onion key;
             // CurrFrameChange_CheckOnionKey then reloads the state from the manager.
             OnionKeyframe.Active = false;
@@ -351,7 +351,7 @@ namespace Modules.Animation
 
             alignment.Add(button_AddFrame);
             hbox_topTools.Add(alignment);
-            Gtk.Box.BoxChild boxChild = ((Gtk.Box.BoxChild)(hbox_topTools[alignment]));
+            Gtk.Box.BoxChild boxChild = (Gtk.Box.BoxChild)hbox_topTools[alignment];
             // Position 0 puts the add-frame button before the auto-key checkbox.
             boxChild.Position = 0;
             boxChild.Expand = false;
@@ -617,10 +617,10 @@ namespace Modules.Animation
         /// </summary>
         void OnionEnable_Toggled(object sender, EventArgs e)
         {
-            bool enabled_ = (sender as CheckButton).Active;
-            TimelineActionManager.Instance.OnionSkinEnable = enabled_;
-            panelHeader.OnionSkinEnable = enabled_;
-            Onionops.Sensitive = enabled_;
+            bool enabled = (sender as CheckButton).Active;
+            TimelineActionManager.Instance.OnionSkinEnable = enabled;
+            panelHeader.OnionSkinEnable = enabled;
+            Onionops.Sensitive = enabled;
             CurrFrameChange_CheckOnionKey();
             panelHeader.QueueDraw();
         }
@@ -650,9 +650,9 @@ namespace Modules.Animation
         {
             if (selfValue)
                 return;
-            bool enabled_ = (sender as CheckButton).Active;
+            bool enabled = (sender as CheckButton).Active;
             int frame = TimelineActionManager.Instance.CurrentFrameIndex;
-            if (enabled_)
+            if (enabled)
                 TimelineActionManager.Instance.AddOnionKeyFrame(frame);
             else
                 TimelineActionManager.Instance.RemoveOnionKeyFrame(frame);

@@ -29,7 +29,7 @@ namespace Modules.Animation
 		private Gtk.EntryIntEx entryStartFrame = new Gtk.EntryIntEx(){MinValue=0,MaxValue=10000,WidthRequest=80,CanFocus=true,IsInteger=true};
 		private Gtk.EntryIntEx entryEndFrame = new Gtk.EntryIntEx(){MinValue=0,MaxValue=10000,WidthRequest=80,CanFocus=true,IsInteger=true};
         
-		private bool isOkClilked = false;
+		private bool isOkClicked = false;
 
 		private List<string> existsAnimateNames;
 
@@ -39,7 +39,7 @@ namespace Modules.Animation
         
         public bool IsOkClicked
 		{
-			get{return isOkClilked;}
+			get{return isOkClicked;}
 		}
 
 		/// <summary>
@@ -246,8 +246,7 @@ namespace Modules.Animation
 		{
 		
 			// Both frame entries must hold digits; int.Parse throws on empty text.
-			AnimationInfo newInfo = new AnimationInfo(entry_name.Text, int.Parse(entryStartFrame.Text), int.Parse(entryEndFrame.Text));
-            return newInfo;
+			return new AnimationInfo(entry_name.Text, int.Parse(entryStartFrame.Text), int.Parse(entryEndFrame.Text));
 		}
         
         private void InitValue(int start, int end)
@@ -366,7 +365,7 @@ namespace Modules.Animation
             string error = AnimationNameDetection();
             if (string.IsNullOrEmpty(error))
             {
-				isOkClilked = true;
+				isOkClicked = true;
 				// The flag is set before destruction is scheduled 100 ms later.
 				GLib.Timeout.Add(100, DestoryTimeout);
             }
