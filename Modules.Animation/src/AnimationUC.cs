@@ -203,12 +203,10 @@ namespace Modules.Animation
                 // highlighted on the last frame when play stops.
                 AnimationWidget.TreeWidget.UnselectAll();
 
-                int time = 10;
-
                 // While playing, the panel is redrawn every 10 ms. Once playback stops, the final
                 // Pause(false) and returning false remove the timer, so every timer this handler
                 // adds ends itself after one stop.
-                GLib.Timeout.Add((uint)time, new GLib.TimeoutHandler(() =>
+                GLib.Timeout.Add(10, () =>
                 {
                     ReDraw();
                     
@@ -218,7 +216,7 @@ namespace Modules.Animation
                         return false;
                     }
                     return true;
-                }));
+                });
             }
 
         }
@@ -255,7 +253,6 @@ namespace Modules.Animation
         private List<VisualObject> GetSelectedObjectList()
         {
             var selectedObjectList = new List<VisualObject>();
-            var treeSelectedNodes = AnimationWidget.TreeWidget.SelectedItems;
             List<VisualObject> parentSelectedObjectList = AnimationWidget.TreeWidget.SelectedParentObjects;
             foreach (var parentObject in parentSelectedObjectList)
             {
@@ -307,7 +304,6 @@ namespace Modules.Animation
             if (childObjects == null)
                 return;
 
-            var tmpList = new List<VisualObject>();
             if (rootObject is CanvasObject)
             {
                 if (rootObject.IsSelected && selectedObjectList.Count == 1)
@@ -343,7 +339,7 @@ namespace Modules.Animation
         #region delete frame
         [CommandHandler(CmdEnum.DeleteFrame)]
         [CommandHandler(CmdEnum.DeleteObject)]
-        void DeleteFramd_Execute()
+        void DeleteFrame_Execute()
         {
             var selectedObjectList = GetSelectedObjectList();
 
@@ -370,7 +366,7 @@ namespace Modules.Animation
 
         #region copy frame
         [CommandHandler(CmdEnum.Copy)]
-        void CopyFramd_Execute()
+        void CopyFrame_Execute()
         {
             var selectedObjectList = GetSelectedObjectList();
 
@@ -387,7 +383,7 @@ namespace Modules.Animation
 
         #region cut frame
         [CommandHandler(CmdEnum.Cut)]
-        void CutFramd_Execute()
+        void CutFrame_Execute()
         {
             var selectedObjectList = GetSelectedObjectList();
 
@@ -404,7 +400,7 @@ namespace Modules.Animation
 
         #region paste frame
         [CommandHandler(CmdEnum.Paste)]
-        void PasteFramd_Execute()
+        void PasteFrame_Execute()
         {
             eventAggregator.GetEvent<PasteVisualObjectsEvent>().Publish(null);
         }
@@ -467,7 +463,7 @@ namespace Modules.Animation
 
         public void ExpandToNode(ITimeline node)
         {
-            TreePath path = (TreePath)StructTreeModel.Instance.GetItemFilteredPath(node);
+            TreePath path = StructTreeModel.Instance.GetItemFilteredPath(node);
             AnimationWidget.TreeWidget.ExpandToPath(path);
         }
 
@@ -475,7 +471,7 @@ namespace Modules.Animation
         {
             // The node's row must already be in the model; the timeline is inserted at position 0
             // under it, ahead of any child node rows.
-            TreeIter parentIter = (TreeIter)StructTreeModel.Instance.GetItemIter(timeline.Node);
+            TreeIter parentIter = StructTreeModel.Instance.GetItemIter(timeline.Node);
             StructTreeModel.Instance.InsertWithValues(parentIter, 0, timeline);
 
             if (addTimelineToAction)
@@ -506,7 +502,7 @@ namespace Modules.Animation
             AbstractNodeObject node = sender as AbstractNodeObject;
             // A property name with no matching public property gives null here, and that null is
             // what the frame type check receives.
-            PropertyInfo NodePropertyInfo = node.GetType().GetProperty(e.PropertyName);
+            PropertyInfo nodePropertyInfo = node.GetType().GetProperty(e.PropertyName);
             switch (e.PropertyName)
             {
                 case "CanEdit":
@@ -520,7 +516,7 @@ namespace Modules.Animation
 
             // Only properties the frame type manager accepts can get a frame; other property
             // changes stop after the tree redraw.
-            bool isCanCreateFrame = FrameTypeManager.Instance.CanCreateFrame(NodePropertyInfo);
+            bool isCanCreateFrame = FrameTypeManager.Instance.CanCreateFrame(nodePropertyInfo);
             if (isCanCreateFrame)
             {
                 DorreNix.Model.ViewModel.Frame frame = null;
@@ -531,7 +527,7 @@ namespace Modules.Animation
                     TimelineActionManager.Instance.CurrentFrameIndex;
 
                 Timeline timeline =
-                    TimelineAction.GetNodeTimeline(node, NodePropertyInfo, createIfNotExist);
+                    TimelineAction.GetNodeTimeline(node, nodePropertyInfo, createIfNotExist);
 
                 if (timeline != null)
                 {
@@ -574,7 +570,7 @@ namespace Modules.Animation
             TimelineActionManager.Instance.ReCalcDuration();
         }
 
-        void OnTimlineCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        void OnTimelineCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // A Replace change carries both new and old timelines, so both branches can run for
             // one event.
@@ -608,7 +604,7 @@ namespace Modules.Animation
         private void RegisterNodeEvent(AbstractNodeObject node)
         {
             node.Children.CollectionChanged += OnObjectChildrenChanged;
-            node.Timelines.CollectionChanged += OnTimlineCollectionChanged;
+            node.Timelines.CollectionChanged += OnTimelineCollectionChanged;
             node.PropertyChanged += node_PropertyChanged;
 
             //Append to tree model
@@ -647,7 +643,7 @@ namespace Modules.Animation
             }
 
             node.Children.CollectionChanged -= OnObjectChildrenChanged;
-            node.Timelines.CollectionChanged -= OnTimlineCollectionChanged;
+            node.Timelines.CollectionChanged -= OnTimelineCollectionChanged;
             node.PropertyChanged -= node_PropertyChanged;
 
             //Remove from tree model
@@ -707,13 +703,13 @@ namespace Modules.Animation
 
             List<VisualObject> selectedParentNodes = AnimationWidget.TreeWidget.SelectedParentObjects;
 
-            var eventt = eventAggregator.GetEvent<SelectedVisualObjectsChangeEvent>();
+            var selectionEvent = eventAggregator.GetEvent<SelectedVisualObjectsChangeEvent>();
             // Unsubscribing around the publish stops this panel's own handler from receiving the
             // selection it just sent; without it the tree would be cleared and reselected in a
             // loop with itself.
-            eventt.Unsubscribe(OnSelectedVisualObjectChange);
-            eventt.Publish(new SelectedVisualObjectsChangeEventArgs(selectedNodes, selectedParentNodes, false));
-            eventt.Subscribe(OnSelectedVisualObjectChange);
+            selectionEvent.Unsubscribe(OnSelectedVisualObjectChange);
+            selectionEvent.Publish(new SelectedVisualObjectsChangeEventArgs(selectedNodes, selectedParentNodes, false));
+            selectionEvent.Subscribe(OnSelectedVisualObjectChange);
         }
 
         private void OnSelectedVisualObjectChange(SelectedVisualObjectsChangeEventArgs nodes)
