@@ -82,7 +82,6 @@ namespace Modules.Animation.Panel
             // OnCurrentFrameIndexChanged or RenderFrame.
             cellRendererTimeline.Width = 10000;
 
-            Widget parent = this.Parent;
             timelineColumn.PackStart(cellRendererTimeline, true);
             timelineColumn.SetCellDataFunc(cellRendererTimeline, CellRendererTimeline.RendererTimeline);
 
@@ -202,10 +201,10 @@ namespace Modules.Animation.Panel
         /// </summary>
         public void ClearSelectFrames()
         {
-            ((DorreNix.UndoManager.ITaskService)Services.TaskService).Enable = false;
+            Services.TaskService.Enable = false;
             choosingHandler.Clear();
             UpdateEasingPanel();
-            ((DorreNix.UndoManager.ITaskService)Services.TaskService).Enable = true;
+            Services.TaskService.Enable = true;
         }
 
         internal void UpdateEasingPanel()
@@ -244,9 +243,8 @@ namespace Modules.Animation.Panel
                         }
                         else
                         {
-                            foreach (Timeline children in (itemInstance as AbstractNodeObject).Timelines)
+                            foreach (Timeline timeline in (itemInstance as AbstractNodeObject).Timelines)
                             {
-                                Timeline timeline = children;
                                 Frame frame = timeline.GetTimelineFrameAtIndex(currentIndex, true);
                                 //此时找到的可能是意外更改的帧（插入），故需要刷新属性
                                 frame.UpdateProperty(timeline.Node);
@@ -283,9 +281,8 @@ namespace Modules.Animation.Panel
                     }
                     else
                     {
-                        foreach (Timeline children in (itemInstance as AbstractNodeObject).Timelines)
+                        foreach (Timeline timeline in (itemInstance as AbstractNodeObject).Timelines)
                         {
-                            Timeline timeline = children;
                             Frame frame = timeline.GetTimelineFrameAtIndex(currentIndex, true);
                             //此时找到的可能是意外更改的帧（插入），故需要刷新属性
                             frame.UpdateProperty(timeline.Node);
@@ -325,7 +322,7 @@ namespace Modules.Animation.Panel
         {
             // Dragging within 16px of the right edge scrolls there. If the view could not move,
             // the column is widened by 16px, one frame, at a time.
-            if (currentMousePoint.X > VisibleRect.Right - 16)
+            if (currentMousePoint.X > VisibleRect.Right - Consts.FRAME_SPACE)
             {
                 ScrollToPoint(currentMousePoint.X, VisibleRect.Top);
                 if (Hadjustment.Value == VisibleRect.Left || Hadjustment.Value == 0)
@@ -333,7 +330,7 @@ namespace Modules.Animation.Panel
                     // A MinWidth of -1 means unset in Gtk, so it is seeded from the visible width
                     // before it is incremented.
                     if (TimelineColumn.MinWidth == -1) TimelineColumn.MinWidth = VisibleRect.Width;
-                    TimelineColumn.MinWidth += 16;
+                    TimelineColumn.MinWidth += Consts.FRAME_SPACE;
                 }
             }
         }
@@ -401,7 +398,7 @@ namespace Modules.Animation.Panel
                     // = 48px wide.
                     int rectX = TimelineHelper.GetPositionAtIndex(minIndex) - 8;
                     //一个index 渲染 16px
-                    int rectWidth = 16 * (maxIndex - minIndex + 1);
+                    int rectWidth = Consts.FRAME_SPACE * (maxIndex - minIndex + 1);
                     cr.SetSourceRGBA(0, 0, 0, 0.3);
                     cr.Rectangle(rectX, area.Y, rectWidth, area.Height);
                     cr.Fill ();
@@ -467,7 +464,7 @@ namespace Modules.Animation.Panel
                 TimelineColumn.MinWidth = x + 4;
             }
             // 进入这里表明肯定是可见的，所以，在外层方法中，会每次先计算边界部分，后再进入中间不需要重新计算的逻辑中
-            frame.Rect = new Gdk.Rectangle(x - 2, area.Y + (area.Height - 16) / 2, 4, 16);
+            frame.Rect = new Gdk.Rectangle(x - 2, area.Y + (area.Height - Consts.FRAME_HEIGHT) / 2, Consts.FRAME_WIDTH, Consts.FRAME_HEIGHT);
             if (frame.Select)
                 cr.SetColor(Consts.COLOR_FRAME_SELECTED);
             else
@@ -560,7 +557,7 @@ namespace Modules.Animation.Panel
             int maxVisibleIndex = start + (int)Hadjustment.PageSize + 1;
             //保证可见的index是5的倍数
             int renderPosition = start - start % 80;
-            renderPosition += 16;
+            renderPosition += Consts.LINE_START_X;
             int renderCount = TimelineHelper.GetIndexAtPosition(renderPosition);
             int currentIndex = TimelineActionManager.Instance.CurrentFrameIndex;
             cr.SetColor(Consts.COLOR_FRAME_INDEX);
@@ -573,7 +570,7 @@ namespace Modules.Animation.Panel
                     cr.LineTo(renderPosition, VisibleRect.Height);
                 }
                 //渲染开始，下一次渲染间隔16， 渲染计数，用于：1.记录出现的刻度数量b,%b == 0 时，加长该刻度
-                renderPosition += 16;
+                renderPosition += Consts.LINE_SPACING;
                 renderCount++;
             }
             cr.Stroke();
@@ -774,7 +771,7 @@ namespace Modules.Animation.Panel
         }
 
         [CommandHandler(GlobalCommand.TweenFrameCmd)]
-        private void TweenFramd_Execute()
+        private void TweenFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
@@ -793,7 +790,7 @@ namespace Modules.Animation.Panel
         }
 
         [CommandHandler(GlobalCommand.CancelTweenCmd)]
-        private void CancelTweenFramd_Execute()
+        private void CancelTweenFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
@@ -809,7 +806,7 @@ namespace Modules.Animation.Panel
         }
 
         [CommandHandler(GlobalCommand.AddFrameCmd)]
-        private void AddFramd_Execute()
+        private void AddFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
@@ -821,7 +818,7 @@ namespace Modules.Animation.Panel
 
         [CommandHandler(GlobalCommand.DeleteCmd)]
         [CommandHandler(GlobalCommand.Delete)]
-        private void DeleteFramd_Execute()
+        private void DeleteFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
@@ -831,7 +828,7 @@ namespace Modules.Animation.Panel
         }
 
         [CommandHandler(GlobalCommand.Copy)]
-        private void CopyFramd_Execute()
+        private void CopyFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
@@ -841,7 +838,7 @@ namespace Modules.Animation.Panel
         }
 
         [CommandHandler(GlobalCommand.Cut)]
-        private void CutFramd_Execute()
+        private void CutFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
@@ -852,7 +849,7 @@ namespace Modules.Animation.Panel
         }
 
         [CommandHandler(GlobalCommand.Paste)]
-        private void PasteFramd_Execute()
+        private void PasteFrame_Execute()
         {
             using (DorreNix.UndoManager.CompositeTask.Run("TimelinePanel_Menu", null))
             {
