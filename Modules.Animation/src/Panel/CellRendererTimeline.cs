@@ -1,6 +1,7 @@
 using DorreNix.Model.Interface;
 using Gtk;
 using Modules.Animation.StructTree;
+using Modules.Animation.Model;
 
 namespace Modules.Animation.Panel
 {
@@ -25,14 +26,14 @@ namespace Modules.Animation.Panel
 
 		public static void RendererTimeline (TreeViewColumn column, CellRenderer cell, TreeModel model, TreeIter iter)
 		{
-			((CellRendererTimeline)cell).item = model.GetValue (iter, 0) as ITimeline;
+			((CellRendererTimeline)cell).item = model.GetValue (iter, (int)StructColNumber.Instance) as ITimeline;
 		}
 
 		public override void GetSize (Widget widget, ref Gdk.Rectangle cell_area, out int x_offset, out int y_offset, out int width, out int height)
 		{
 			x_offset = y_offset = 0;
 			width = Width;
-			height = 20;
+			height = Consts.TREE_ROW_HEIGHT;
 		}
 
 		protected override void Render (Gdk.Drawable window, Widget widget, Gdk.Rectangle background_area, Gdk.Rectangle cell_area, Gdk.Rectangle expose_area, CellRendererState flags)

@@ -60,9 +60,9 @@ namespace Modules.Animation.StructTree
         /// </summary>
         public void UpdateButtonCheckState(TreeModel model, TreeIter iter)
         {
-            AbstractNodeObject _item = model.GetValue(iter, 0) as AbstractNodeObject;
+            AbstractNodeObject node = model.GetValue(iter, (int)StructColNumber.Instance) as AbstractNodeObject;
 
-            if (_item == null)
+            if (node == null)
             {
                 this.Pixbuf = null;
                 return;
@@ -75,25 +75,25 @@ namespace Modules.Animation.StructTree
             switch (ButtonType)
             {
                 case ButtonType.Expanded:
-                    if (_item.Parent == null)
+                    if (node.Parent == null)
                     {
                         this.Pixbuf = null;
                         return;
                     }
-                    isChecked = _item.IsExpanded;
+                    isChecked = node.IsExpanded;
                     break;
                 case ButtonType.Visible:
-                    isChecked = _item.Visible;
+                    isChecked = node.Visible;
                     break;
                 case ButtonType.Locked:
-                    if (_item.Parent == null)
+                    if (node.Parent == null)
                     {
                         this.Pixbuf = null;
                         return;
                     }
                     // Lock shows pressed while CanEdit is true, i.e. the icon tracks editability
                     // rather than lockedness.
-                    isChecked = _item.CanEdit;
+                    isChecked = node.CanEdit;
                     break;
             }
 
@@ -152,7 +152,7 @@ namespace Modules.Animation.StructTree
             TreeIter iter;
             tree.Model.GetIter(out iter, path);
 
-            var item = tree.Model.GetValue(iter, 0) as AbstractNodeObject;
+            var item = tree.Model.GetValue(iter, (int)StructColNumber.Instance) as AbstractNodeObject;
 
             if (item == null)
                 return;
@@ -251,7 +251,7 @@ namespace Modules.Animation.StructTree
                     TreeIter iter;
                     tree.Model.GetIter(out iter, paths[i]);
 
-                    items[i] = tree.Model.GetValue(iter, 0) as AbstractNodeObject;
+                    items[i] = tree.Model.GetValue(iter, (int)StructColNumber.Instance) as AbstractNodeObject;
                 }
 
                 foreach (var item in items)
@@ -286,7 +286,7 @@ namespace Modules.Animation.StructTree
             TreeIter iter;
             tree.Model.GetIter(out iter, clickedPath);
 
-            var item = tree.Model.GetValue(iter, 0) as AbstractNodeObject;
+            var item = tree.Model.GetValue(iter, (int)StructColNumber.Instance) as AbstractNodeObject;
 
             if (item == null)
                 return result;
@@ -307,7 +307,7 @@ namespace Modules.Animation.StructTree
         public static void RendererButton(TreeViewColumn column, CellRenderer cell, TreeModel model, TreeIter iter)
         {
             var r = cell as CellRenderButton;
-            r.item = model.GetValue(iter, 0) as DorreNix.Model.Interface.ITimeline;
+            r.item = model.GetValue(iter, (int)StructColNumber.Instance) as DorreNix.Model.Interface.ITimeline;
             r.UpdateButtonCheckState(model, iter);
         }
 
@@ -315,7 +315,7 @@ namespace Modules.Animation.StructTree
         {
             base.GetSize(widget, ref cell_area, out x_offset, out y_offset, out width, out height);
             // Forces a fixed 20 px row height to match the other renderers.
-            height = 20;
+            height = Consts.TREE_ROW_HEIGHT;
         }
 
         protected override void Render(Drawable window, Widget widget, Rectangle background_area, Rectangle cell_area, Rectangle expose_area, CellRendererState flags)

@@ -23,7 +23,7 @@ namespace Modules.Animation.StructTree
         public static void RendererName(TreeViewColumn column, CellRenderer cell, TreeModel model, TreeIter iter)
         {
             var r = cell as CellRendererName;
-            r.item = model.GetValue(iter, 0) as DorreNix.Model.Interface.ITimeline;
+            r.item = model.GetValue(iter, (int)StructColNumber.Instance) as DorreNix.Model.Interface.ITimeline;
 
             // Anything not an AbstractNodeObject is treated as a Timeline; any other row type
             // would make timeline null.
@@ -52,7 +52,7 @@ namespace Modules.Animation.StructTree
         public override void GetSize(Widget widget, ref Gdk.Rectangle cell_area, out int x_offset, out int y_offset, out int width, out int height)
         {
             base.GetSize(widget, ref cell_area, out x_offset, out y_offset, out width, out height);
-            height = 20;
+            height = Consts.TREE_ROW_HEIGHT;
             // Reporting zero width keeps long names from widening the column; the text is clipped
             // to whatever space the column gives.
             width = 0;

@@ -16,6 +16,7 @@ using DorreNix.Model.ViewModel;
 using DragTargetType = Gtk.DragTargetType;
 using Frame = DorreNix.Model.ViewModel.Frame;
 using Modules.Communal.Render.Model;
+using Modules.Animation.Model;
 using Modules.Animation.Event;
 using MonoDevelop.Components.Commands;
 using System.Timers;
@@ -308,7 +309,7 @@ namespace Modules.Animation.StructTree
 			TreeIter iter;
 			Model.GetIter (out iter, path);
 
-			var node = Model.GetValue (iter, 0) as ITimeline;
+			var node = Model.GetValue (iter, (int)StructColNumber.Instance) as ITimeline;
 			if (node is VisualObject)
 				return (node as VisualObject).CanEdit;
 
@@ -340,7 +341,7 @@ namespace Modules.Animation.StructTree
 				TreeIter iter;
 				Model.GetIter (out iter, path);
 
-				var selectedItem = Model.GetValue (iter, 0) as ITimeline;
+				var selectedItem = Model.GetValue (iter, (int)StructColNumber.Instance) as ITimeline;
 				var timeline = selectedItem as VisualObject ?? (selectedItem as Timeline).Node;
 				if (timeline != null) {
 					// When several rows are selected, rows whose object has OperationFlag None are
@@ -439,7 +440,7 @@ namespace Modules.Animation.StructTree
 				TreeIter iter;
 				if (model.GetIter (out iter, path)) {
 
-					var node = model.GetValue (iter, 0) as AbstractNodeObject;
+					var node = model.GetValue (iter, (int)StructColNumber.Instance) as AbstractNodeObject;
 					if (node != null && nodeList.Contains (node)) {
 						if (firstNodePath == null)
 							firstNodePath = path.Copy ();
@@ -629,7 +630,7 @@ namespace Modules.Animation.StructTree
 				return null;
 			TreeIter iter;
 			Model.GetIter (out iter, path);
-			return Model.GetValue (iter, 0) as AbstractNodeObject;
+			return Model.GetValue (iter, (int)StructColNumber.Instance) as AbstractNodeObject;
 		}
 
 		public void ScrollToPath (TreePath path)
