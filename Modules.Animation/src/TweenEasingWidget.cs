@@ -356,20 +356,20 @@ namespace Modules.Animation
             bool isPresetTypeToEasingType = false;
             if (0 == tabType) {
                 if (isCustomType) return;
-                // Leaving preset 0 counts as a linear switch and raises EasingLinerSwichEvent once
+                // Leaving preset Liner counts as a linear switch and raises EasingLinerSwichEvent once
                 // the frames are updated.
-                if (EasingData.TweenType == (TweenType)0)
+                if (EasingData.TweenType == TweenType.Liner)
                     isPresetTypeToEasingType = true;
                 // Fewer than four points cannot describe the cubic curve, so a default 0,0 / 0,0 /
                 // 1,1 / 1,1 point set is made; otherwise the existing points are kept and only the
                 // type becomes custom.
                 if (EasingData.PropPoints.Count() < 4) ClearValuesInCustom();
-                else EasingData.TweenType = (TweenType)(-1);
+                else EasingData.TweenType = TweenType.Custom;
             } else if (1 == tabType)
             {
                 if (!isCustomType) return;
 
-                EasingData.TweenType =(TweenType) 0;
+                EasingData.TweenType = TweenType.Liner;
                 isPresetTypeToEasingType = true;
             }
             // false keeps UpdateView from setting the tab again while this tab change is being
@@ -380,7 +380,7 @@ namespace Modules.Animation
 
         }
         /// <summary>
-        /// Raised only when the easing moves to or from TweenType 0.
+        /// Raised only when the easing moves to or from TweenType.Liner.
         /// </summary>
         private void EasingLinerSwichedHandler() {
             if (EasingLinerSwichEvent != null)
@@ -389,7 +389,7 @@ namespace Modules.Animation
             }
         }
         private bool IsCustomType() {
-            return (int)EasingData.TweenType == -1;
+            return EasingData.TweenType == TweenType.Custom;
         }
         /// <summary>
         /// isActiveFromSelf is true when the change did not come from the tabs, so the matching tab
@@ -404,7 +404,7 @@ namespace Modules.Animation
                 // fixed curve ends.
                 if (EasingData != null && EasingData.PropPoints.Count() >= 4)
                 {
-                    posx1.Value = (float)EasingData.PropPoints.ElementAt(1).X;
+                    posx1.Value = EasingData.PropPoints.ElementAt(1).X;
                     posy1.Value = EasingData.PropPoints.ElementAt(1).Y;
                     posx2.Value = EasingData.PropPoints.ElementAt(2).X;
                     posy2.Value = EasingData.PropPoints.ElementAt(2).Y;
@@ -437,20 +437,19 @@ namespace Modules.Animation
                 }
                 else
                 {
-                    TreeModelForeachFunc traverser = new TreeModelForeachFunc(TraverseRows);
-                    presetliststore.Foreach(traverser);
+                    presetliststore.Foreach(TraverseRows);
                 }
             }
         }
         private void ClearValuesInCustom() {
             // The default custom curve runs from 0,0 to 1,1 with the control points on the ends,
             // which draws a straight line.
-            EasingData = new EasingValue((TweenType)(-1), new List<DorreNix.Model.PointF>() { new DorreNix.Model.PointF(0, 0), new DorreNix.Model.PointF(0, 0), new DorreNix.Model.PointF(1, 1), new DorreNix.Model.PointF(1, 1) });
+            EasingData = new EasingValue(TweenType.Custom, new List<DorreNix.Model.PointF>() { new DorreNix.Model.PointF(0, 0), new DorreNix.Model.PointF(0, 0), new DorreNix.Model.PointF(1, 1), new DorreNix.Model.PointF(1, 1) });
         }
         private void ClearInCustom() {
-         EasingData = new EasingValue((TweenType)(-1));
+         EasingData = new EasingValue(TweenType.Custom);
         }
-        private void ClearValuesInPreset() { EasingData = new EasingValue((TweenType)10000); }
+        private void ClearValuesInPreset() { EasingData = new EasingValue(TweenType.TweenNone); }
         protected override bool OnButtonPressEvent(EventButton evnt)
         {
 
@@ -467,8 +466,8 @@ namespace Modules.Animation
         private bool TraverseRows(TreeModel model, TreePath path, TreeIter iter)
         {
             string tween = model.GetValue(iter, 1) as string;
-            string existTwnee = EasingData.TweenType.ToString();
-            if (tween.Equals(existTwnee))
+            string existTween = EasingData.TweenType.ToString();
+            if (tween.Equals(existTween))
             {
                 isSelectedFromValue = true;
                 presetListView.Selection.SelectIter(iter);
@@ -492,13 +491,13 @@ namespace Modules.Animation
                 // at 0.
                 Enum.TryParse(name, false, out selectTweenType);
 
-                // True if the type was 0 before or is 0 after, so moving into or out of type 0
+                // True if the type was Liner before or is Liner after, so moving into or out of Liner
                 // raises the linear-switch event.
-                bool b =  EasingData.TweenType == (TweenType)0;
+                bool linerSwitched =  EasingData.TweenType == TweenType.Liner;
                 EasingData.TweenType = selectTweenType;
-                b |= EasingData.TweenType == (TweenType)0;
+                linerSwitched |= EasingData.TweenType == TweenType.Liner;
                 UpdateFrame();
-                if (b) EasingLinerSwichedHandler();
+                if (linerSwitched) EasingLinerSwichedHandler();
             }
         }
         #endregion
@@ -516,8 +515,8 @@ namespace Modules.Animation
         {
             using (Cairo.Context cr = Gdk.CairoHelper.Create(easingCureDraw.GdkWindow))
             {
-                double width = (double)area.Width - 2 * drawRectBorder;
-                double height = (double)area.Height - 2 * drawRectBorder;
+                double width = area.Width - 2 * drawRectBorder;
+                double height = area.Height - 2 * drawRectBorder;
                 DrawGrid(cr, width, height);
                 if (EasingData == null ||  EasingData.PropPoints.Count() < 4) return;
                 // During a drag the control points keep the pixel values set by the motion
