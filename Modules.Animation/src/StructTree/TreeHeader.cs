@@ -112,9 +112,9 @@ namespace Modules.Animation.StructTree
 			w2.Position = 1;
 			w2.Expand = false;
 			
-			Xwt.Drawing.Image ImagepauseBtn = ImageIcon.GetIcon ("Modules.Animation.images.pause.png");
-			Xwt.Drawing.Image ImageplayBtn = ImageIcon.GetIcon ("Modules.Animation.images.play.png");
-			this.playBtn = new IconToggleButton (ImageplayBtn, ImagepauseBtn);
+			Xwt.Drawing.Image pauseImage = ImageIcon.GetIcon ("Modules.Animation.images.pause.png");
+			Xwt.Drawing.Image playImage = ImageIcon.GetIcon ("Modules.Animation.images.play.png");
+			this.playBtn = new IconToggleButton (playImage, pauseImage);
 			this.playBtn.TooltipMarkup = "播放或暂停当前动画\n快捷键:F5";
 			this.playBtn.Name = "playBtn";
 			this.hbox2.Add (this.playBtn);
@@ -138,9 +138,9 @@ namespace Modules.Animation.StructTree
 			w5.Position = 4;
 			w5.Expand = false;
 			
-			Xwt.Drawing.Image ImageloopedBtn = ImageIcon.GetIcon ("Modules.Animation.images.unloop.png");
-			Xwt.Drawing.Image ImageloopBtn = ImageIcon.GetIcon ("Modules.Animation.images.loop.png");
-			this.loopBtn = new IconToggleButton (ImageloopBtn, ImageloopedBtn);
+			Xwt.Drawing.Image unloopImage = ImageIcon.GetIcon ("Modules.Animation.images.unloop.png");
+			Xwt.Drawing.Image loopImage = ImageIcon.GetIcon ("Modules.Animation.images.loop.png");
+			this.loopBtn = new IconToggleButton (loopImage, unloopImage);
 			this.loopBtn.TooltipMarkup = "当前动画是否是循环的";
 			this.loopBtn.Name = "loopBtn";
 			this.hbox2.Add (this.loopBtn);
@@ -222,23 +222,23 @@ namespace Modules.Animation.StructTree
 			// stack a second renderer.
 			this.animationListCmbx.Clear();
 			
-			ObservableCollection<AnimationInfo> AnimationInfoList = TimelineActionManager.Instance.GetAnimationInfoList ();
-            if (AnimationInfoList == null) return;
+			ObservableCollection<AnimationInfo> animationInfoList = TimelineActionManager.Instance.GetAnimationInfoList ();
+            if (animationInfoList == null) return;
 			
 			// Columns are name, two ints that are always 0 here, and the AnimationInfo itself
 			// (ObjectCloumn = 3).
 			liststore = new Gtk.ListStore(typeof (string), typeof (int), typeof (int), typeof (AnimationInfo));
 			animationListCmbx.Model = liststore;
 			
-			CellAnimationInfoColor cbrdr = new CellAnimationInfoColor();
-			this.animationListCmbx.PackStart(cbrdr, true);
-			this.animationListCmbx.AddAttribute(cbrdr, "text", TreeHeader.NameCloumn);
-			this.animationListCmbx.AddAttribute(cbrdr, "user-cell-data", TreeHeader.ObjectCloumn);
+			CellAnimationInfoColor infoRenderer = new CellAnimationInfoColor();
+			this.animationListCmbx.PackStart(infoRenderer, true);
+			this.animationListCmbx.AddAttribute(infoRenderer, "text", TreeHeader.NameCloumn);
+			this.animationListCmbx.AddAttribute(infoRenderer, "user-cell-data", TreeHeader.ObjectCloumn);
 			
 			// The "ALL" row has no AnimationInfo, so picking it reads null and clears the active
 			// range. It sits at index 0, so every range sits one row below its list index.
 			liststore.AppendValues ("-- ALL --", 0, 0);
-            foreach (AnimationInfo info in AnimationInfoList)
+            foreach (AnimationInfo info in animationInfoList)
             {
                 string disPlayName = GetAnimationDisplayText(info);
 				liststore.AppendValues (disPlayName, 0, 0, info);
@@ -247,25 +247,25 @@ namespace Modules.Animation.StructTree
 			// While this flag is set, the Changed handler skips removing the handler from the old
 			// active info. Callers that swap the list remove it themselves first.
 			isInitAnimationList = true;
-			AnimationInfo ActivedAniInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
+			AnimationInfo activedAniInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
 			
 			// The row index is the list index plus one for the "ALL" row. If no name matches, the
 			// loop leaves Count, the extra increment gives Count + 1, and this falls back to row
 			// 0.
 			int activeIndex = 0;
-			if(ActivedAniInfo != null)
+			if(activedAniInfo != null)
 			{
-				string ActivededAniName = ActivedAniInfo.Name;
-				foreach (AnimationInfo info in AnimationInfoList) 
+				string activedAniName = activedAniInfo.Name;
+				foreach (AnimationInfo info in animationInfoList) 
 				{
-					if (info.Name == ActivededAniName) 
+					if (info.Name == activedAniName) 
 					{
 						break;
 					}
 					activeIndex++;		
 				}
 				activeIndex++;		
-				if(activeIndex > AnimationInfoList.Count) activeIndex = 0;
+				if(activeIndex > animationInfoList.Count) activeIndex = 0;
 			}
 			animationListCmbx.Active = activeIndex;
 			isInitAnimationList = false;
@@ -274,10 +274,10 @@ namespace Modules.Animation.StructTree
 		private void InitTimelineSpeedUC ()
 		{
 			// Speed 0.5 gives 30.0, shown as 30. See FpsConvertorOffset for how fractions round.
-			float lvalue = TimelineActionManager.Instance.Speed  * 60f;
-            int tempValue = (int)lvalue;
-            if (lvalue - tempValue>FpsConvertorOffset) tempValue++;
-            this.timelineFpsEntry.Value = tempValue;
+			float fps = TimelineActionManager.Instance.Speed  * 60f;
+            int shownFps = (int)fps;
+            if (fps - shownFps>FpsConvertorOffset) shownFps++;
+            this.timelineFpsEntry.Value = shownFps;
 		}
 		
 		
@@ -319,10 +319,10 @@ namespace Modules.Animation.StructTree
 			// Defaults to the whole timeline's Duration. An active range replaces it with that
 			// range's end.
 			int maxFrameIndex = TimelineActionManager.Instance.Duration;
-			AnimationInfo aInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
+			AnimationInfo activeInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
 			
-			if (aInfo != null) {
-				maxFrameIndex = aInfo.EndIndex;
+			if (activeInfo != null) {
+				maxFrameIndex = activeInfo.EndIndex;
 			}
 
 			TimelineActionManager.Instance.CurrentFrameIndex = maxFrameIndex;
@@ -333,10 +333,10 @@ namespace Modules.Animation.StructTree
 			// Without an active range this jumps to frame 0, otherwise to the range start.
 			int minFrameIndex = 0;
 			
-			AnimationInfo aInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
+			AnimationInfo activeInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
 			
-			if (aInfo != null) {
-				minFrameIndex = aInfo.StartIndex;
+			if (activeInfo != null) {
+				minFrameIndex = activeInfo.StartIndex;
 			}
 			
 			TimelineActionManager.Instance.CurrentFrameIndex = minFrameIndex;
@@ -394,26 +394,26 @@ namespace Modules.Animation.StructTree
 			int maxFrameIndex = TimelineActionManager.Instance.Duration;	
 			
 			ObservableCollection<AnimationInfo> aniInfoList = TimelineActionManager.Instance.GetAnimationInfoList();
-			ManageAnimationListDialog aACDialog = new ManageAnimationListDialog (aniInfoList, maxFrameIndex);
-			aACDialog.Run ();
+			ManageAnimationListDialog manageDialog = new ManageAnimationListDialog (aniInfoList, maxFrameIndex);
+			manageDialog.Run ();
 			
-			if(aACDialog.IsOkClicked)
+			if(manageDialog.IsOkClicked)
 			{
-				ObservableCollection<AnimationInfo> OldAnimationInfoList = TimelineActionManager.Instance.GetAnimationInfoList();
+				ObservableCollection<AnimationInfo> oldAnimationInfoList = TimelineActionManager.Instance.GetAnimationInfoList();
 				// The handler must come off the current info before the list is rebuilt.
 				// InitAnimationListUC sets isInitAnimationList, so the change it triggers will not
 				// remove it.
 				if(TimelineActionManager.Instance.ActivedAnimationInfo != null)
 				{
-					TimelineActionManager.Instance.ActivedAnimationInfo.AnimationInfoChanged -= new AnimationInfoChangedHandler(RefreshCurrentAnimationDisplay);	
+					TimelineActionManager.Instance.ActivedAnimationInfo.AnimationInfoChanged -= RefreshCurrentAnimationDisplay;	
 				}
                 // The same collection instance is cleared and refilled, so holders of the
                 // manager's list see the new contents.
-                OldAnimationInfoList.Clear();
-				List<AnimationInfo> aniInfos = aACDialog.GetManagerAnimationList ();
+                oldAnimationInfoList.Clear();
+				List<AnimationInfo> aniInfos = manageDialog.GetManagerAnimationList ();
 				foreach (AnimationInfo animationInfo in aniInfos)
 				{
-					OldAnimationInfoList.Add(animationInfo);
+					oldAnimationInfoList.Add(animationInfo);
 				}
 				
 				InitAnimationListUC ();
@@ -435,17 +435,17 @@ namespace Modules.Animation.StructTree
 			int maxFrameIndex = TimelineActionManager.Instance.Duration;	
 			int currentFrameIndex = TimelineActionManager.Instance.CurrentFrameIndex;
 			
-			CreateAnimationInfoDlg aiDialog = new CreateAnimationInfoDlg (names, currentFrameIndex, maxFrameIndex);
+			CreateAnimationInfoDlg createDialog = new CreateAnimationInfoDlg (names, currentFrameIndex, maxFrameIndex);
 			// Run returns at every OK, also at one the dialog refuses for its name; the dialog then
 			// stays open and is run again.
-			while (aiDialog.Run () == (int)ResponseType.Ok && !aiDialog.IsOkClicked) {
+			while (createDialog.Run () == (int)ResponseType.Ok && !createDialog.IsOkClicked) {
 			}
 			
-			if (aiDialog.IsOkClicked)
+			if (createDialog.IsOkClicked)
 			{
-				AnimationInfo newAInfo = aiDialog.CreateAnimationInfo();
-				animationInfoList.Add (newAInfo);
-				liststore.AppendValues (this.GetAnimationDisplayText(newAInfo), 0, 0, newAInfo);
+				AnimationInfo newInfo = createDialog.CreateAnimationInfo();
+				animationInfoList.Add (newInfo);
+				liststore.AppendValues (this.GetAnimationDisplayText(newInfo), 0, 0, newInfo);
 				// The new item is last in the list, and the "ALL" row shifts it to index Count.
 				animationListCmbx.Active = animationInfoList.Count;
 				SetDocumentDirty ();
@@ -468,13 +468,13 @@ namespace Modules.Animation.StructTree
             AnimationInfo oldAnimationInfo = TimelineActionManager.Instance.ActivedAnimationInfo;
 			
 			if (!isInitAnimationList) {
-				if (oldAnimationInfo != null) oldAnimationInfo.AnimationInfoChanged -= new AnimationInfoChangedHandler (RefreshCurrentAnimationDisplay);
+				if (oldAnimationInfo != null) oldAnimationInfo.AnimationInfoChanged -= RefreshCurrentAnimationDisplay;
 			}
 			
 			TimelineActionManager.Instance.ActivedAnimationInfo = activeAnimationInfo;
 			
 			if (activeAnimationInfo != null)
-				TimelineActionManager.Instance.ActivedAnimationInfo.AnimationInfoChanged += new AnimationInfoChangedHandler (RefreshCurrentAnimationDisplay);
+				TimelineActionManager.Instance.ActivedAnimationInfo.AnimationInfoChanged += RefreshCurrentAnimationDisplay;
 				
 			NotifyActiedAnimationChanged();
 		}	
