@@ -111,28 +111,28 @@ namespace Modules.Animation.Panel
             cr.SetColor(Consts.COLOR_FRAME_INDEX);
             cr.SetFontSize(11.0);
 
-            int FrameIndex = 0;
+            int frameIndex = 0;
             while (x <= area.Right)
             {
                 if (x >= area.Left)
                 {
                     // The current frame gets no tick here. RenderCurentIndex draws its label and
                     // line in a different colour.
-                    if (FrameIndex != currentIndex)
+                    if (frameIndex != currentIndex)
                     {
                         // Every fifth frame gets a number and a half-height tick. Other frames get
                         // a quarter-height tick.
-                        if (FrameIndex % 5 == 0)
+                        if (frameIndex % 5 == 0)
                         {
-                            string frameIndexStr = FrameIndex.ToString();
+                            string frameIndexStr = frameIndex.ToString();
                             // idea from http://www.gtkforums.com/viewtopic.php?t=3960
 
                             TextExtents te = cr.TextExtents (frameIndexStr);
                             // This centres the label on the tick. For a text width of 13, the
                             // label starts 6 pixels left of x.
-                            double xDrge = te.Width -1;
+                            double labelWidth = te.Width -1;
 
-                            cr.MoveTo(x - xDrge / 2d, y / 2 - 3);
+                            cr.MoveTo(x - labelWidth / 2d, y / 2 - 3);
                             cr.ShowText(frameIndexStr);
 
                             cr.MoveTo(x, y / 2);
@@ -146,7 +146,7 @@ namespace Modules.Animation.Panel
 
                         cr.Stroke();
 
-						if(isOnionSkinEnable && TimelineActionManager.Instance.IsFrameOnionKey(FrameIndex))
+						if(isOnionSkinEnable && TimelineActionManager.Instance.IsFrameOnionKey(frameIndex))
 						{
 							cr.SetColor(Consts.COLOR_ONION_KEYFRAME_INDEX);
 							SignOnionKeyAt(cr, x);
@@ -156,7 +156,7 @@ namespace Modules.Animation.Panel
                     }
                 }
                 x += Consts.LINE_SPACING;
-                FrameIndex++;
+                frameIndex++;
             }
         }
 		
@@ -177,10 +177,10 @@ namespace Modules.Animation.Panel
             string currentIndexString = currentIndex.ToString();
 
             TextExtents te = cr.TextExtents (currentIndexString);
-            double xDrge = te.Width -1;
+            double labelWidth = te.Width -1;
 
             cr.SetColor(Consts.COLOR_CURRENT_FRAME_INDEX);
-            cr.MoveTo(x - xDrge/2, y / 2 - 5);
+            cr.MoveTo(x - labelWidth/2, y / 2 - 5);
             cr.ShowText(currentIndexString);
 
             cr.MoveTo(x, y / 2);
