@@ -19,8 +19,8 @@ namespace Modules.Animation
 		/// </summary>
 		private const int MAXVALUE = 10000;
 		private TreeViewColumn nameColumn;
-		private TreeViewColumn StartFrameColumn;
-		private TreeViewColumn EndFrameColumn;
+		private TreeViewColumn startFrameColumn;
+		private TreeViewColumn endFrameColumn;
 		private TreeCellRendererText cellRendererName;
 		private TreeCellRendererText cellRendererStartFrame;
 		private TreeCellRendererText cellRendererEndFrame;
@@ -56,8 +56,8 @@ namespace Modules.Animation
 			this.Name = "DarkTreeView";
 			this.maxFrameNumber = maxFrameNumber;
 			nameColumn = new TreeViewColumn();
-			StartFrameColumn = new TreeViewColumn();
-			EndFrameColumn = new TreeViewColumn();
+			startFrameColumn = new TreeViewColumn();
+			endFrameColumn = new TreeViewColumn();
 			cellRendererName = new TreeCellRendererText();
 			cellRendererName.ActionColumnType = ActionColumnType.ActionName;
 			nameColumn.PackStart(cellRendererName, false);
@@ -69,27 +69,27 @@ namespace Modules.Animation
 
 			cellRendererStartFrame = new TreeCellRendererText();
 			cellRendererStartFrame.ActionColumnType = ActionColumnType.StartFrame;
-			StartFrameColumn.PackStart(cellRendererStartFrame, false);
-			StartFrameColumn.AddAttribute(cellRendererStartFrame, "text", startFrameColumnID);
-			StartFrameColumn.MinWidth = 85;
-			StartFrameColumn.Title = LanguageInfo.Animation_StratFrame;
-			StartFrameColumn.Alignment = 0.05F;
+			startFrameColumn.PackStart(cellRendererStartFrame, false);
+			startFrameColumn.AddAttribute(cellRendererStartFrame, "text", startFrameColumnID);
+			startFrameColumn.MinWidth = 85;
+			startFrameColumn.Title = LanguageInfo.Animation_StratFrame;
+			startFrameColumn.Alignment = 0.05F;
 
 			cellRendererEndFrame = new TreeCellRendererText();
 			cellRendererEndFrame.ActionColumnType = ActionColumnType.EndFrame;
-			EndFrameColumn.PackStart(cellRendererEndFrame, false);
-			EndFrameColumn.AddAttribute(cellRendererEndFrame, "text", endFrameColumnID);
-			EndFrameColumn.MinWidth = 85;
-			EndFrameColumn.Title = LanguageInfo.Animation_EndFrame;
-			EndFrameColumn.Alignment = 0.05F;
+			endFrameColumn.PackStart(cellRendererEndFrame, false);
+			endFrameColumn.AddAttribute(cellRendererEndFrame, "text", endFrameColumnID);
+			endFrameColumn.MinWidth = 85;
+			endFrameColumn.Title = LanguageInfo.Animation_EndFrame;
+			endFrameColumn.Alignment = 0.05F;
 
 
 
 			AppendColumn(nameColumn);
 
-			AppendColumn(StartFrameColumn);
+			AppendColumn(startFrameColumn);
 
-			AppendColumn(EndFrameColumn);
+			AppendColumn(endFrameColumn);
 		
 						
 			this.Model = store;
@@ -102,8 +102,7 @@ namespace Modules.Animation
 		private bool TreeSelectionFunc(TreeSelection selection, TreeModel model, TreePath path, bool path_currently_selected)
 		{
 			//不要让第一行被选中，第一行是时间轴。
-			bool isSelect = GetIsLock(path);
-			return isSelect;  
+			return GetIsLock(path);
 		}
 		private bool GetIsLock(TreePath path)
 		{
@@ -111,11 +110,11 @@ namespace Modules.Animation
 			//return false 不允许状态改变
 			TreeIter iter;
 			this.Model.GetIter(out iter, path);
-			TreeIter iter2 = TreeIter.Zero;
-			this.Model.GetIterFirst(out iter2);
+			TreeIter firstIter = TreeIter.Zero;
+			this.Model.GetIterFirst(out firstIter);
 
 			//path路径第一个iter对应的设为不可选取，其他的可以选取
-			if (iter.Equals(iter2))
+			if (iter.Equals(firstIter))
 			{
 				return false;
 			}
@@ -251,11 +250,11 @@ namespace Modules.Animation
 		
 		void currentLabelEditable_Changed(object sender, EventArgs e)
 		{
-			Entry o = sender as Entry;
-			if(!IsNumber(o.Text)) 
-				o.Text = oldValue;
+			Entry entry = sender as Entry;
+			if(!IsNumber(entry.Text)) 
+				entry.Text = oldValue;
 			else
-				oldValue = o.Text;
+				oldValue = entry.Text;
 		}
 
 		private void SetNewText(TreeCellRendererText selectItem)
@@ -353,8 +352,8 @@ namespace Modules.Animation
 			bool isStoreHaveName = false;
 			store.Foreach((m, p, i) =>
 			{
-			    object newValue = store.GetValue(i, nameColumnID);
-			    if (newName == newValue.ToString())
+			    object rowName = store.GetValue(i, nameColumnID);
+			    if (newName == rowName.ToString())
 			    {
 					isStoreHaveName = true;
 			        return true;
