@@ -78,7 +78,7 @@ namespace Modules.Animation
 
 		private void InitEvent()
 		{
-			this.DeleteEvent += new Gtk.DeleteEventHandler(this.CreateSerialFrameDlg_DeleteEvent);
+			this.DeleteEvent += this.CreateSerialFrameDlg_DeleteEvent;
 		}
 
 		/// <summary>

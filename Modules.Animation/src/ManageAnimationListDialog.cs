@@ -13,7 +13,7 @@ namespace Modules.Animation
 	public partial class ManageAnimationListDialog : Gtk.Dialog
 	{
 		/// <summary>
-		/// Unused in the shown code; new items set StartIndex to 0 directly.
+		/// The frame a new range starts at.
 		/// </summary>
 		private const int defaultStartFrame = 0;
 
@@ -25,7 +25,7 @@ namespace Modules.Animation
 		{
 			get
 			{
-				return isOkClilked;
+				return isOkClicked;
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace Modules.Animation
 		private int maxFrameNumber;
 		private IconButton button_delete;
 		private IconButton button_add;
-		private bool isOkClilked = false;
+		private bool isOkClicked = false;
 		private List<AnimationInfo> animationmanagerlist = new List<AnimationInfo>();
 
 		public ManageAnimationListDialog()
@@ -83,19 +83,18 @@ namespace Modules.Animation
 
 		private void InitEvent()
 		{
-			button_add.Clicked += new EventHandler<ButtonReleaseEventArgs>(button_add_Clicked);
-			button_delete.Clicked += new EventHandler<ButtonReleaseEventArgs>(button_delete_Clicked);
-			buttonOk.Clicked += new EventHandler(button_ok_Clicked);
+			button_add.Clicked += button_add_Clicked;
+			button_delete.Clicked += button_delete_Clicked;
+			buttonOk.Clicked += button_ok_Clicked;
 
-			buttonCancel.Clicked += new EventHandler(buttonCancel_Clicked);
-			this.DeleteEvent += new DeleteEventHandler(ManageAnimationListDialog_DeleteEvent);
+			buttonCancel.Clicked += buttonCancel_Clicked;
+			this.DeleteEvent += ManageAnimationListDialog_DeleteEvent;
 		}
 
 		private AnimationInfo GetNewActionItem()
 		{
 			// New range spans the whole timeline, from frame 0 to maxFrameNumber.
-			AnimationInfo item = new AnimationInfo { Name = GetDefaultActionName(), StartIndex = 0, EndIndex = maxFrameNumber };
-			return item;
+			return new AnimationInfo { Name = GetDefaultActionName(), StartIndex = defaultStartFrame, EndIndex = maxFrameNumber };
 		}
 
 		private void InitView()
@@ -160,7 +159,7 @@ namespace Modules.Animation
 			TreeIter iter;
 			TreePath path = rows[0];
 			treeView.store.GetIter(out iter, path);
-			AnimationInfo item = treeView.store.GetValue(iter, 3) as AnimationInfo;
+			AnimationInfo item = treeView.store.GetValue(iter, treeView.actionInfoColumn) as AnimationInfo;
 			// The row is removed from the store and the list together, keeping both in the same
 			// order.
 			treeView.store.Remove(ref iter);
@@ -182,13 +181,13 @@ namespace Modules.Animation
 				TreeIter iter = TreeIter.Zero;
 				TreePath path = rows[0];
 				treeView.store.GetIter(out iter, path);
-				AnimationInfo temitem = treeView.store.GetValue(iter, 3) as AnimationInfo;
+				AnimationInfo selectedItem = treeView.store.GetValue(iter, treeView.actionInfoColumn) as AnimationInfo;
 				// The new item goes right after the selected one in both the list and the store,
 				// keeping their indices matched.
-				index = animationmanagerlist.IndexOf(temitem) + 1;
+				index = animationmanagerlist.IndexOf(selectedItem) + 1;
 				// The new range starts where the selected one ends, e.g. after 10..30 it becomes
 				// 30..maxFrameNumber.
-				item.StartIndex = temitem.EndIndex;
+				item.StartIndex = selectedItem.EndIndex;
 				// A start past the last frame is reset to the end frame, so start never exceeds
 				// end.
 				if (item.StartIndex > maxFrameNumber)
@@ -223,7 +222,7 @@ namespace Modules.Animation
 		void button_ok_Clicked(object sender, EventArgs e)
 		{
 			// Flag is set before Destroy so IsOkClicked is true afterwards.
-			isOkClilked = true;
+			isOkClicked = true;
 			this.Destroy();
 		}
 	}
