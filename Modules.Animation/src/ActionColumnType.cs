@@ -2,13 +2,11 @@ namespace Modules.Animation
 {
     /// <summary>
     /// Action列表点的类型
+    /// Each member names one column kind of the action list: the action's name, its start frame
+    /// and its end frame.
     /// </summary>
     public enum ActionColumnType
     {
-        /// <summary>
-        /// Each member names one column kind of the action list: the action's name, its start frame
-        /// and its end frame.
-        /// </summary>
         ActionName,
         StartFrame,
         EndFrame

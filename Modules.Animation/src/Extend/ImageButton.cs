@@ -57,7 +57,7 @@ namespace Modules.Animation.Extend
         /// </summary>
         protected override bool OnExposeEvent(EventExpose evnt)
         {
-            bool tmp = base.OnExposeEvent(evnt);
+            bool baseResult = base.OnExposeEvent(evnt);
 
             // Nothing extra is drawn until both names have been set; until then only the base
             // button appears.
@@ -100,7 +100,7 @@ namespace Modules.Animation.Extend
                 }
             }
             // Returns the base result so the default expose handling is kept.
-            return tmp;
+            return baseResult;
         }
 
         /// <summary>

@@ -28,15 +28,15 @@ namespace Modules.Animation.StructTree
 
         protected override void Render(Gdk.Drawable window, Gtk.Widget widget, Gdk.Rectangle background_area, Gdk.Rectangle cell_area, Gdk.Rectangle expose_area, Gtk.CellRendererState flags)
         {
-            var _animationInfo = UserCellData as DorreNix.Model.ViewModel.AnimationInfo;
+            var animationInfo = UserCellData as DorreNix.Model.ViewModel.AnimationInfo;
 
-            if (_animationInfo != null)
+            if (animationInfo != null)
             {
                 // The swatch is offset 2 px right and 3 px down from the background area's corner,
                 // so with 20 px rows it sits centered vertically.
                 using (Cairo.Context g = Gdk.CairoHelper.Create(window))
                 {
-                    g.SetColor(_animationInfo.RenderColor);
+                    g.SetColor(animationInfo.RenderColor);
                     g.Rectangle(background_area.X + 2, background_area.Y + 3, 15, 15);
                     g.Fill();
                 }
