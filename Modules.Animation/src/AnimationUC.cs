@@ -712,7 +712,7 @@ namespace Modules.Animation
             selectionEvent.Subscribe(OnSelectedVisualObjectChange);
         }
 
-        private void OnSelectedVisualObjectChange(SelectedVisualObjectsChangeEventArgs nodes)
+        private void OnSelectedVisualObjectChange(SelectedVisualObjectsChangeEventArgs args)
 		{
 			// Tree selection callbacks are switched off while selection is rebuilt from the
 			// canvas, and switched back on further down; an early return between the two would
@@ -720,7 +720,7 @@ namespace Modules.Animation
 			AnimationWidget.TreeWidget.EnableTreeSelectionFunc = false;
             AnimationWidget.TreeWidget.Selection.UnselectAll();
 
-            var selectedNodes = new HashSet<VisualObject>(nodes.SelectedObject);
+            var selectedNodes = new HashSet<VisualObject>(args.SelectedObject);
             foreach (var node in selectedNodes)
 			{
 				ExpandToNode(node);
@@ -748,10 +748,10 @@ namespace Modules.Animation
             AnimationWidget.TreeWidget.SelectedObject = null;
             // A single node selection becomes the property target, and an empty selection also
             // clears the selected frames.
-            var count = nodes.SelectedObject.Count();
+            var count = args.SelectedObject.Count();
             if (count == 1)
             {
-                var node = nodes.SelectedObject.FirstOrDefault() as AbstractNodeObject;
+                var node = args.SelectedObject.FirstOrDefault() as AbstractNodeObject;
                 if (null != node)
                 {
                     AnimationWidget.TreeWidget.SelectedObject = node;

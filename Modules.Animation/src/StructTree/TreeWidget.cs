@@ -342,16 +342,16 @@ namespace Modules.Animation.StructTree
 				Model.GetIter (out iter, path);
 
 				var selectedItem = Model.GetValue (iter, (int)StructColNumber.Instance) as ITimeline;
-				var timeline = selectedItem as VisualObject ?? (selectedItem as Timeline).Node;
-				if (timeline != null) {
+				var owner = selectedItem as VisualObject ?? (selectedItem as Timeline).Node;
+				if (owner != null) {
 					// When several rows are selected, rows whose object has OperationFlag None are
 					// removed from the selection. A single such row stays selectable.
-					if (paths.Count () > 1 && timeline.OperationFlag == OperationMask.None) {
+					if (paths.Count () > 1 && owner.OperationFlag == OperationMask.None) {
 						Selection.UnselectPath (path);
 					} else {
 						selectedItems.Add (selectedItem);
-						if (timeline.CanEdit) {
-							timeline.IsSelected = true;
+						if (owner.CanEdit) {
+							owner.IsSelected = true;
 						}
 					}
 				}
