@@ -12,7 +12,6 @@ namespace Modules.Animation.Model
 		/// </summary>
 		public static void InitCommand ()
 		{
-			var cmd = DorreNix.Core.Commands.GlobalCommand.GlobalCmdManager;
 			// The tween commands get no key bindings, so they are reached only from menus.
 			TweenFrameCmd = CommandCreater.CreateCommand (GlobalCommand.TweenFrameCmd, 
 				Modules.Communal.MultiLanguage.LanguageInfo.Animation_LineControl_TweenFrame, null, null, true);
