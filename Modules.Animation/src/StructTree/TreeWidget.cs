@@ -364,7 +364,7 @@ namespace Modules.Animation.StructTree
 				return;
 			AbstractNodeObject rootNode = GameProjectVisiter.GetRootNode (project);
 			if (rootNode != null) {
-				FilterConveredChildren (rootNode, SelectedParentObjects);
+				FilterCoveredChildren (rootNode, SelectedParentObjects);
 				// The change is published only when this widget caused it (click or key) and no
 				// model add or remove is in progress. This keeps selection set from outside from
 				// echoing back.
@@ -381,7 +381,7 @@ namespace Modules.Animation.StructTree
 		/// Depth-first walk that collects selected objects and does not descend into them. Only the
 		/// topmost selected node of each branch is collected.
 		/// </summary>
-		void FilterConveredChildren (VisualObject parentObject, List<VisualObject> selectedParentObject)
+		void FilterCoveredChildren (VisualObject parentObject, List<VisualObject> selectedParentObject)
 		{
 			if (parentObject == null) {
 				return;
@@ -398,7 +398,7 @@ namespace Modules.Animation.StructTree
 				var children = parentNode.GetVisualChildren ();
 				if (children != null) {
 					foreach (var childNode in children) {
-						FilterConveredChildren (childNode, selectedParentObject);
+						FilterCoveredChildren (childNode, selectedParentObject);
 					}
 				}
 			}
@@ -884,13 +884,13 @@ namespace Modules.Animation.StructTree
 		/// </summary>
 		bool IsClickToggleButton (Gdk.EventButton evnt)
 		{
-			var expernderIconSize = 14;
+			var expanderIconSize = 14;
 
 			TreeViewDropPosition pos;
 			TreePath path;
 
 			if (GetDestRowAtPos ((int)evnt.X, (int)evnt.Y, out path, out pos)) {
-				return ((path.Depth - 1) * expernderIconSize < evnt.X && evnt.X < path.Depth * expernderIconSize);
+				return ((path.Depth - 1) * expanderIconSize < evnt.X && evnt.X < path.Depth * expanderIconSize);
 			}
 			return false;
 		}
