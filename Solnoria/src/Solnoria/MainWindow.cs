@@ -1178,7 +1178,7 @@ namespace Solnoria
 					Login coco = new Login ();
 					coco.OnResived += new EventHandler<CocoaUserArgs> (login_OnResived);
 
-					Task task = Task.Factory.StartNew(() => {
+					Task.Factory.StartNew(() => {
 						coco.SyncLoginSolnoria(login.UserName, login.UserPassword);
 					});
 				}

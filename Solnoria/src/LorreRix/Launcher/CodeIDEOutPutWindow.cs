@@ -310,7 +310,7 @@ namespace LorreRix.Launcher
 				// has been destroyed.
 				GLib.Timeout.Add (0, delegate {
 
-				MessageWindow msgWindow = new MessageWindow (this,resultInfo, false);
+				new MessageWindow (this,resultInfo, false);
 					return false;
 				});
 			}

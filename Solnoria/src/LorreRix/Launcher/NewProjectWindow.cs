@@ -474,7 +474,7 @@ namespace LorreRix.Launcher
 
             if (message != string.Empty)
             {
-                MessageWindow m  = new MessageWindow(this, message, false);
+                new MessageWindow(this, message, false);
                 return false;
             }
             return true;
@@ -602,7 +602,7 @@ namespace LorreRix.Launcher
 
             if (message != string.Empty)
             {
-                MessageWindow m       = new MessageWindow(this, message, false);
+                new MessageWindow(this, message, false);
                 IsNewProjectSensitive = false;
                 return false;
             }
@@ -624,7 +624,7 @@ namespace LorreRix.Launcher
                 }
                 if (message != string.Empty)
                 {
-                    MessageWindow m  = new MessageWindow(this, message, false);
+                    new MessageWindow(this, message, false);
                     return false;
                 }
             }

@@ -47,8 +47,7 @@ namespace LorreRix.Launcher
 			try
 			{
 				var version = new Version(demoVersion);
-				var result = version.CompareTo (editorVersion)>0? false:true;
-				return result;
+				return version.CompareTo (editorVersion)>0? false:true;
 			}catch(Exception)
 			{
 				return false;
@@ -261,8 +260,7 @@ namespace LorreRix.Launcher
 			{
 				try
 				{
-					var image = Gtk.ImageIcon.GetIconFromFile (imageFilePath);
-					return image;
+					return Gtk.ImageIcon.GetIconFromFile (imageFilePath);
 				}
 				catch(Exception e){
 					LogConfig.Output.Debug("Read sample preview image failed.",e);

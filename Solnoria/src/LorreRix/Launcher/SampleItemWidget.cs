@@ -428,8 +428,7 @@ namespace LorreRix.Launcher
 		{
 			// The download reports progress as 0 to 100, while the GTK progress bar takes 0.0 to
 			// 1.0. For example, 45 becomes 0.45.
-			double fraction = (double)e.Fraction / 100;
-			progressBar.Fraction = fraction;
+			progressBar.Fraction = (double)e.Fraction / 100;
 		}
 
 		//显示下载按钮

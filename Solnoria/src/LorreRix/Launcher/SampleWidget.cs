@@ -157,8 +157,7 @@ namespace LorreRix.Launcher
 			// GetRange(24, 1) returns the last sample.
 			int remainNum = allDemoList.Count - (currentpagenum - 1) * OnePageCount;
 			int realCount = remainNum > OnePageCount ? OnePageCount : remainNum;
-			List<Solnoria.Launcher.Model.Demo> items = allDemoList.GetRange ((currentpagenum - 1) * OnePageCount, realCount);
-			return items;
+			return allDemoList.GetRange ((currentpagenum - 1) * OnePageCount, realCount);
 		}
 
 		private Gtk.ScrolledWindow currentTable;

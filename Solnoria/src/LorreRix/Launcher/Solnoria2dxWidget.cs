@@ -276,7 +276,7 @@ namespace LorreRix.Launcher
                 this.ProjectName = projectName;
                 this.ProjectPath = projectPath;
                 // The third constructor argument is always true here.
-                CreateParams param = new CreateParams(this.ProjectName, this.ProjectPath, true, this.PackageName, this.EngineInfo, this.ProjectLanguage)
+                return new CreateParams(this.ProjectName, this.ProjectPath, true, this.PackageName, this.EngineInfo, this.ProjectLanguage)
                 {
                     UseSource = this.IsSource,
                     UseCodeIDE = this.IsCodeIDE,
@@ -285,7 +285,6 @@ namespace LorreRix.Launcher
                     X86Type = this.CompilerType,
                     OpenWithCodeIDE = this.IsUseOpenCodeIDE
                 };
-                return param;
             #endregion
             }
             else
@@ -304,7 +303,7 @@ namespace LorreRix.Launcher
                 }
                 else
                 {
-                    MessageWindow hintWindow = new MessageWindow(newProjectWindow, message, false);
+                    new MessageWindow(newProjectWindow, message, false);
                 }               
             #endregion
             }
@@ -433,8 +432,7 @@ namespace LorreRix.Launcher
         /// </summary>
         private void combobox_optimize_Changed(object sender, EventArgs e)
         {
-            int selectIndex = this.combobox_optimize.Active;
-            this.CompilerType = (ECompilerType)selectIndex;
+            this.CompilerType = (ECompilerType)this.combobox_optimize.Active;
         }
 
         /// <summary>
@@ -475,7 +473,7 @@ namespace LorreRix.Launcher
                 if (solnoriaInfo == null)
                 {
                     string message = MainWindow.language.SolnoriaPathInvalid;
-                    MessageWindow hintWindow = new MessageWindow(newProjectWindow, message, false);
+                    new MessageWindow(newProjectWindow, message, false);
                     return;
                 }
                 else

@@ -350,8 +350,7 @@ namespace LorreRix.Launcher.Model
             get{
                 // The path is rebuilt on every read under the LockTemp folder of the user config
                 // folder.
-                string lockPath = Path.Combine(DorreNix.Basic.Option.UserCustomerConfigFolder, "LockTemp", "launcherRunningLock");
-                return lockPath;
+                return Path.Combine(DorreNix.Basic.Option.UserCustomerConfigFolder, "LockTemp", "launcherRunningLock");
             }
         }
 

@@ -27,14 +27,14 @@ namespace LorreRix.Launcher.Model
 			string filePath = LauncherConsts.LorreRixExePath;
 			if (File.Exists(filePath))
 			{
-				Process p = Process.Start(new ProcessStartInfo(filePath) {
+				Process.Start(new ProcessStartInfo(filePath) {
 					WorkingDirectory = Path.GetDirectoryName(filePath),
 					Arguments = GetAreuments(projectName,projectPath)
 				});
 			}
 			else
 			{
-				MessageWindow message = new MessageWindow(MainWindow.LauncherMainWindow,MainWindow.language.NotProgram, false);
+				new MessageWindow(MainWindow.LauncherMainWindow,MainWindow.language.NotProgram, false);
 			}
 		}
 
@@ -64,8 +64,7 @@ namespace LorreRix.Launcher.Model
 		public static NSWindow GetNSWindow(Gdk.Window window)
 		{
             var handle = Gtk.NativeGdkMac.GetWindowHandle(window.Handle);
-            NSWindow nsWindow = new NSWindow(handle);
-            return nsWindow;
+            return new NSWindow(handle);
 		}
 		public static void HandleShown(NSWindowStyle windowStyle,Gtk.Window window1)
 		{

@@ -102,8 +102,7 @@ namespace LorreRix.Launcher.Model
             using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 XmlSerializer xs = new XmlSerializer(type);
-                object obj = xs.Deserialize(fs);
-                return obj;
+                return xs.Deserialize(fs);
             }
         }
 
@@ -127,8 +126,7 @@ namespace LorreRix.Launcher.Model
 			// The reader does not close the input stream, so the caller keeps ownership of it.
 			using (XmlReader reader = XmlReader.Create(stream, settings))
 			{
-				object obj = xs.Deserialize(reader);
-				return obj;
+				return xs.Deserialize(reader);
 			}
 		}
     }
