@@ -27,7 +27,7 @@ namespace LorreRix.Launcher
 			global::Stetic.Gui.Initialize (this);
 			this.Name = "LorreRix.Launcher.CodeIDEOutPutWindow";
 			this.Title = global::Mono.Unix.Catalog.GetString ("CodeIDEOutPutWindow");
-			this.WindowPosition = ((global::Gtk.WindowPosition)(global::Gtk.WindowPosition.CenterOnParent));
+			this.WindowPosition = global::Gtk.WindowPosition.CenterOnParent;
 			this.DefaultWidth = 510;
 			// Init later resizes the window to 510x160, so this 130 default height only applies
 			// before Init runs.
@@ -69,7 +69,7 @@ namespace LorreRix.Launcher
 			this.vbox_main.Name = "vbox_main";
 			this.vbox_main.Spacing = 18;
 			// A 20-pixel border on every side of the progress and log area.
-			this.vbox_main.BorderWidth = ((uint)(20));
+			this.vbox_main.BorderWidth = 20;
 			this.vbox1 = new global::Gtk.VBox ();
 			this.vbox1.Name = "vbox1";
 			this.vbox1.Spacing = 12;
@@ -127,7 +127,7 @@ namespace LorreRix.Launcher
 			this.alignment1.Name = "alignment1";
 			// The 1-pixel border shows the eventbox_textViewLine background as a frame around the
 			// log.
-			this.alignment1.BorderWidth = ((uint)(1));
+			this.alignment1.BorderWidth = 1;
 			this.GtkScrolledWindow = new global::Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = ((global::Gtk.ShadowType)(global::Gtk.ShadowType.In));

@@ -67,9 +67,9 @@ namespace LorreRix.Launcher
 			launcherlink_OpenDorreNix.Name = "launcherlink_OpenDorreNix";
 			table_view.Add (launcherlink_OpenDorreNix);
 			Gtk.Table.TableChild w3 = ((Gtk.Table.TableChild)(table_view[launcherlink_OpenDorreNix]));
-			w3.LeftAttach = ((uint)(1));
-			w3.RightAttach = ((uint)(2));
-			w3.XOptions = ((Gtk.AttachOptions)(0));
+			w3.LeftAttach = 1;
+			w3.RightAttach = 2;
+			w3.XOptions = 0;
 			w3.YOptions = Gtk.AttachOptions.Fill;
 			
 			if (IsHaveCodeIDE) {
@@ -82,9 +82,9 @@ namespace LorreRix.Launcher
 				Gtk.Table.TableChild w4 = ((Gtk.Table.TableChild)(table_view[launcherlink_OpenCodeIDE]));
 				// Column 3 to 4 is the code editor column, matching the "Code IDE" caption below
 				// it; column 1 to 2 holds the visual editor link.
-				w4.LeftAttach = ((uint)(3));
-				w4.RightAttach = ((uint)(4));
-				w4.XOptions = ((Gtk.AttachOptions)(0));
+				w4.LeftAttach = 3;
+				w4.RightAttach = 4;
+				w4.XOptions = 0;
 				w4.YOptions = Gtk.AttachOptions.Fill;
 				
 				launcherlink_OpenCodeIDE.ButtonReleaseEvent += new ButtonReleaseEventHandler (launcherlink_OpenCodeIDE_ButtonReleaseEvent);
@@ -166,11 +166,11 @@ namespace LorreRix.Launcher
 			this.vbox1.Spacing = 6;
 			this.alignment_view = new Gtk.Alignment (0.5F, 0.5F, 1F, 1F);
 			this.alignment_view.Name = "alignment_view";
-			this.alignment_view.TopPadding = ((uint)(12));
-			this.table_view = new Gtk.Table (((uint)(2)), ((uint)(4)), false);
+			this.alignment_view.TopPadding = 12;
+			this.table_view = new Gtk.Table (2, 4, false);
 			this.table_view.Name = "table_view";
-			this.table_view.RowSpacing = ((uint)(6));
-			this.table_view.ColumnSpacing = ((uint)(10));
+			this.table_view.RowSpacing = 6;
+			this.table_view.ColumnSpacing = 10;
 			this.alignment_line = new Gtk.Alignment (0.5F, 0.5F, 1F, 1F);
 			this.alignment_line.Name = "alignment_line";
 			this.image_line = new Gtk.ImageBin ();
@@ -178,8 +178,8 @@ namespace LorreRix.Launcher
 			this.alignment_line.Add (this.image_line);
 			this.table_view.Add (this.alignment_line);
 			Gtk.Table.TableChild w1 = ((Gtk.Table.TableChild)(this.table_view [this.alignment_line]));
-			w1.LeftAttach = ((uint)(2));
-			w1.RightAttach = ((uint)(3));
+			w1.LeftAttach = 2;
+			w1.RightAttach = 3;
 			w1.XOptions = Gtk.AttachOptions.Fill;
 			w1.YOptions = Gtk.AttachOptions.Fill;
 			this.label_LorreRix = new Gtk.Label ();
@@ -187,10 +187,10 @@ namespace LorreRix.Launcher
 			this.label_LorreRix.LabelProp = Mono.Unix.Catalog.GetString ("LorreRix");
 			this.table_view.Add (this.label_LorreRix);
 			Gtk.Table.TableChild w2 = ((Gtk.Table.TableChild)(this.table_view [this.label_LorreRix]));
-			w2.TopAttach = ((uint)(1));
-			w2.BottomAttach = ((uint)(2));
-			w2.LeftAttach = ((uint)(1));
-			w2.RightAttach = ((uint)(2));
+			w2.TopAttach = 1;
+			w2.BottomAttach = 2;
+			w2.LeftAttach = 1;
+			w2.RightAttach = 2;
 			w2.XOptions = Gtk.AttachOptions.Fill;
 			w2.YOptions = Gtk.AttachOptions.Fill;
 			this.label_CodeIDE = new Gtk.Label ();
@@ -198,10 +198,10 @@ namespace LorreRix.Launcher
 			this.label_CodeIDE.LabelProp = Mono.Unix.Catalog.GetString ("Code IDE");
 			this.table_view.Add (this.label_CodeIDE);
 			Gtk.Table.TableChild w3 = ((Gtk.Table.TableChild)(this.table_view [this.label_CodeIDE]));
-			w3.TopAttach = ((uint)(1));
-			w3.BottomAttach = ((uint)(2));
-			w3.LeftAttach = ((uint)(3));
-			w3.RightAttach = ((uint)(4));
+			w3.TopAttach = 1;
+			w3.BottomAttach = 2;
+			w3.LeftAttach = 3;
+			w3.RightAttach = 4;
 			w3.XOptions = Gtk.AttachOptions.Fill;
 			w3.YOptions = Gtk.AttachOptions.Fill;
 			this.label_path = new Gtk.Label ();
@@ -209,8 +209,8 @@ namespace LorreRix.Launcher
 			this.label_path.Xalign = 0F;
 			this.table_view.Add (this.label_path);
 			Gtk.Table.TableChild w4 = ((Gtk.Table.TableChild)(this.table_view [this.label_path]));
-			w4.TopAttach = ((uint)(1));
-			w4.BottomAttach = ((uint)(2));
+			w4.TopAttach = 1;
+			w4.BottomAttach = 2;
 			w4.YOptions = Gtk.AttachOptions.Fill;
 			this.label_Title = new Gtk.Label ();
 			this.label_Title.Name = "label_Title";

@@ -261,9 +261,9 @@ namespace LorreRix.Launcher
 			this.vbox1.Spacing = 20;
 			this.alignment_treaty = new Gtk.Alignment (0.5F, 0.5F, 1F, 1F);
 			this.alignment_treaty.Name = "alignment_treaty";
-			this.alignment_treaty.LeftPadding = ((uint)(30));
-			this.alignment_treaty.TopPadding = ((uint)(30));
-			this.alignment_treaty.RightPadding = ((uint)(30));
+			this.alignment_treaty.LeftPadding = 30;
+			this.alignment_treaty.TopPadding = 30;
+			this.alignment_treaty.RightPadding = 30;
 			this.vbox3 = new Gtk.VBox ();
 			this.vbox3.Name = "vbox3";
 			this.vbox3.Spacing = 15;
@@ -280,7 +280,7 @@ namespace LorreRix.Launcher
 			this.eventbox_infoLine.Name = "eventbox_infoLine";
 			this.alignment3 = new Gtk.Alignment (0.5F, 0.5F, 1F, 1F);
 			this.alignment3.Name = "alignment3";
-			this.alignment3.BorderWidth = ((uint)(1));
+			this.alignment3.BorderWidth = 1;
 			this.GtkScrolledWindow = new Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
@@ -316,8 +316,8 @@ namespace LorreRix.Launcher
 			this.alignment_button.Name = "alignment_button";
 			// The 340-pixel left padding pushes the two 80-pixel buttons toward the right edge of
 			// the 540-wide window.
-			this.alignment_button.LeftPadding = ((uint)(340));
-			this.alignment_button.BottomPadding = ((uint)(10));
+			this.alignment_button.LeftPadding = 340;
+			this.alignment_button.BottomPadding = 10;
 			this.hbox1 = new Gtk.HBox ();
 			this.hbox1.Name = "hbox1";
 			this.hbox1.Spacing = 10;
