@@ -882,7 +882,7 @@ namespace Solnoria
 		/// </summary>
 		private bool IsStopDownload()
 		{
-			var downLoadWidget = tabModel.tabViewModelList [4].Widget as DownloadWidget;
+			var downLoadWidget = tabModel.tabViewModelList [(int)DataType.Download].Widget as DownloadWidget;
 
 			if (downLoadWidget.HaveDownloadItems ()) {
 				var yes = Modules.Communal.MultiLanguage.LanguageInfo.Dialog_ButtonOK;

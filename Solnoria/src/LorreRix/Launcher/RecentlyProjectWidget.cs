@@ -113,8 +113,8 @@ namespace LorreRix.Launcher
 			string path = Content.LocalPath;
 			// Paths over 30 characters keep only their last 30, behind an ellipsis: a 45-character
 			// path shows as "..." plus characters 16 to 45.
-			if (path.Length > 30) {
-				path = "..." + Content.LocalPath.Substring (Content.LocalPath.Length - 30, 30);
+			if (path.Length > LauncherConsts.DefaultMaxLength) {
+				path = "..." + Content.LocalPath.Substring (Content.LocalPath.Length - LauncherConsts.DefaultMaxLength, LauncherConsts.DefaultMaxLength);
 			}
 			label_path.Text = path;
 			launcherlink_OpenDorreNix.SetLableText (MainWindow.language.Open);

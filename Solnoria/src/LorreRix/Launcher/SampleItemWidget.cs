@@ -144,12 +144,12 @@ namespace LorreRix.Launcher
 			// folder. Both must resolve inside their roots before anything is downloaded. An empty
 			// name, or one that climbs out with "..", stops here.
 			if (string.IsNullOrEmpty (DemoItem.Name)
-			    || !IsInsideDir (LorreRix.Launcher.Model.LauncherConsts.TempDirPath, System.IO.Path.Combine (LorreRix.Launcher.Model.LauncherConsts.TempDirPath, DemoItem.Name + ".zip"))
+			    || !IsInsideDir (LorreRix.Launcher.Model.LauncherConsts.TempDirPath, System.IO.Path.Combine (LorreRix.Launcher.Model.LauncherConsts.TempDirPath, DemoItem.Name + LorreRix.Launcher.Model.LauncherConsts.ZipSuffix))
 			    || !IsInsideDir (LorreRix.Launcher.Model.LauncherConsts.DownloadDemoPath, System.IO.Path.Combine (LorreRix.Launcher.Model.LauncherConsts.DownloadDemoPath, DemoItem.Name))) {
 				DorreNix.Basic.LogConfig.Output.Error ("Invalid sample name: " + DemoItem.Name);
 				return;
 			}
-			string projectTempDir = System.IO.Path.Combine(LorreRix.Launcher.Model.LauncherConsts.TempDirPath, DemoItem.Name + ".zip");
+			string projectTempDir = System.IO.Path.Combine(LorreRix.Launcher.Model.LauncherConsts.TempDirPath, DemoItem.Name + LorreRix.Launcher.Model.LauncherConsts.ZipSuffix);
 			//下载并解压
 			DownLoadProject (DemoItem.DownloadUrl,projectTempDir);
 			// The button and the progress bar swap places while downloading. The failure paths
@@ -361,7 +361,7 @@ namespace LorreRix.Launcher
 				//成功，删掉临时下载目录下的压缩包
 				deleteFile (e.ZipFilePath);
 				string localDir = System.IO.Path.Combine (LorreRix.Launcher.Model.LauncherConsts.DownloadDemoPath, DemoItem.Name);
-				string infoPath = System.IO.Path.Combine (localDir, "SampleInfo.xml");
+				string infoPath = System.IO.Path.Combine (localDir, LorreRix.Launcher.Model.LauncherConsts.DefaultDemoInfoFileName);
 				// The image is copied next to the unpacked project so it is found locally next
 				// time without downloading.
 				string imagePath = System.IO.Path.Combine (localDir, DemoItem.Name + DemoItem.imageFileSuffix);
