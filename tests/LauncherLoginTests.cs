@@ -41,7 +41,7 @@ namespace Solnoria.Tests
         /// <summary>Opens the popup from the header, fills it in and presses Enter in the password field.</summary>
         static LoginWindow LogIn(MainWindow window, string name, string password, bool auto)
         {
-            window.StratLogin();
+            window.StartLogin();
             LoginWindow popup = Window.ListToplevels().OfType<LoginWindow>().Last(w => w.Visible);
             Entry[] entries = Descendants(popup).OfType<Entry>().ToArray();
             entries[0].Text = name;

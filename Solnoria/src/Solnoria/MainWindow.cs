@@ -693,9 +693,9 @@ namespace Solnoria
 				removeLines ();
                 return;
 			}
-			ActivitiesWidget owidget = new ActivitiesWidget (newsInfo);
+			ActivitiesWidget newsWidget = new ActivitiesWidget (newsInfo);
 
-			vbox_notice.Add (owidget);
+			vbox_notice.Add (newsWidget);
 		}
 
 		private void removeLines ()
@@ -1009,7 +1009,7 @@ namespace Solnoria
 			// it with the user name. When logged in, only the Chinese build opens the account
 			// page, and other languages do nothing.
 			if (launcherlink_login.GetTag ().ToString () == language.Login) {
-				StratLogin ();
+				StartLogin ();
 			} else{
 				if(languageType == LanguageType.Chinese)
 				{//已经登录cocoachina
@@ -1025,7 +1025,7 @@ namespace Solnoria
 		/// differs per platform, 157 px on Windows and 185 px elsewhere, and the popup sits 21 px
 		/// below the link.
 		/// </summary>
-		public void StratLogin()
+		public void StartLogin()
 		{
 			int x, y;
 			launcherlink_login.GdkWindow.GetOrigin (out x, out y);

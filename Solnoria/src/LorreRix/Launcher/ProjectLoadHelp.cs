@@ -35,14 +35,14 @@ namespace LorreRix.Launcher
         /// </summary>
         public bool CheckProject(ProjectItemModel projectItem)
         {      
-            if (CheckProjectExistsToRomve(projectItem))
+            if (CheckProjectExistsToRemove(projectItem))
             {
                 return true;
             }
             return false;
         }
 
-        public bool CheckProjectExistsToRomve(ProjectItemModel projectItem)
+        public bool CheckProjectExistsToRemove(ProjectItemModel projectItem)
         {
             // LocalPath must name a file. A directory fails File.Exists and is treated as missing.
             if (!File.Exists(projectItem.LocalPath))

@@ -29,7 +29,7 @@ namespace LorreRix.Launcher.Model
 			{
 				Process.Start(new ProcessStartInfo(filePath) {
 					WorkingDirectory = Path.GetDirectoryName(filePath),
-					Arguments = GetAreuments(projectName,projectPath)
+					Arguments = GetArguments(projectName,projectPath)
 				});
 			}
 			else
@@ -43,18 +43,18 @@ namespace LorreRix.Launcher.Model
 		/// "\"D:\p\a.csd\"". With the name "Demo" it is "\"Demo*D:\p\"". The "*" separates name and
 		/// path inside that one argument, so the receiving side has to split on it.
 		/// </summary>
-		private static string GetAreuments(string projectName,string projectPath)
+		private static string GetArguments(string projectName,string projectPath)
 		{
-            string areuments = string.Empty;
+            string arguments = string.Empty;
 			if (string.IsNullOrWhiteSpace(projectName))
             {
-				areuments = string.Format("\"{0}\"", projectPath);
+				arguments = string.Format("\"{0}\"", projectPath);
             }
             else
             {
-                areuments = string.Format("\"{0}*{1}\"", projectName, projectPath);
+                arguments = string.Format("\"{0}*{1}\"", projectName, projectPath);
             }
-			return areuments;
+			return arguments;
 		}
 
 		/// <summary>
@@ -66,9 +66,9 @@ namespace LorreRix.Launcher.Model
             var handle = Gtk.NativeGdkMac.GetWindowHandle(window.Handle);
             return new NSWindow(handle);
 		}
-		public static void HandleShown(NSWindowStyle windowStyle,Gtk.Window window1)
+		public static void HandleShown(NSWindowStyle windowStyle,Gtk.Window window)
 		{
-            NSWindow nsWindow = GetNSWindow(window1.GdkWindow);
+            NSWindow nsWindow = GetNSWindow(window.GdkWindow);
             // This assignment replaces the whole style mask rather than adding to it.
             nsWindow.StyleMask = windowStyle;
 		}
@@ -137,10 +137,10 @@ namespace LorreRix.Launcher.Model
             }
             else
             {
-                System.Globalization.CultureInfo temp = System.Globalization.CultureInfo.CurrentCulture;
+                System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
                 // CultureInfo.ToString gives the culture name. The comparison is exact, so names
                 // such as "zh-TW" or "zh-Hans" fall back to English.
-                if (temp.ToString().Equals("zh-CN"))
+                if (culture.ToString().Equals("zh-CN"))
                 {
                     languageType = LanguageType.Chinese;
                 }
