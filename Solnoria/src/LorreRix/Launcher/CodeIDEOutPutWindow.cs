@@ -184,7 +184,7 @@ namespace LorreRix.Launcher
 		/// </summary>
 		void InitThread ()
 		{
-			Thread createThread = new Thread (StartPublish);
+			Thread createThread = new Thread (StartCreating);
 			createThread.Start ();
 
 			// The 10 ms poll is registered from a thread-pool delegate, and RefreshControls then
@@ -253,7 +253,7 @@ namespace LorreRix.Launcher
 			return false;
 		}
 
-		private void StartPublish ()
+		private void StartCreating ()
 		{
 			// The monitor is created on the worker thread, so RefreshControls sees null until this
 			// line runs.
@@ -296,10 +296,10 @@ namespace LorreRix.Launcher
 		{
 			string projectDir =System.IO.Path.Combine (prms.Directory,prms.ProjName);
 			//增加最近使用过的工程
-			var csprojFullPath = System.IO.Path.Combine (projectDir, prms.ProjName+".ccs");
+			var ccsFullPath = System.IO.Path.Combine (projectDir, prms.ProjName+".ccs");
 			// The project is added to the recent list only when the .ccs file exists.
-			if (File.Exists (csprojFullPath)) {
-				RecentFileService.AddFile (csprojFullPath);
+			if (File.Exists (ccsFullPath)) {
+				RecentFileService.AddFile (ccsFullPath);
 			}
 
 			var resultInfo = SolnoriaCodeIDEService.Instance.OpenProjectWithSolnoriaCodeIDE (projectDir);
@@ -331,10 +331,10 @@ namespace LorreRix.Launcher
 			} else {//没有默认场景文件直接创建一个
 				// With no default scene, a solution is created and made current before the default
 				// scene project is generated, because that generation reads CurrentSolution.
-				var solutionClass = ProjectsService.CreateSolution (prms.Directory, prms.ProjName);
-				SolnoriaService.Instance.SolnoriaCreator.SaveStatus (prms, solutionClass);
+				var solution = ProjectsService.CreateSolution (prms.Directory, prms.ProjName);
+				SolnoriaService.Instance.SolnoriaCreator.SaveStatus (prms, solution);
 
-				ProjectsService.CurrentSolution= solutionClass;
+				ProjectsService.CurrentSolution= solution;
 				var sceneProject = ProjectOperations.CreateDefalutSceneProject ();
 				if (File.Exists (sceneProject.FullPath)) {
 					LauncherModel.StartProcedure (sceneProject.FullPath, string.Empty);

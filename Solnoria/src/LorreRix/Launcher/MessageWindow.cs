@@ -114,7 +114,7 @@ namespace LorreRix.Launcher{
         }
         void InitEvent()
         {
-            this.launcherbutton_OK.ButtonReleaseEvent += new ButtonReleaseEventHandler(launcherbutton1_ButtonReleaseEvent);
+            this.launcherbutton_OK.ButtonReleaseEvent += new ButtonReleaseEventHandler(launcherbutton_OK_ButtonReleaseEvent);
             this.eventbox_top.ButtonPressEvent += new ButtonPressEventHandler(eventbox_top_ButtonPressEvent);
             this.eventbox_top.ButtonReleaseEvent += eventbox_top_ButtonReleaseEvent;
             this.eventbox_top.MotionNotifyEvent += new MotionNotifyEventHandler(eventbox_top_MotionNotifyEvent);
@@ -150,7 +150,7 @@ namespace LorreRix.Launcher{
 			mousePress_x = args.Event.X;
 			mousePress_y = args.Event.Y;
 		}
-        void launcherbutton1_ButtonReleaseEvent(object o , ButtonReleaseEventArgs args)
+        void launcherbutton_OK_ButtonReleaseEvent(object o , ButtonReleaseEventArgs args)
         {
             if(args.Event.Button != 1)
                 return;

@@ -28,7 +28,7 @@ namespace LorreRix.Launcher
         private bool IsNewProject;
 
         private Solnoria2dxWidget solnoria2dxWidget;
-        private Modules.Communal.SolnoriaAdapter.SolnoriaInfo tempSolnoriaInfo;
+        private Modules.Communal.SolnoriaAdapter.SolnoriaInfo solnoriaInfo;
         public bool IsUserModification;
 
         private EventBox eventbox_Rect;
@@ -105,8 +105,8 @@ namespace LorreRix.Launcher
             }
             else
             {
-                NSWindowStyle swindowStyle = NSWindowStyle.Titled|NSWindowStyle.DocModal;
-                LauncherModel.HandleShown(swindowStyle,this);
+                NSWindowStyle windowStyle = NSWindowStyle.Titled|NSWindowStyle.DocModal;
+                LauncherModel.HandleShown(windowStyle,this);
             }
             // English text needs 30 px more width. The button X positions swap by platform so
             // Cancel is on the left on the Mac and on the right elsewhere.
@@ -192,8 +192,8 @@ namespace LorreRix.Launcher
             entry_projectPath.Sensitive        = false;
             
             //Whether to create a solnoria project and create solnoria2dXWidget
-            tempSolnoriaInfo = Modules.Communal.SolnoriaAdapter.SolnoriaService.Instance.GetSolnoriaInfo(null, false);
-            if (IsNewProject && tempSolnoriaInfo != null)
+            solnoriaInfo = Modules.Communal.SolnoriaAdapter.SolnoriaService.Instance.GetSolnoriaInfo(null, false);
+            if (IsNewProject && solnoriaInfo != null)
             {
                 CreateSolnoria2dView();
             }
@@ -207,7 +207,7 @@ namespace LorreRix.Launcher
             solnoria2dxWidget       = new Solnoria2dxWidget(this);
             // Needs solnoria2dxWidget set on the line above, because it reads the widget's engine
             // info and package name.
-            SenNewButtonSensitive();
+            SetNewButtonSensitive();
             // Height taken by the engine widget; the New and Cancel buttons move down by the same
             // amount so they sit below it in fixed4.
             int addHeight        = 210;
@@ -276,7 +276,7 @@ namespace LorreRix.Launcher
         /// New stays disabled until there is a non-blank name, an engine with a non-blank root path
         /// and a non-blank package name.
         /// </summary>
-        private void SenNewButtonSensitive()
+        private void SetNewButtonSensitive()
         {
             // Short-circuit order matters: EngineInfo is checked for null before RootPath is read.
             // Only call this after solnoria2dxWidget is created.
@@ -370,8 +370,8 @@ namespace LorreRix.Launcher
             {
                 return;
             }
-            var tempPath             = FileChooserDialogModel.GetBrowseDialogPath(string.Empty, false,string.Empty, true);
-            var folder = tempPath.Folder;
+            var browseResult             = FileChooserDialogModel.GetBrowseDialogPath(string.Empty, false,string.Empty, true);
+            var folder = browseResult.Folder;
             if(!string.IsNullOrEmpty(folder))
             {
              entry_projectPath.Text  =  folder;
@@ -405,19 +405,19 @@ namespace LorreRix.Launcher
             {
                 ProjectName = entry_projectName.Text;
                 ProjectPath = entry_projectPath.Text;
-                if (IsNewProject && tempSolnoriaInfo != null)
+                if (IsNewProject && solnoriaInfo != null)
                 {
-                    LauncherNewProjectEventArgs args1 = null;
+                    LauncherNewProjectEventArgs newProjectArgs = null;
                     // A null result from the widget stops the flow silently; the dialog stays open
                     // and no event is raised.
-                    var tempCreateParams              = solnoria2dxWidget.CreatePublishInfo(ProjectName, ProjectPath);
-                    if (tempCreateParams == null)
+                    var createParams              = solnoria2dxWidget.CreatePublishInfo(ProjectName, ProjectPath);
+                    if (createParams == null)
                     {
                         return;
                     }
                     // Only engine main version 3 gets the stricter path check in UseSolnoria3Param;
                     // every other version skips it.
-                    var is3X                          = tempCreateParams.EngineInfo.MainVersion == 3 ? true : false;
+                    var is3X                          = createParams.EngineInfo.MainVersion == 3 ? true : false;
                     if (!UseSolnoria3Param(is3X))
                     {
                         return;
@@ -425,8 +425,8 @@ namespace LorreRix.Launcher
                     
                     // Creation settings are attached only on this branch; the open-project branch
                     // below sends just the name and path.
-                    args1 = new LauncherNewProjectEventArgs(ProjectName, ProjectPath, tempCreateParams);
-                    NewProjectDetection(args1);
+                    newProjectArgs = new LauncherNewProjectEventArgs(ProjectName, ProjectPath, createParams);
+                    NewProjectDetection(newProjectArgs);
                 }
                 else
                 {
@@ -441,14 +441,14 @@ namespace LorreRix.Launcher
             }
         }
 
-        private void NewProjectDetection(LauncherNewProjectEventArgs args1)
+        private void NewProjectDetection(LauncherNewProjectEventArgs newProjectArgs)
         {
             // The window is destroyed before the event is raised, so handlers must not read the
             // entry widgets, only ProjectName, ProjectPath and the event args.
             Destroy();
             if (NewProjectEvent != null)
             {
-                NewProjectEvent(this, args1);
+                NewProjectEvent(this, newProjectArgs);
             }
         }
 
@@ -492,7 +492,7 @@ namespace LorreRix.Launcher
                 IsNewProjectSensitive = false;
                 return;
             }
-            if (tempSolnoriaInfo != null)
+            if (solnoriaInfo != null)
             {
                 // The package name follows the project name only until IsUserModification is set.
                 if (IsNewProject && !IsUserModification)
@@ -546,9 +546,9 @@ namespace LorreRix.Launcher
             {
                 var dragOffsetX  = args.Event.X - mousePress_x;
                 var dragOffsetY  = args.Event.Y - mousePress_y;
-                int x1, y1;
-                GdkWindow.GetOrigin(out x1, out y1);
-                Move((int)(x1 + dragOffsetX), (int)(y1 + dragOffsetY));
+                int x, y;
+                GdkWindow.GetOrigin(out x, out y);
+                Move((int)(x + dragOffsetX), (int)(y + dragOffsetY));
             }
         }
 
@@ -589,9 +589,9 @@ namespace LorreRix.Launcher
         /// </summary>
         private bool projectNameDetection()
         {
-            bool isError       = IsMatchToName(entry_projectName.Text);
+            bool isValidName       = IsMatchToName(entry_projectName.Text);
             string  message    = string.Empty;
-            if (!isError)
+            if (!isValidName)
             {
                 message        = MainWindow.language.FileNameFollowing1;
             }

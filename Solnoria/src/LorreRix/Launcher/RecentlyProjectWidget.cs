@@ -52,8 +52,8 @@ namespace LorreRix.Launcher
 			// Checks only the folder holding the project file, not subfolders; a missing folder
 			// counts as empty. The name match is exact and case-sensitive.
 			DirectoryInfo dir = new DirectoryInfo (System.IO.Path.GetDirectoryName (Content.LocalPath));
-			FileInfo[] fi = dir.Exists ? dir.GetFiles () : new FileInfo[0];
-			foreach (var item in fi) {    
+			FileInfo[] files = dir.Exists ? dir.GetFiles () : new FileInfo[0];
+			foreach (var item in files) {    
 				if (item.Name == ".project") {
 					IsHaveCodeIDE = true;
 					break;

@@ -61,11 +61,11 @@ namespace LorreRix.Launcher
 		/// </summary>
 		public static List<Demo> GetSampleList ()
 		{
-			Dictionary<string, Demo> urlDic=null;
+			Dictionary<string, Demo> downloadDic=null;
             List<Demo> onLineList = GetSampleListFromServer();
-            // LoadSamples always assigns the dictionary, even when it returns null, so urlDic and
+            // LoadSamples always assigns the dictionary, even when it returns null, so downloadDic and
             // selfDic are never null below.
-            List<Demo> downloadList = LoadSamples(LauncherConsts.DownloadDemoPath, out urlDic);
+            List<Demo> downloadList = LoadSamples(LauncherConsts.DownloadDemoPath, out downloadDic);
             Dictionary<string, Demo> selfDic = null;
             List<Demo> selfList = LoadSamples(LauncherConsts.SelfDemoPath, out selfDic);
 
@@ -82,12 +82,12 @@ namespace LorreRix.Launcher
 
                 if (selfList != null)
                 {
-                    foreach (Demo tempModel in downloadList)
+                    foreach (Demo downloadedDemo in downloadList)
                     {
-                        var path = Path.Combine(LauncherConsts.SelfDemoPath, tempModel.Name);
-                        if (Directory.Exists(path) && selfDic.ContainsKey(tempModel.Name))
+                        var path = Path.Combine(LauncherConsts.SelfDemoPath, downloadedDemo.Name);
+                        if (Directory.Exists(path) && selfDic.ContainsKey(downloadedDemo.Name))
                         {
-                            selfList.Remove(selfDic[tempModel.Name]);
+                            selfList.Remove(selfDic[downloadedDemo.Name]);
                         }
                     }
                     downloadList.AddRange(selfList);
@@ -112,7 +112,7 @@ namespace LorreRix.Launcher
 					string dirPath = Path.Combine (LauncherConsts.DownloadDemoPath, sample.Name);
 
 					//downloaded demo
-					if (Directory.Exists (dirPath) && urlDic.ContainsKey(sample.Name)) {
+					if (Directory.Exists (dirPath) && downloadDic.ContainsKey(sample.Name)) {
 						string infoPath = Path.Combine (dirPath, defaultSampleInfoFileName);
 						string dirproj= Path.Combine(dirPath, sample.Name);
 						string ccspath= Path.Combine(dirproj, sample.Name+".ccs");
@@ -158,9 +158,9 @@ namespace LorreRix.Launcher
 		/// above the editor, no &lt;Name&gt;/&lt;Name&gt;.ccs, or a Name an earlier folder already
 		/// gave. Returns null only when the folder itself is missing.
 		/// </summary>
-		static List<Demo> LoadSamples (string samplesDirPath, out Dictionary<string, Demo> DownloadDic)
+		static List<Demo> LoadSamples (string samplesDirPath, out Dictionary<string, Demo> sampleDic)
 		{
-			DownloadDic = new Dictionary<string, Demo>();
+			sampleDic = new Dictionary<string, Demo>();
 			if (!Directory.Exists (samplesDirPath)) {
                 
 				return null;
@@ -193,18 +193,18 @@ namespace LorreRix.Launcher
 
 					if(string.IsNullOrEmpty(model.ImageLocal))
                     {
-						string getimagePath = Path.Combine (dir, model.Name + model.imageFileSuffix);
-						if (File.Exists (getimagePath)) {
-							model.ImageLocal=getimagePath;
+						string imagePath = Path.Combine (dir, model.Name + model.imageFileSuffix);
+						if (File.Exists (imagePath)) {
+							model.ImageLocal=imagePath;
 						}
 					}
 
 					// A second folder giving the same Name (a copied demo folder) is left out.
-					if (DownloadDic.ContainsKey (model.Name)) {
+					if (sampleDic.ContainsKey (model.Name)) {
 						continue;
 					}
 					allSampleModels.Add (model);
-					DownloadDic.Add (model.Name, model);
+					sampleDic.Add (model.Name, model);
 				}
                 
 			}
@@ -251,11 +251,11 @@ namespace LorreRix.Launcher
 		{
 			// Default is projectName plus ".png". An Image Name attribute replaces the whole file
 			// name, extension included.
-			string imageNameWithoutExt = projectName + imageFileSuffix;
+			string imageFileName = projectName + imageFileSuffix;
 			if (null != imageXml && null != imageXml.Attribute ("Name")) {
-				imageNameWithoutExt = imageXml.Attribute ("Name").Value;
+				imageFileName = imageXml.Attribute ("Name").Value;
 			}
-			string imageFilePath = Path.Combine (dirPath, imageNameWithoutExt);
+			string imageFilePath = Path.Combine (dirPath, imageFileName);
 			if(File.Exists(imageFilePath))
 			{
 				try

@@ -269,7 +269,7 @@ namespace LorreRix.Launcher
 				}
 			}
 			// Returns null while the download runs. The downloaded image is put on the tile later
-			// by picdown_HttpDownLoadEndInfoEvent.
+			// by imageDownload_HttpDownLoadEndInfoEvent.
 			DownLoadImage (demoitem.ImageUrl, imageName);
 			return null;
 		}
@@ -279,13 +279,13 @@ namespace LorreRix.Launcher
 			// Removes any old or partial file so a failed download cannot leave a stale image that
 			// passes the timestamp check.
 			deleteFile (targetPath);
-			Solnoria.Launcher.Services.HttpDownload imageP = new Solnoria.Launcher.Services.HttpDownload (imageUrl, targetPath
+			Solnoria.Launcher.Services.HttpDownload imageDownload = new Solnoria.Launcher.Services.HttpDownload (imageUrl, targetPath
 				);
-			imageP.HttpDownLoadEndInfoEvent += new EventHandler<Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs> (picdown_HttpDownLoadEndInfoEvent);
-			imageP.StartDownload ();
+			imageDownload.HttpDownLoadEndInfoEvent += new EventHandler<Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs> (imageDownload_HttpDownLoadEndInfoEvent);
+			imageDownload.StartDownload ();
 		}
 
-		void picdown_HttpDownLoadEndInfoEvent (object sender, Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs e)
+		void imageDownload_HttpDownLoadEndInfoEvent (object sender, Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs e)
 		{
 			string path = e.DownloadPath;
 			if (!e.IsSucceed) {
@@ -301,12 +301,12 @@ namespace LorreRix.Launcher
 
 		private void DownLoadProject(string downloadUrl,string targetPath)
 		{
-			Solnoria.Launcher.Services.HttpDownload down = new Solnoria.Launcher.Services.HttpDownload (downloadUrl, targetPath);
-			down.TimeOut = 4000;
-			down.TryAgainNumber = 2;
-			down.HttpDownLoadProgressChanged += new EventHandler<Solnoria.Launcher.Services.HttpDownLoadProgressChangeEventArgs> (projectDown_HttpDownLoadProgressChanged);
-			down.HttpDownLoadEndInfoEvent += new EventHandler<Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs> (projectDown_HttpDownLoadEndInfoEvent);
-			down.StartDownload ();
+			Solnoria.Launcher.Services.HttpDownload projectDownload = new Solnoria.Launcher.Services.HttpDownload (downloadUrl, targetPath);
+			projectDownload.TimeOut = 4000;
+			projectDownload.TryAgainNumber = 2;
+			projectDownload.HttpDownLoadProgressChanged += new EventHandler<Solnoria.Launcher.Services.HttpDownLoadProgressChangeEventArgs> (projectDown_HttpDownLoadProgressChanged);
+			projectDownload.HttpDownLoadEndInfoEvent += new EventHandler<Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs> (projectDown_HttpDownLoadEndInfoEvent);
+			projectDownload.StartDownload ();
 		}
 
 		private void projectDown_HttpDownLoadEndInfoEvent (object sender, Solnoria.Launcher.Services.HttpDownLoadEndInfoEventArgs e)

@@ -164,13 +164,13 @@ namespace LorreRix.Launcher
 
             // Order matters: the radio indices (0 = C++, 1 = Lua) are cast to EnumProjectLanguage
             // elsewhere.
-            List<string> myList = new List<string>()
+            List<string> languageList = new List<string>()
             {
                 "C++",
                 "Lua"
             };
 
-            radioButtonGroup = new RadioButtonGroup(myList);
+            radioButtonGroup = new RadioButtonGroup(languageList);
             this.radioButtonGroup.SetActiveIndex(0);
             this.hbox_language.Add(radioButtonGroup);
         }
@@ -411,7 +411,7 @@ namespace LorreRix.Launcher
         /// Creation is allowed only when the package name, the engine path and the project name are
         /// all non-blank. Validity is checked later, in ApplySetting.
         /// </summary>
-        private void SenNewButtonSensitive()
+        private void SetNewButtonSensitive()
         {
             if (string.IsNullOrWhiteSpace(this.entry_solnoria2dName.Text)
                     || string.IsNullOrWhiteSpace(this.entry_solnoria2dPath.Text)
@@ -489,7 +489,7 @@ namespace LorreRix.Launcher
         
         private void entry_solnoria2dPath_Changed(object sender, EventArgs e)
         {
-            SenNewButtonSensitive();
+            SetNewButtonSensitive();
         }
 
         /// <summary>
@@ -509,7 +509,7 @@ namespace LorreRix.Launcher
                     newProjectWindow.IsUserModification = true;
                 }
             }
-            SenNewButtonSensitive();
+            SetNewButtonSensitive();
         }
         #endregion
         #region Build

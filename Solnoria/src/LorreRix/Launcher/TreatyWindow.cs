@@ -124,8 +124,8 @@ namespace LorreRix.Launcher
 			string proPath = Option.AssemblyPath;
 			// The agreement text is read from the Publish folder under the assembly path; if the
 			// file is missing, File.OpenText throws and the window is never set up.
-			string iconsPath = System.IO.Path.Combine (proPath, "Publish", TreatyTextFileName);
-			StreamReader fileReader = File.OpenText (iconsPath);
+			string treatyPath = System.IO.Path.Combine (proPath, "Publish", TreatyTextFileName);
+			StreamReader fileReader = File.OpenText (treatyPath);
 			textview_info.Buffer.Text = fileReader.ReadToEnd ();
 			fileReader.Close ();
 		}

@@ -32,19 +32,19 @@ namespace LorreRix.Launcher.Model
 				ImageBin image = new ImageBin ();
 				image.SetImageView (Gtk.ImageIcon.GetIcon ("Solnoria.Launcher.Image.radiobutton1.png"));
 				hbox.Add (image);
-				Box.BoxChild boxChildOne=(Box.BoxChild)hbox[image];
-				boxChildOne.Position = 0;
-				boxChildOne.Expand = false; boxChildOne.Fill = false;            
+				Box.BoxChild imageChild=(Box.BoxChild)hbox[image];
+				imageChild.Position = 0;
+				imageChild.Expand = false; imageChild.Fill = false;            
 				Label label = new Label ();
 				label.Text = tabList [i];
 				hbox.Add (label);
-				Box.BoxChild boxChild1=(Box.BoxChild)hbox[label];
-				boxChild1.Position = 1;
-				boxChild1.Expand = false; boxChild1.Fill = false;            
+				Box.BoxChild labelChild=(Box.BoxChild)hbox[label];
+				labelChild.Position = 1;
+				labelChild.Expand = false; labelChild.Fill = false;            
 				eventbox.Add (hbox);
 				PackStart (eventbox, false, false, 0); 
-				Box.BoxChild boxChild=(Box.BoxChild)(this[eventbox]);
-				boxChild.Position = i;
+				Box.BoxChild eventboxChild=(Box.BoxChild)(this[eventbox]);
+				eventboxChild.Position = i;
 			}
 
 			ShowAll ();
