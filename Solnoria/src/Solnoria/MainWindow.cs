@@ -538,7 +538,7 @@ namespace Solnoria
 			}
 
 			SolutionLockHandler.Instance.ReleaseLock();
-			((IDisposable)MutualCore.Instance).Dispose();
+			MutualCore.Instance.Dispose();
 			UserStatisticsFactory.ExitAll();
 			Gtk.Application.Quit();
 		}

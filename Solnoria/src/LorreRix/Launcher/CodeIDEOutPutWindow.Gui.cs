@@ -130,12 +130,12 @@ namespace LorreRix.Launcher
 			this.alignment1.BorderWidth = 1;
 			this.GtkScrolledWindow = new global::Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
-			this.GtkScrolledWindow.ShadowType = ((global::Gtk.ShadowType)(global::Gtk.ShadowType.In));
+			this.GtkScrolledWindow.ShadowType = global::Gtk.ShadowType.In;
 			this.textview_output = new global::Gtk.TextView ();
 			this.textview_output.CanFocus = true;
 			this.textview_output.Name = "textview_output";
 			this.textview_output.Editable = false;
-			this.textview_output.WrapMode = ((global::Gtk.WrapMode)(global::Gtk.WrapMode.Char));
+			this.textview_output.WrapMode = global::Gtk.WrapMode.Char;
 			this.textview_output.PixelsAboveLines = 5;
 			this.textview_output.LeftMargin = 10;
 			this.textview_output.RightMargin = 10;

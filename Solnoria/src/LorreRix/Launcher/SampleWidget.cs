@@ -213,7 +213,7 @@ namespace LorreRix.Launcher
 		private void LoadSampleProject(Solnoria.Launcher.Model.Demo sampleItem, string projectDir,string projectName)
 		{
 			//拷贝本地工程到 你需要保存的地方 返回ccs的路径
-			string projectPath = CopySampleProject (sampleItem, (MonoDevelop.Core.FilePath)projectDir,projectName);
+			string projectPath = CopySampleProject (sampleItem, projectDir,projectName);
 			DorreNix.Core.ProjectItemModel itemModel = new DorreNix.Core.ProjectItemModel (projectPath);
 
 			ProjectLoadHelp.Instance.OpenProject (itemModel);
