@@ -25,12 +25,12 @@ namespace LorreRix.Launcher.Model
             /// <summary>
             /// 把XML数据进行反序化解析成对对应的对象
             /// </summary>
-            /// <param name="FullPath">XML数据存放的位置</param>
+            /// <param name="fullPath">XML数据存放的位置</param>
             /// <returns>对应的对象</returns>
-            public static T ReadData(string FullPath)
+            public static T ReadData(string fullPath)
             {
                 // Gives null when the file is missing or the XML deserializes to another type.
-                return (LoadXml(FullPath, typeof(T)) as T);
+                return (LoadXml(fullPath, typeof(T)) as T);
             }
 
             public static T ReadData(Stream stream)
@@ -40,16 +40,16 @@ namespace LorreRix.Launcher.Model
             /// <summary>
             /// 把对象序列化为XML
             /// </summary>
-            /// <param name="obj">对象</param>
-            /// <param name="fullpath">XML存放的位置</param>
+            /// <param name="data">对象</param>
+            /// <param name="fullPath">XML存放的位置</param>
             /// <returns>如果异常返回异常信息 否则返回null</returns>
-            public static string WriteData(T obj, string fullpath)
+            public static string WriteData(T data, string fullPath)
             {
                 // Any exception from saving becomes the return value; callers must treat a
                 // non-null string as failure.
                 try
                 {
-                    SaveXml(fullpath, obj);
+                    SaveXml(fullPath, data);
                     return null;
                 }
                 catch (Exception ex)
@@ -63,26 +63,26 @@ namespace LorreRix.Launcher.Model
         /// 保存数据对象为XML文件
         /// </summary>
         /// <param name="filePath">要保存的文件路径</param>
-        /// <param name="obj">要保存的数据对象</param>
-        public static void SaveXml(string filePath, object obj)
+        /// <param name="data">要保存的数据对象</param>
+        public static void SaveXml(string filePath, object data)
         {
-            SaveXml(filePath, obj, obj.GetType());
+            SaveXml(filePath, data, data.GetType());
         }
 
         /// <summary>
         /// 保存数据对象为XML文件
         /// </summary>
         /// <param name="filePath">要保存的文件路径</param>
-        /// <param name="obj">要保存的数据对象</param>
+        /// <param name="data">要保存的数据对象</param>
         /// <param name="type">数据的类型，必须为Type(数据对象类).GetType()</param>
-        public static void SaveXml(string filePath, object obj, Type type)
+        public static void SaveXml(string filePath, object data, Type type)
         {
             // Creates or overwrites the file; a partial file can remain if Serialize throws.
-            using (StreamWriter sw = new StreamWriter(filePath))
+            using (StreamWriter writer = new StreamWriter(filePath))
             {
-                XmlSerializer xs = new XmlSerializer(type);
-                xs.Serialize(sw, obj);
-                sw.Close();
+                XmlSerializer serializer = new XmlSerializer(type);
+                serializer.Serialize(writer, data);
+                writer.Close();
             }
         }
 
@@ -99,10 +99,10 @@ namespace LorreRix.Launcher.Model
             {
                 return null;
             }
-            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+            using (FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                XmlSerializer xs = new XmlSerializer(type);
-                return xs.Deserialize(fs);
+                XmlSerializer serializer = new XmlSerializer(type);
+                return serializer.Deserialize(fileStream);
             }
         }
 
@@ -119,14 +119,14 @@ namespace LorreRix.Launcher.Model
             {
                 return null;
             }
-			XmlSerializer xs = new XmlSerializer(type);
+			XmlSerializer serializer = new XmlSerializer(type);
 			// A document containing a DTD fails to deserialize, and no external resources are
 			// resolved.
 			XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
 			// The reader does not close the input stream, so the caller keeps ownership of it.
 			using (XmlReader reader = XmlReader.Create(stream, settings))
 			{
-				return xs.Deserialize(reader);
+				return serializer.Deserialize(reader);
 			}
 		}
     }
