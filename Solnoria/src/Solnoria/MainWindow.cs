@@ -1175,11 +1175,11 @@ namespace Solnoria
 				DorreNix.ControlLib.Model.LoginInfo login = new DorreNix.ControlLib.Model.LoginInfo();
 				if (login.IsAutoLogin)
 				{
-					Login coco = new Login ();
-					coco.OnResived += new EventHandler<CocoaUserArgs> (login_OnResived);
+					Login autoLogin = new Login ();
+					autoLogin.OnResived += new EventHandler<CocoaUserArgs> (login_OnResived);
 
 					Task.Factory.StartNew(() => {
-						coco.SyncLoginSolnoria(login.UserName, login.UserPassword);
+						autoLogin.SyncLoginSolnoria(login.UserName, login.UserPassword);
 					});
 				}
 			}

@@ -119,17 +119,17 @@ namespace LorreRix.Launcher
                 image_top.WidthRequest         += 30;
                 label_title.WidthRequest       += 30;
                 image_top.Pixbuf                = Pixbuf.LoadFromResource("Solnoria.Launcher.Image.newProjectTopEnglish.png");
-                int leftLeft                    = 320;
-                int rightLeft                   = 410;
+                int leftButtonX                    = 320;
+                int rightButtonX                   = 410;
                 if (Platform.IsMac)
                 {
-                    ((Fixed.FixedChild)fixed4 [launcherbutton_cancel]).X = leftLeft;
-                    ((Fixed.FixedChild)fixed4 [launcherbutton_new]).X    = rightLeft;
+                    ((Fixed.FixedChild)fixed4 [launcherbutton_cancel]).X = leftButtonX;
+                    ((Fixed.FixedChild)fixed4 [launcherbutton_new]).X    = rightButtonX;
                 }
                 else
                 {
-                    ((Fixed.FixedChild)fixed4 [launcherbutton_cancel]).X = rightLeft;
-                    ((Fixed.FixedChild)fixed4 [launcherbutton_new]).X    = leftLeft;
+                    ((Fixed.FixedChild)fixed4 [launcherbutton_cancel]).X = rightButtonX;
+                    ((Fixed.FixedChild)fixed4 [launcherbutton_new]).X    = leftButtonX;
                 }
             }
             else

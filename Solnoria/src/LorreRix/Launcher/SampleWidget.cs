@@ -236,8 +236,8 @@ namespace LorreRix.Launcher
 			//修改cs文件
 			if (sampleItem.Name != projectName) {
 				MonoDevelop.Core.FileService.RenameFile (ccsPath, newccsPath);
-				MonoDevelop.Core.IProgressMonitor pro = new MonoDevelop.Core.ProgressMonitoring.SimpleProgressMonitor ();
-				DorreNix.Core.Services.ProjectsService.ChangeSolutionName (pro, newccsPath, sampleItem.Name, projectName);//只修改相关文件夹下的内容
+				MonoDevelop.Core.IProgressMonitor monitor = new MonoDevelop.Core.ProgressMonitoring.SimpleProgressMonitor ();
+				DorreNix.Core.Services.ProjectsService.ChangeSolutionName (monitor, newccsPath, sampleItem.Name, projectName);//只修改相关文件夹下的内容
 			}
 			return newccsPath;
 		}
