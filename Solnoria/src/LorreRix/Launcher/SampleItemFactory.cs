@@ -114,10 +114,10 @@ namespace LorreRix.Launcher
 					//downloaded demo
 					if (Directory.Exists (dirPath) && downloadDic.ContainsKey(sample.Name)) {
 						string infoPath = Path.Combine (dirPath, defaultSampleInfoFileName);
-						string dirproj= Path.Combine(dirPath, sample.Name);
-						string ccspath= Path.Combine(dirproj, sample.Name+".ccs");
+						string projectDir= Path.Combine(dirPath, sample.Name);
+						string ccsPath= Path.Combine(projectDir, sample.Name+".ccs");
 						//validation check
-						if(File.Exists(infoPath) && Directory.Exists(dirproj) && File.Exists(ccspath))
+						if(File.Exists(infoPath) && Directory.Exists(projectDir) && File.Exists(ccsPath))
 						{
 							var localInfo = XmlHelper.XMLAction<Demo>.ReadData (infoPath);
 
