@@ -349,11 +349,11 @@ namespace LorreRix.Launcher
 		private void eventbox_top_MotionNotifyEvent (object o, MotionNotifyEventArgs args)
 		{
 			if (isMove) {
-				double x = args.Event.X - mousePress_x;
-				double y = args.Event.Y - mousePress_y;
+				double offsetX = args.Event.X - mousePress_x;
+				double offsetY = args.Event.Y - mousePress_y;
 				int xinit, yinit;
 				this.GdkWindow.GetOrigin (out xinit, out yinit);
-				this.Move ((int)(xinit + x), (int)(yinit + y));
+				this.Move ((int)(xinit + offsetX), (int)(yinit + offsetY));
 			}
 
 		}

@@ -193,7 +193,7 @@ namespace LorreRix.Launcher
 		
 			string savePath = DorreNix.Core.Services.RecentFileService.LastBrowserLocation;
 			projectWindow.SetWindowsDefaultValue (sampleItem.Name, savePath);
-			projectWindow.NewProjectEvent += (object obj, LorreRix.Launcher.Model.LauncherNewProjectEventArgs args) =>
+			projectWindow.NewProjectEvent += (object sender, LorreRix.Launcher.Model.LauncherNewProjectEventArgs args) =>
 			{
 				// The chosen parent folder is remembered, not the project folder, so the next
 				// dialog opens beside it.
