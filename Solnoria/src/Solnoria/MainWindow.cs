@@ -1166,7 +1166,7 @@ namespace Solnoria
 
         #region 自动登录
         /// <summary>
-		/// Mains the login solnoria.
+		/// Signs in with the saved login when automatic login is on.
 		/// </summary>
 		private void MainLoginSolnoria ()
 		{
