@@ -32,7 +32,7 @@ namespace LorreRix.Launcher.Model
         private const string registerUri      = "https://passport.studio.example";
         private const string forgotPasswordUri = "https://passport.studio.example/auth/forget_pass";
         private const string loginUri         = "https://passport.studio.example/sso/signin";
-        private const string LauncherName = "LauncherResource";
+        private const string LauncherResourceDirName = "LauncherResource";
         private const string samplesDirName = "Samples";
         /// <summary>
         /// This is computed once, when the type is initialised, from UserCustomerConfigFolder. A
@@ -274,7 +274,7 @@ namespace LorreRix.Launcher.Model
         public static string LauncherInfoPath {
             get {
                 if (!MonoDevelop.Core.Platform.IsMac) {
-                    return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LauncherName);
+                    return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LauncherResourceDirName);
                 } else {
                     return "/Applications/Solnoria/LorreRix 2.app/Contents/MacOS/LauncherResource";
                 }
