@@ -888,8 +888,8 @@ namespace Solnoria
 				var yes = Modules.Communal.MultiLanguage.LanguageInfo.Dialog_ButtonOK;
 				var no = Modules.Communal.MultiLanguage.LanguageInfo.Dialog_ButtonCancel;
 				var btn = new ButtonText (yes, no);
-				var rs = MessageBox.Show (language.MessageClose, btn, MessageBoxImage.Question, null, EnumMainButton.No, null);
-				if (rs == MessageBoxResult.No)
+				var answer = MessageBox.Show (language.MessageClose, btn, MessageBoxImage.Question, null, EnumMainButton.No, null);
+				if (answer == MessageBoxResult.No)
 					return false;
 			}
 			downLoadWidget.SaveDownloadInfo ();

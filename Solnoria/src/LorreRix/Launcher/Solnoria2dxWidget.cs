@@ -49,7 +49,7 @@ namespace LorreRix.Launcher
         private Gtk.Label labelcocos2dPath;
         private Gtk.EventBox eventbox_line2;
         private Gtk.Alignment alignment2;
-        private string defaultSolnoria2dName = "org.solnoria.";
+        private string defaultPackageNamePrefix = "org.solnoria.";
         /// <summary>
         /// Build must create the widgets before Init touches them. InitEvent runs last, so the
         /// values restored in Init do not trigger the handlers.
@@ -404,7 +404,7 @@ namespace LorreRix.Launcher
         /// </summary>
         internal void SetPackageName(string projectName)
         {
-            this.entry_solnoria2dName.Text = this.PackageName = defaultSolnoria2dName + projectName;
+            this.entry_solnoria2dName.Text = this.PackageName = defaultPackageNamePrefix + projectName;
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace LorreRix.Launcher
                 // Every occurrence of the prefix is removed before comparing. With project "Demo",
                 // the text "org.solnoria.Demo" reduces to "Demo" and is not flagged, while
                 // "com.x.Demo" is flagged. Once set, the flag is never cleared here.
-                if (this.PackageName.Replace(defaultSolnoria2dName, string.Empty) != newProjectWindow.ProjectName)
+                if (this.PackageName.Replace(defaultPackageNamePrefix, string.Empty) != newProjectWindow.ProjectName)
                 {
                     newProjectWindow.IsUserModification = true;
                 }

@@ -121,10 +121,10 @@ namespace LorreRix.Launcher
 			desc.AbsoluteSize = 14 * Pango.Scale.PangoScale;
 			textview_info.ModifyFont (desc);
 			
-			string proPath = Option.AssemblyPath;
+			string assemblyPath = Option.AssemblyPath;
 			// The agreement text is read from the Publish folder under the assembly path; if the
 			// file is missing, File.OpenText throws and the window is never set up.
-			string treatyPath = System.IO.Path.Combine (proPath, "Publish", TreatyTextFileName);
+			string treatyPath = System.IO.Path.Combine (assemblyPath, "Publish", TreatyTextFileName);
 			StreamReader fileReader = File.OpenText (treatyPath);
 			textview_info.Buffer.Text = fileReader.ReadToEnd ();
 			fileReader.Close ();
