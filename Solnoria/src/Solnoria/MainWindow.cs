@@ -538,7 +538,7 @@ namespace Solnoria
 			}
 
 			SolutionLockHandler.Instance.ReleaseLock();
-			((IDisposable)MutualCore.Instance).Dispose();
+			MutualCore.Instance.Dispose();
 			UserStatisticsFactory.ExitAll();
 			Gtk.Application.Quit();
 		}
@@ -693,9 +693,9 @@ namespace Solnoria
 				removeLines ();
                 return;
 			}
-			ActivitiesWidget owidget = new ActivitiesWidget (newsInfo);
+			ActivitiesWidget newsWidget = new ActivitiesWidget (newsInfo);
 
-			vbox_notice.Add (owidget);
+			vbox_notice.Add (newsWidget);
 		}
 
 		private void removeLines ()
@@ -882,14 +882,14 @@ namespace Solnoria
 		/// </summary>
 		private bool IsStopDownload()
 		{
-			var downLoadWidget = tabModel.tabViewModelList [4].Widget as DownloadWidget;
+			var downLoadWidget = tabModel.tabViewModelList [(int)DataType.Download].Widget as DownloadWidget;
 
 			if (downLoadWidget.HaveDownloadItems ()) {
 				var yes = Modules.Communal.MultiLanguage.LanguageInfo.Dialog_ButtonOK;
 				var no = Modules.Communal.MultiLanguage.LanguageInfo.Dialog_ButtonCancel;
 				var btn = new ButtonText (yes, no);
-				var rs = MessageBox.Show (language.MessageClose, btn, MessageBoxImage.Question, null, EnumMainButton.No, null);
-				if (rs == MessageBoxResult.No)
+				var answer = MessageBox.Show (language.MessageClose, btn, MessageBoxImage.Question, null, EnumMainButton.No, null);
+				if (answer == MessageBoxResult.No)
 					return false;
 			}
 			downLoadWidget.SaveDownloadInfo ();
@@ -1009,7 +1009,7 @@ namespace Solnoria
 			// it with the user name. When logged in, only the Chinese build opens the account
 			// page, and other languages do nothing.
 			if (launcherlink_login.GetTag ().ToString () == language.Login) {
-				StratLogin ();
+				StartLogin ();
 			} else{
 				if(languageType == LanguageType.Chinese)
 				{//已经登录cocoachina
@@ -1025,7 +1025,7 @@ namespace Solnoria
 		/// differs per platform, 157 px on Windows and 185 px elsewhere, and the popup sits 21 px
 		/// below the link.
 		/// </summary>
-		public void StratLogin()
+		public void StartLogin()
 		{
 			int x, y;
 			launcherlink_login.GdkWindow.GetOrigin (out x, out y);
@@ -1166,7 +1166,7 @@ namespace Solnoria
 
         #region 自动登录
         /// <summary>
-		/// Mains the login solnoria.
+		/// Signs in with the saved login when automatic login is on.
 		/// </summary>
 		private void MainLoginSolnoria ()
 		{
@@ -1175,11 +1175,11 @@ namespace Solnoria
 				DorreNix.ControlLib.Model.LoginInfo login = new DorreNix.ControlLib.Model.LoginInfo();
 				if (login.IsAutoLogin)
 				{
-					Login coco = new Login ();
-					coco.OnResived += new EventHandler<CocoaUserArgs> (login_OnResived);
+					Login autoLogin = new Login ();
+					autoLogin.OnResived += new EventHandler<CocoaUserArgs> (login_OnResived);
 
-					Task task = Task.Factory.StartNew(() => {
-						coco.SyncLoginSolnoria(login.UserName, login.UserPassword);
+					Task.Factory.StartNew(() => {
+						autoLogin.SyncLoginSolnoria(login.UserName, login.UserPassword);
 					});
 				}
 			}

@@ -49,7 +49,7 @@ namespace LorreRix.Launcher
         private Gtk.Label labelcocos2dPath;
         private Gtk.EventBox eventbox_line2;
         private Gtk.Alignment alignment2;
-        private string defaultSolnoria2dName = "org.solnoria.";
+        private string defaultPackageNamePrefix = "org.solnoria.";
         /// <summary>
         /// Build must create the widgets before Init touches them. InitEvent runs last, so the
         /// values restored in Init do not trigger the handlers.
@@ -164,13 +164,13 @@ namespace LorreRix.Launcher
 
             // Order matters: the radio indices (0 = C++, 1 = Lua) are cast to EnumProjectLanguage
             // elsewhere.
-            List<string> myList = new List<string>()
+            List<string> languageList = new List<string>()
             {
                 "C++",
                 "Lua"
             };
 
-            radioButtonGroup = new RadioButtonGroup(myList);
+            radioButtonGroup = new RadioButtonGroup(languageList);
             this.radioButtonGroup.SetActiveIndex(0);
             this.hbox_language.Add(radioButtonGroup);
         }
@@ -276,7 +276,7 @@ namespace LorreRix.Launcher
                 this.ProjectName = projectName;
                 this.ProjectPath = projectPath;
                 // The third constructor argument is always true here.
-                CreateParams param = new CreateParams(this.ProjectName, this.ProjectPath, true, this.PackageName, this.EngineInfo, this.ProjectLanguage)
+                return new CreateParams(this.ProjectName, this.ProjectPath, true, this.PackageName, this.EngineInfo, this.ProjectLanguage)
                 {
                     UseSource = this.IsSource,
                     UseCodeIDE = this.IsCodeIDE,
@@ -285,7 +285,6 @@ namespace LorreRix.Launcher
                     X86Type = this.CompilerType,
                     OpenWithCodeIDE = this.IsUseOpenCodeIDE
                 };
-                return param;
             #endregion
             }
             else
@@ -304,7 +303,7 @@ namespace LorreRix.Launcher
                 }
                 else
                 {
-                    MessageWindow hintWindow = new MessageWindow(newProjectWindow, message, false);
+                    new MessageWindow(newProjectWindow, message, false);
                 }               
             #endregion
             }
@@ -405,14 +404,14 @@ namespace LorreRix.Launcher
         /// </summary>
         internal void SetPackageName(string projectName)
         {
-            this.entry_solnoria2dName.Text = this.PackageName = defaultSolnoria2dName + projectName;
+            this.entry_solnoria2dName.Text = this.PackageName = defaultPackageNamePrefix + projectName;
         }
 
         /// <summary>
         /// Creation is allowed only when the package name, the engine path and the project name are
         /// all non-blank. Validity is checked later, in ApplySetting.
         /// </summary>
-        private void SenNewButtonSensitive()
+        private void SetNewButtonSensitive()
         {
             if (string.IsNullOrWhiteSpace(this.entry_solnoria2dName.Text)
                     || string.IsNullOrWhiteSpace(this.entry_solnoria2dPath.Text)
@@ -433,8 +432,7 @@ namespace LorreRix.Launcher
         /// </summary>
         private void combobox_optimize_Changed(object sender, EventArgs e)
         {
-            int selectIndex = this.combobox_optimize.Active;
-            this.CompilerType = (ECompilerType)selectIndex;
+            this.CompilerType = (ECompilerType)this.combobox_optimize.Active;
         }
 
         /// <summary>
@@ -475,7 +473,7 @@ namespace LorreRix.Launcher
                 if (solnoriaInfo == null)
                 {
                     string message = MainWindow.language.SolnoriaPathInvalid;
-                    MessageWindow hintWindow = new MessageWindow(newProjectWindow, message, false);
+                    new MessageWindow(newProjectWindow, message, false);
                     return;
                 }
                 else
@@ -491,7 +489,7 @@ namespace LorreRix.Launcher
         
         private void entry_solnoria2dPath_Changed(object sender, EventArgs e)
         {
-            SenNewButtonSensitive();
+            SetNewButtonSensitive();
         }
 
         /// <summary>
@@ -506,12 +504,12 @@ namespace LorreRix.Launcher
                 // Every occurrence of the prefix is removed before comparing. With project "Demo",
                 // the text "org.solnoria.Demo" reduces to "Demo" and is not flagged, while
                 // "com.x.Demo" is flagged. Once set, the flag is never cleared here.
-                if (this.PackageName.Replace(defaultSolnoria2dName, string.Empty) != newProjectWindow.ProjectName)
+                if (this.PackageName.Replace(defaultPackageNamePrefix, string.Empty) != newProjectWindow.ProjectName)
                 {
                     newProjectWindow.IsUserModification = true;
                 }
             }
-            SenNewButtonSensitive();
+            SetNewButtonSensitive();
         }
         #endregion
         #region Build
