@@ -1,6 +1,5 @@
 using Gtk;
 using System;
-using System.Collections.Generic;
 using DorreNix.ToolKit;
 using DorreNix.Model.ViewModel;
 using Modules.Communal.MultiLanguage;
